@@ -1,0 +1,98 @@
+using System;
+using Alravio.Listener.Logger;
+using Alravio.Listener;
+
+namespace Alravio.Configuration
+{
+    /// <summary>
+    /// Report database logger settings, stored under Logger1.
+    /// </summary>
+    internal class DefaultReportServer
+    {
+        private static String loggersRelPath = "\\Configuration\\Loggers\\";
+
+        internal static LoggerSQLServer Get()
+        {
+            LoggerSQLServer sql = new LoggerSQLServer(null, ConnectionString, Database, Table, "Logger1");
+
+            return sql;
+        }
+
+        internal static String ConnectionString
+        {
+            get
+            {
+                String connectionString = (String)Util.Registry.GetFromRegistry("Connect", loggersRelPath + "Logger1");
+                if (connectionString == null) connectionString = "";
+                // The stored string is decoded first, so the Application Name check looks at plain
+                // text.
+                connectionString = EventUtil.GetStringFromStorage(connectionString,true);
+
+                // Appended with no separator in front, so a stored string that lacks a trailing
+                // ";" gives a malformed connection string. Example: "Server=a" becomes
+                // "Server=aApplication Name=AlravioAuditReport;".
+                if (!connectionString.Contains("Application Name=")) connectionString += "Application Name=AlravioAuditReport;";
+
+                return connectionString;
+            }
+            set
+            {
+                Util.Registry.StoreInRegistry("Connect", EventUtil.GetHexForStorage(value, true), loggersRelPath + "Logger1");
+            }
+        }
+
+        /// <summary>
+        /// Same stored value as ConnectionString but without the appended Application Name.
+        /// </summary>
+        internal static String GenericConnectionString
+        {
+            get
+            {
+                String connectionString = (String)Util.Registry.GetFromRegistry("Connect", loggersRelPath + "Logger1");
+                if (connectionString == null) connectionString = "";
+                connectionString = EventUtil.GetStringFromStorage(connectionString,true);
+
+                return connectionString;
+            }
+            set
+            {
+                Util.Registry.StoreInRegistry("Connect", EventUtil.GetHexForStorage(value,true), loggersRelPath + "Logger1");
+            }
+        }
+
+
+        public static String Database
+        {
+            get
+            {
+                String path = (String)Util.Registry.GetFromRegistry("Database", loggersRelPath + "Logger1");
+                if (path == null) path = "";
+
+                return path;
+            }
+            set
+            {
+                Util.Registry.StoreInRegistry("Database", value, loggersRelPath + "Logger1");
+            }
+        }
+
+        public static String Table
+        {
+            get
+            {
+                String path = (String)Util.Registry.GetFromRegistry("Table", loggersRelPath + "Logger1");
+                if (path == null) path = "";
+
+                return path;
+            }
+            set
+            {
+                Util.Registry.StoreInRegistry("Table", value, loggersRelPath + "Logger1");
+            }
+        }
+
+
+
+
+    }
+}

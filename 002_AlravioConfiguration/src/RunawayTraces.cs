@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using Alravio.Debug;
+using Alravio.Util;
+using Alravio.Listener;
+
+namespace Alravio.Configuration
+{
+    /// <summary>
+    /// Finds trace entries whose listener is still in Tracing state while the audit service is not
+    /// running.
+    /// </summary>
+    internal class RunawayTraces
+    {
+        /// <summary>
+        /// Grace period in minutes added to LastUpdate before a trace counts as runaway.
+        /// </summary>
+        private static int TRACEGRACEPERIOD = 1; // Minutes
+
+
+        internal static String [] List
+        {
+            get
+            {
+                ArrayList list = new ArrayList();
+
+                try
+                {
+                    Microsoft.Win32.RegistryKey key = Registry.GetRegistryKey("Running", false);
+
+                    // Throws if the Running key is missing; the catch then returns an empty list.
+                    String[] names = key.GetValueNames();
+                    foreach (String name in names)
+                    {
+                        // Value names are expected to look like "x|ID|listenerGUID". A name with
+                        // fewer parts throws, and the exception ends the whole scan, not just that
+                        // entry.
+                        String ID = name.Split('|')[1];
+                        String listenerGUID = name.Split('|')[2];
+                        String listener = Storage.GetInternalNameFromID(listenerGUID);
+                        String name1 = "";
+
+                        name1 = (String)Registry.GetFromRegistry("Status", @"Configuration\Listeners\" + listener);
+                        if (name1 == Listener.Listener.ListenerState.Tracing.ToString())
+                        {
+                            // A single LastUpdate value is read once per name, so every entry is
+                            // compared against the same time.
+                            DateTime lastTime = DateTime.Parse((String)Registry.GetFromRegistry("LastUpdate"));
+                            if ((lastTime.AddMinutes(TRACEGRACEPERIOD) < DateTime.Now) && (!AlravioAuditService.IsServiceRunning))
+                            {
+                                list.Add(name);
+                            }
+                        }
+                    }
+                }
+                catch (Exception err)
+                {
+                    Log.Trace(err.Message);
+                }
+
+                return (String[])list.ToArray(typeof(String));
+            }
+        }
+
+        /// <summary>
+        /// Runs the full registry scan each time it is read.
+        /// </summary>
+        internal static bool HasRunnawayTraces
+        {
+            get
+            {
+                return List.GetLength(0) > 0;
+            }
+        }
+    }
+}

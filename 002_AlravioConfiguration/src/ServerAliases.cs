@@ -1,0 +1,54 @@
+using System;
+using System.Collections;
+
+namespace Alravio.Configuration {
+  /// <summary>
+  /// Server aliases are stored as values named by server name under the Alias\Server key.
+  /// </summary>
+  class ServerAliases {
+
+    private static String aliasRelPath = @"\Configuration\Alias\Server\";
+    private static String aliasRoot = @"\Configuration\Alias\";
+
+    /// <summary>
+    /// Identifies if a server has an alias
+    /// </summary>
+    /// <param name="serverName"></param>
+    /// <returns></returns>
+    public static bool HasAlias(String serverName) {
+      String alias = (String) Util.Registry.GetFromRegistry(serverName, aliasRelPath);
+      return ((alias != null) && (alias != ""));
+    }
+
+    /// <summary>
+    /// Gets or Sets the alias list
+    /// </summary>
+    public static Hashtable Aliases {
+      get {
+        Hashtable ids = new Hashtable();
+        Microsoft.Win32.RegistryKey keys = Util.Registry.GetRegistryKey(aliasRelPath, false);
+        if (keys == null) return ids;
+
+        String[] names = keys.GetValueNames();
+        foreach (String name in names) {
+          String val = (String) Util.Registry.GetFromRegistry(name, aliasRelPath);
+          if (val == null) val = "";
+          // Keys are lowercased, so two names differing only in case make Hashtable.Add throw.
+          ids.Add(name.ToLower(), val);
+        }
+
+        return ids;
+      }
+      // Deletes and recreates the whole Server key before writing, so aliases missing from the new
+      // table are removed. If a write fails, only some of the aliases are left.
+      set {
+        Microsoft.Win32.RegistryKey key = Util.Registry.GetRegistryKey(aliasRoot, true);
+        key.DeleteSubKey("Server", false);
+        key.CreateSubKey("Server");
+
+        foreach (DictionaryEntry de in value)
+          Util.Registry.StoreInRegistry((String) de.Key, de.Value, aliasRelPath);
+      }
+    }
+  }
+}

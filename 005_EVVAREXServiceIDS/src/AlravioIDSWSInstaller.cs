@@ -1,0 +1,90 @@
+using System;
+using System.ComponentModel;
+using System.Configuration.Install;
+using System.ServiceProcess;
+using System.Diagnostics;
+using Alravio.Util;
+
+namespace EVVAREX.Service.IDS
+{
+	/// <summary>
+	/// Registers the service to run automatically under LocalSystem. If a service with this name
+	/// already exists, no installers are added.
+	/// </summary>
+	[RunInstaller(true)]
+	public class AlravioIDSWSInstaller : Installer
+	{		
+		private ServiceInstaller		serviceInstaller1;
+		private ServiceProcessInstaller	processInstaller;
+        private System.ComponentModel.IContainer components = null;
+		
+        public AlravioIDSWSInstaller()
+        {
+			InitializeComponent();
+			
+			try
+			{
+				if (CServices.Exists("AlravioIDSWS") == false)
+				{
+					processInstaller = new ServiceProcessInstaller();
+					serviceInstaller1 = new ServiceInstaller();
+
+					//service settings
+					//default service user
+					processInstaller.Account = ServiceAccount.LocalSystem;
+					//run automatically
+					serviceInstaller1.StartType = ServiceStartMode.Automatic;
+					serviceInstaller1.ServiceName = "AlravioIDSWS";
+					serviceInstaller1.DisplayName = "AlravioIDSWS";
+					serviceInstaller1.Description = "Manages Listeners for Alravio Audit.";			
+				
+					Installers.Add(serviceInstaller1);
+					Installers.Add(processInstaller);
+				}
+			}
+			catch (Exception ex)
+			{
+				EventLog.WriteEntry("AlravioIDSWS Service Install", ex.Message, EventLogEntryType.Error);
+				// Rethrown after logging so that installation fails instead of finishing without
+				// the service.
+				throw;
+			}
+
+			try
+			{
+                // Start the Alravio Management service if it is stopped so it picks up the new service
+				if (CServices.Exists("AlravioIDSWS"))
+				{
+				   ServiceController sc = new ServiceController ("Alravio Management Service");
+				   if (sc != null)
+				   {
+					   // Refresh reads the current status from the service control manager before
+					   // it is checked.
+					   sc.Refresh();
+					   if (sc.Status == ServiceControllerStatus.Stopped)
+					      sc.Start();
+				   }
+				}
+			}
+			catch (Exception ex)
+			{
+				EventLog.WriteEntry("AlravioIDSWS Service Install", ex.Message, EventLogEntryType.Error);
+				throw;
+			}
+		}
+		
+        protected override void Dispose(bool disposing)
+        {
+          if(disposing && (components != null))
+          {
+            components.Dispose();
+          }
+          base.Dispose(disposing);
+        }
+        
+		private void InitializeComponent()
+		{
+            this.components = new System.ComponentModel.Container();
+        }
+	}
+}

@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Net.Sockets;
+using System.Net;
+
+namespace Alravio.Util
+{
+	/// <summary>
+	/// Discovery server found structure
+	/// </summary>
+    struct ServersFound
+    {
+		/// <summary>
+		/// Server name
+		/// </summary>
+        public string server;
+		/// <summary>
+		/// Ip address
+		/// </summary>
+        public string ip;
+		/// <summary>
+		/// Listening port
+		/// </summary>
+        public string port;
+		/// <summary>
+		/// Server version
+		/// </summary>
+        public string version;
+		/// <summary>
+		/// Server instance name
+		/// </summary>
+        public string instance;
+		/// <summary>
+		/// Server type
+		/// </summary>
+        public string type;
+    }
+
+	/// <summary>
+	/// Class to scan the LAN for different servers
+	/// </summary>
+    class Discovery
+    {
+		/// <summary>
+		/// Run a scan for SQL Servers
+		/// </summary>
+        public static List<ServersFound> SQLServers
+        {
+            get
+            {
+                List<ServersFound> servers=new List<ServersFound>();                
+                try{
+                    try
+                    {
+                        System.Net.Sockets.Socket sUDP = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                        sUDP.EnableBroadcast = true;
+                        sUDP.ReceiveTimeout = 3000;
+                        // This broadcasts a single-byte request to UDP port 1434, where SQL Server
+                        // instances on the local subnet answer.
+                        IPEndPoint ipLocal = new IPEndPoint(IPAddress.Broadcast, 1434);
+
+                        Byte[] sendBytes = { 0x02 };
+                        sUDP.SendTo(sendBytes, ipLocal);                        
+                        try
+                        {
+                            // Replies are read until Receive times out after 3 seconds. The
+                            // timeout exception ends the loop and is swallowed, so that is the
+                            // normal exit.
+                            while (true)
+                            {
+                                // Any reply longer than 256 bytes is cut off.
+                                byte[] d = new byte[256];
+                                sUDP.Receive(d);
+                                byte[] res = CByteConverter.SubByte(d, 3, d[1]);
+                                string str = System.Text.Encoding.ASCII.GetString(res);
+                                // The reply text holds name;value pairs separated by semicolons,
+                                // so odd indexes hold the values. A short reply throws and ends
+                                // the whole scan.
+                                string[] vals = str.Split(';');
+                                ServersFound s = new ServersFound();
+                                s.type = "SQLSERVER";
+                                s.server = vals[1];
+                                s.instance = vals[3];
+                                s.version = vals[7];
+                                s.port = vals[9];
+                                // A failed DNS lookup also throws and stops collecting further
+                                // replies.
+                                IPHostEntry tempHostEntry = Dns.GetHostEntry(s.server);
+                                if (tempHostEntry.AddressList.GetLength(0) > 0)
+                                            s.ip = tempHostEntry.AddressList[0].ToString();
+                                else s.ip = "";
+                                // ServersFound is a struct, so IndexOf compares by field values.
+                                // An identical reply from the same instance is added only once.
+                                if (servers.IndexOf(s) == -1) servers.Add(s);
+                            }
+                        }
+                        catch { };
+                    }
+                    catch { };
+                }
+                finally
+                {
+                }
+                // Any failure returns only the servers gathered so far, possibly none.
+                return servers;
+            }
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+
+using Alravio.Listener.SQLEvents;
+
+namespace Alravio.Listener.SQLEventClasses {
+    [Serializable]
+    public class Factory {
+        /// <summary>
+        /// Resolves the class by the enum member's name in this namespace, ignoring case. It
+        /// returns null, without throwing, when no such class exists.
+        /// </summary>
+        public static IEventClass GetEventClassFromID(EventClass id, bool loadAllDataColumns) {
+            IEventClass retEventClass = null;
+            string typeName = Enum.GetName(typeof(EventClass), id);
+            string nS = "Alravio.Listener.SQLEventClasses";
+            string qTypeName = nS+ "." + typeName;
+            Type t = Type.GetType(qTypeName, false, true);
+            if (t != null) {
+                retEventClass = (IEventClass)Activator.CreateInstance(t, new object[] { loadAllDataColumns });
+            }
+            return retEventClass;
+        }
+
+        /// <summary>
+        /// The stored form is a two-digit count followed by two-digit column ids; for example
+        /// "020112" gives two columns with ids 1 and 12.
+        /// </summary>
+        public static IEventClass GetEventClassFromStorage(int eventId,string value ) {
+            IEventClass eventclass = Factory.GetEventClassFromID((EventClass)eventId, false);
+            int count = Convert.ToInt32(value.Substring(0, 2));
+            for (int i = 0; i < count; i++) {
+                int colId = Convert.ToInt32(value.Substring(i*2 + 2 , 2));
+                IDataColumn datacolumn = SQLEvents.Factory.GetDataColumnFromID((DataColumn)colId);
+                eventclass.Add(datacolumn);
+            }
+            return eventclass;
+        }
+
+        /// <summary>
+        /// Round-trips only while the count and every id stay below 100. A three-digit value would
+        /// shift every later field.
+        /// </summary>
+        public static string GetStorageFromEventClass(IEventClass eventClass) {
+            int count = eventClass.DataColumns.Count;
+            string retValue = count.ToString("00");
+            foreach (IDataColumn data in eventClass.DataColumns) {
+                retValue += ((int)data.DataColumnID).ToString("00");
+            }
+            return retValue;
+        }
+
+    }
+}
