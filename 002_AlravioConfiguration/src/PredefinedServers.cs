@@ -142,7 +142,7 @@ namespace Alravio.Configuration
                 return;
 
             if (IsInUse(guid))
-                throw new Exception("This server definition is already in use by Listener " + Alravio.Listener.Storage.GetIDFromInternalName(guid) + " - It cannot be deleted.");
+                throw new Exception("This server definition is already in use by Listener " + Alravio.Configuration.Storage.GetIDFromInternalName(guid) + " - It cannot be deleted.");
 
             // With throwOnMissingSubKey false, deleting a GUID that is not present does nothing.
             Util.Registry.GetRegistryKey(relPath,true).DeleteSubKey(guid,false);

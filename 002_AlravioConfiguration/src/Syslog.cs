@@ -154,7 +154,7 @@ namespace Alravio.Configuration
             String val = (String)Util.Registry.GetFromRegistry("Facility", listenersRelPath + internalName);
             if (val == null) val = "1";
 
-            LoggerSyslog.Facility fac = LoggerSyslog.Facility.Console;
+            LoggerSyslog.Facility fac = LoggerSyslog.Facility.user_level_messages;
             try
             {
                 fac = (LoggerSyslog.Facility)Convert.ToInt32(val);

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.ServiceProcess;
 using System.Threading;
 
-using Alravio.Command;
+using static Alravio.Command;
 using Alravio.Listener;
 using Alravio.Listener.Logger;
 using Alravio.Configuration;
@@ -69,7 +69,7 @@ namespace EVVAREX.Service.IDS
 			{
 				// The queue is emptied first, because the listener set below is read fresh from
 				// configuration.
-				Alravio.Command.Command.Clear();
+				Alravio.Command.Clear();
 				
 				_mgr = Storage.GetListenerManagerFromConfig();
 
@@ -151,7 +151,7 @@ namespace EVVAREX.Service.IDS
 						Log.Trace(ex.Message);
 					}
 
-					ProcessCommand cmd = Alravio.Command.Command.Next;
+					ProcessCommand cmd = Alravio.Command.Next;
 
 					if (cmd.HasCommand)
 					{

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using Alravio.Debug;
 using Alravio.Listener.SQLEvents;
 using Alravio.Listener.SQLEventClasses;
+using Exception = System.Exception;
 
 namespace Alravio.Listener
 {
@@ -171,7 +172,7 @@ namespace Alravio.Listener
 		{
 			lock (this)
 			{
-				IEventClass iEventClass = Factory.GetEventClassFromID(eventClass, loadAllDataColumns);
+				IEventClass iEventClass = SQLEventClasses.Factory.GetEventClassFromID(eventClass, loadAllDataColumns);
 				if (iEventClass != null) _eventClass.Add(iEventClass);
 				return iEventClass;
 			}
@@ -321,7 +322,7 @@ namespace Alravio.Listener
 				{
 					// Drops events from this tool's own connections, whose application name starts
 					// with ApplicationName.
-					Filter filter = new Filter(Listener.EventMgr.ApplicationName + "%", DataColumn.ApplicationName, FilterOperators.NotLike);
+					Filter filter = new Filter(EventMgr.ApplicationName + "%", DataColumn.ApplicationName, FilterOperators.NotLike);
 					filterList.Add(Enum.GetName(typeof(DataColumn), filter.DataColumn) +
 						Enum.GetName(typeof(FilterOperators), filter.FilterOp) + counter.ToString(), filter);
 					counter++;

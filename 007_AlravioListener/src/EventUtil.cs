@@ -3,7 +3,6 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Data;
 using Alravio.Util;
-using Alravio.Util.Encryption;
 
 namespace Alravio.Listener
 {
@@ -117,8 +116,7 @@ namespace Alravio.Listener
 			byte[]  bytes=null;
 			if (encrypt)
 			{
-				// Key and vector are read from the registry under capitalised names but are
-				// written back under lowercase names further down.
+				// Key and vector are read and written under the same names.
 				byte[] vector = (byte[])Registry.GetFromRegistry("ConfigVector");
 				byte[] key = (byte[])Registry.GetFromRegistry("ConfigKey");
 
@@ -128,8 +126,8 @@ namespace Alravio.Listener
 				{
 					PKI.GetKeyIV(out key,out vector);
 					//Store within registry
-					Registry.StoreInRegistry("configKey",key);
-					Registry.StoreInRegistry("configVector",vector);
+					Registry.StoreInRegistry("ConfigKey",key);
+					Registry.StoreInRegistry("ConfigVector",vector);
 				}
 
 				// The cipher key is the stored key combined with the vector through

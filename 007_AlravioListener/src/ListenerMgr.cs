@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using Alravio.Listener.ListenerLogger;
+using Alravio.Listener.Logger;
 
 namespace Alravio.Listener
 {

@@ -4,10 +4,10 @@ using System.Data;
 using System.Text;
 using Alravio.Util;
 using Alravio.Debug;
-using Alravio.EventDll;
 using System.Diagnostics;
 using Alravio.Listener.SQLEvents;
 using Alravio.Listener.SQLEventClasses;
+using Exception = System.Exception;
 
 namespace Alravio.Listener
 {
@@ -68,7 +68,7 @@ namespace Alravio.Listener
                         {
                             // An event node needs a numeric id. An empty or non-numeric id throws
                             // in Convert.ToInt32 and stops loading.
-                            template._eventClass.Add(Factory.GetEventClassFromStorage(Convert.ToInt32(sid), sval));
+                            template._eventClass.Add(SQLEventClasses.Factory.GetEventClassFromStorage(Convert.ToInt32(sid), sval));
                         }
                         else if ( stype == "xapp" && (sval == "0" || sval.ToLower() == "n" || sval.ToLower() == "no") )
                         {
@@ -137,7 +137,7 @@ namespace Alravio.Listener
                     writer.WriteValue(((int)ec.EventClassID).ToString());
                     writer.WriteEndAttribute();
                     writer.WriteStartAttribute("value");
-                    writer.WriteString(Factory.GetStorageFromEventClass(ec));
+                    writer.WriteString(SQLEventClasses.Factory.GetStorageFromEventClass(ec));
                     writer.WriteEndAttribute();
                     writer.WriteEndElement();
                 }

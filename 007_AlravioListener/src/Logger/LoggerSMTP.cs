@@ -6,6 +6,7 @@ using System.Net.Mail;
 using System.Collections;
 
 using Alravio.Listener.SQLEventClasses;
+using Exception = System.Exception;
 using Alravio.Listener.SQLEvents;
 using Alravio.Messaging.Smtp;
 

@@ -3,10 +3,10 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Xml.Serialization;
-using AlravioInterfaces;
 using Alravio.Debug;
 using Alravio.Listener;
 using Alravio.Listener.SQLEventClasses;
+using Exception = System.Exception;
 using Alravio.Listener.SQLEvents;
 
 namespace Alravio.Listener.Logger

@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Threading;
 using Alravio.Listener;
 using Alravio.Listener.SQLEvents;
+using IEventClass = Alravio.Listener.SQLEventClasses.IEventClass;
 using Alravio.Messaging.Syslog;
 
 namespace Alravio.Listener.Logger

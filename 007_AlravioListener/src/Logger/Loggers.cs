@@ -50,9 +50,8 @@ namespace Alravio.Listener.Logger
             {
                 ILogger clone = logger.Clone();
                 clone.Listener = _listener;
-                // The caller's logger is what gets stored, not the clone made above it, so the
-                // listener is set only on the clone.
-                _loggers.Add(logger);
+                // The clone is stored, so the logger reports this collection's listener.
+                _loggers.Add(clone);
             }
         }
 

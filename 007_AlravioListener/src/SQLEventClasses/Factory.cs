@@ -8,15 +8,17 @@ namespace Alravio.Listener.SQLEventClasses {
     [Serializable]
     public class Factory {
         /// <summary>
-        /// Resolves the class by the enum member's name in this namespace, ignoring case. It
-        /// returns null, without throwing, when no such class exists.
+        /// Resolves the class by a name of the enum member in this namespace, ignoring case; an id
+        /// with several names tries each. It returns null, without throwing, when no such class
+        /// exists.
         /// </summary>
         public static IEventClass GetEventClassFromID(EventClass id, bool loadAllDataColumns) {
             IEventClass retEventClass = null;
-            string typeName = Enum.GetName(typeof(EventClass), id);
             string nS = "Alravio.Listener.SQLEventClasses";
-            string qTypeName = nS+ "." + typeName;
-            Type t = Type.GetType(qTypeName, false, true);
+            Type t = null;
+            foreach (string typeName in Enum.GetNames(typeof(EventClass)))
+                if (t == null && (EventClass)Enum.Parse(typeof(EventClass), typeName) == id)
+                    t = Type.GetType(nS + "." + typeName, false, true);
             if (t != null) {
                 retEventClass = (IEventClass)Activator.CreateInstance(t, new object[] { loadAllDataColumns });
             }

@@ -1,7 +1,6 @@
 using System;
 using Alravio.Util;
 using Alravio.Debug;
-using Alravio.EventDll;
 using System.Data.SqlTypes;
 
 namespace Alravio.Listener.SQLEvents

@@ -7,9 +7,7 @@ namespace Alravio.Listener.SQLEvents
 	{
 		public SQLEventEventSubClass()
 		{
-			// Uses the EventClass column id while naming itself EventSubClass, so lookups by id
-			// find EventClass.
-			_dataColumnId = DataColumn.EventClass;
+			_dataColumnId = DataColumn.EventSubClass;
 			_typeVal = TypeVal.INT32;
 			_name = "EventSubClass";
 		}

@@ -1,0 +1,5 @@
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("AlravioIDSWS")]
+[assembly: InternalsVisibleTo("Alravio.UI")]
+[assembly: InternalsVisibleTo("Alravio.Tests")]
