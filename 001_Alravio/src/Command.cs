@@ -119,10 +119,10 @@ namespace Alravio {
             // lists value names, which the code does not enforce.
             cid = valueNames[0];
             storage = (string)rk.GetValue(cid);
-            storage = EventUtil.GetStringFromStorage(storage, true);
-            // The value is deleted before it is parsed, so an entry that fails to decode or match
-            // is dropped rather than retried.
+            // The value is deleted before it is decoded and parsed, so an entry that fails to
+            // decode or match is dropped rather than retried.
             rk.DeleteValue(cid);
+            storage = EventUtil.GetStringFromStorage(storage, true);
 
             // Each tag is five characters: "STOP|" includes its own separator, while the others
             // are followed by "|" at index 5, so their listener name starts at index 6. A decoded
