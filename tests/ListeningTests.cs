@@ -4,7 +4,9 @@ using System.Data.SqlClient;
 using System.Threading;
 using Alravio.Configuration;
 using Alravio.Listener;
+using Alravio.Listener.Logger;
 using Alravio.Listener.SQLEvents;
+using Monitor = EVVAREX.Service.IDS.Monitor;
 using Xunit;
 
 namespace Alravio.Tests
@@ -12,6 +14,14 @@ namespace Alravio.Tests
     public class ListeningTests : IDisposable
     {
         readonly StandIn _sql = new StandIn();
+
+        public ListeningTests()
+        {
+            Microsoft.Win32.RegistryKey root = Util.Registry.GetRegistryKey("", true);
+            root.DeleteSubKeyTree("Configuration", false);
+            root.DeleteSubKeyTree("Running", false);
+            Alravio.Command.Clear();
+        }
 
         public void Dispose() { _sql.Dispose(); }
 
@@ -60,12 +70,12 @@ namespace Alravio.Tests
                 Assert.Equal(18456, Assert.Throws<SqlException>(() => c.Open()).Number);
         }
 
-        static void WaitFor(Func<bool> condition)
+        static void WaitFor(Func<bool> condition, [System.Runtime.CompilerServices.CallerLineNumber] int line = 0)
         {
             DateTime until = DateTime.Now.AddSeconds(20);
             while (!condition())
             {
-                Assert.True(DateTime.Now < until, "timed out");
+                Assert.True(DateTime.Now < until, "timed out waiting at line " + line);
                 Thread.Sleep(100);
             }
         }
@@ -106,6 +116,205 @@ namespace Alravio.Tests
 
             mgr.StopMonitoring();
             WaitFor(() => l.State == Listener.Listener.ListenerState.Closed);
+        }
+
+        /// <summary>
+        /// Adds the loggers as FormConfigure does, saves the listener through Storage and gives
+        /// its internal name.
+        /// </summary>
+        static string Save(Listener.Listener l)
+        {
+            l.LoggerManager.Add(DefaultReportServer.Get());
+            if (SMTP.SMTPAddress != "")
+            {
+                LoggerSMTP mail = SMTP.Get();
+                mail.Enabled = true;
+                l.LoggerManager.Add(mail);
+            }
+            if (Alravio.Configuration.Syslog.Server != "")
+            {
+                LoggerSyslog sys = Alravio.Configuration.Syslog.Get();
+                sys.Enabled = true;
+                l.LoggerManager.Add(sys);
+            }
+            string internalName = Guid.NewGuid().ToString();
+            Storage.SaveListenerManagerConfig(l, System.IO.Path.Combine(System.IO.Path.GetTempPath(), internalName + "_evtclass.sxp"), true, internalName, "");
+            return internalName;
+        }
+
+        static string Status(string internalName)
+        {
+            return (string)Util.Registry.GetFromRegistry("Status", @"Configuration\Listeners\" + internalName);
+        }
+
+        static ListenerMgr Listeners(Monitor m)
+        {
+            return (ListenerMgr)typeof(Monitor).GetField("_mgr", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(m);
+        }
+
+        /// <summary>
+        /// The service after its start: the licence check starts nothing, so the listener is
+        /// started as Monitor starts it behind the check, and the command loop runs.
+        /// </summary>
+        static Monitor StartService(string id)
+        {
+            Monitor m = new Monitor();
+            m.StartListeners();
+            Listener.Listener l = Listeners(m).GetListener(id);
+            Assert.Equal(Listener.Listener.ListenerState.Closed, l.State);
+            Listeners(m).StartMonitoringAsynch(l);
+            ThreadPool.QueueUserWorkItem(m.UpdateListeners);
+            WaitFor(() => l.State == Listener.Listener.ListenerState.Listening);
+            return m;
+        }
+
+        static string EventLog()
+        {
+            string folder = Environment.GetEnvironmentVariable("MONO_EVENTLOG_TYPE").Substring("local:".Length);
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            foreach (string f in System.IO.Directory.GetFiles(folder, "*.log", System.IO.SearchOption.AllDirectories))
+                sb.Append(System.IO.File.ReadAllText(f));
+            return sb.ToString();
+        }
+
+        static void Post(Alravio.Command.ICommand cmd)
+        {
+            cmd.Post();
+            WaitFor(() => Util.Registry.GetRegistryKey("Cmd", true).GetValueNames().Length == 0);
+            Thread.Sleep(500);
+        }
+
+        [Fact]
+        public void ServiceHandsAFailedLoginToEveryLogger()
+        {
+            CreateLoggingDatabase("AuditDb", "LogData");
+            using (SmtpReceiver smtp = new SmtpReceiver())
+            using (SyslogReceiver syslog = new SyslogReceiver())
+            {
+                SMTP.Save("127.0.0.1", smtp.Port, "audit@localhost", "dba@localhost", true, "alert", "Mail1");
+                Alravio.Configuration.Syslog.Save(SyslogReceiver.Address, syslog.Port);
+                string internalName = Save(NewListener("Prod", EventClass.FailedLogin));
+                Monitor m = StartService("Prod");
+                WaitFor(() => Status(internalName) == "Listening");
+
+                FailLogin("intruder");
+                FailLogin("intruder2");
+                WaitFor(() => Rows("SELECT LoginName FROM AuditDb..LogData WHERE LoginName = 'intruder'").Rows.Count == 1);
+                WaitFor(() => smtp.Mails.Count > 0 && syslog.Count > 0);
+                Assert.Contains("Login Name: intruder", smtp.Mails[0]);
+                Assert.Contains("X-Auth: True", smtp.Mails[0]);
+                Assert.Contains("X-To: dba@localhost", smtp.Mails[0]);
+                Assert.Contains("intruder", syslog.Messages[0]);
+
+                m.StopListeners();
+                Assert.Equal("Closed", Status(internalName));
+                Assert.Empty(Rows("select value from ::fn_trace_getfilterinfo(" + Listeners(m).GetListener("Prod").EventManager.TraceId + ")").Rows);
+            }
+        }
+
+        [Fact]
+        public void RegexExclusionKeepsAnEventOut()
+        {
+            CreateLoggingDatabase("AuditDb", "LogData");
+            Listener.Listener l = NewListener("Filtered", EventClass.FailedLogin);
+            l.EventManager.RegularExpressions.RegularExpressions.Add("user 'hidden'");
+            l.EventManager.RegularExpressions.IncludeWhenMatch = false;
+            l.LoggerManager.Add(DefaultReportServer.Get());
+            ListenerMgr mgr = new ListenerMgr();
+            mgr.Add(l);
+            mgr.StartMonitoringAsynch(l);
+            WaitFor(() => l.State == Listener.Listener.ListenerState.Listening);
+
+            FailLogin("hidden");
+            FailLogin("shown");
+            FailLogin("last");
+            WaitFor(() => Rows("SELECT LoginName FROM AuditDb..LogData WHERE LoginName = 'shown'").Rows.Count == 1);
+            Assert.Empty(Rows("SELECT LoginName FROM AuditDb..LogData WHERE LoginName = 'hidden'").Rows);
+            mgr.StopMonitoring();
+        }
+
+        [Fact]
+        public void QueuedCommandsTakeEffect()
+        {
+            CreateLoggingDatabase("AuditDb", "LogData");
+            using (SmtpReceiver smtp = new SmtpReceiver())
+            using (SyslogReceiver syslog = new SyslogReceiver())
+            using (SyslogReceiver syslog2 = new SyslogReceiver())
+            {
+                SMTP.Save("127.0.0.1", smtp.Port, "audit@localhost", "dba@localhost", true, "alert", "Mail1");
+                Alravio.Configuration.Syslog.Save(SyslogReceiver.Address, syslog.Port);
+                string internalName = Save(NewListener("Prod", EventClass.FailedLogin));
+                Monitor m = StartService("Prod");
+                Listener.Listener l = Listeners(m).GetListener("Prod");
+
+                SMTP.Save("127.0.0.1", smtp.Port, "audit@localhost", "new@localhost", true, "alert", "Mail1");
+                Post(new Alravio.Command.UpdateSmtp());
+                Alravio.Configuration.Syslog.Save(SyslogReceiver.Address, syslog2.Port);
+                Post(new Alravio.Command.UpdateSyslog());
+                FailLogin("first");
+                FailLogin("second");
+                WaitFor(() => smtp.Mails.Count > 0 && syslog2.Count > 0);
+                Assert.Contains("X-To: new@localhost", smtp.Mails[0]);
+                Assert.Contains("X-Auth: True", smtp.Mails[0]);
+                Assert.Equal(0, syslog.Count);
+
+                // The loggers rebuilt from the configuration still get the events
+                Post(new Alravio.Command.RestartLogger(internalName));
+                FailLogin("third");
+                WaitFor(() => Rows("SELECT LoginName FROM AuditDb..LogData WHERE LoginName = 'second'").Rows.Count == 1);
+                WaitFor(() => smtp.Mails.Count > 1 && syslog2.Count > 1);
+
+                Post(new Alravio.Command.StopListener(internalName));
+                WaitFor(() => l.State == Listener.Listener.ListenerState.Closed && Status(internalName) == "Closed");
+
+                // START is licence-checked like the start of the service
+                Post(new Alravio.Command.StartListener(internalName));
+                Assert.Contains("could not start listener - expired or invalid license key: Prod", EventLog());
+                Assert.NotEqual(Listener.Listener.ListenerState.Listening, Listeners(m).GetListener("Prod").State);
+
+                string second = Save(NewListener("Second", EventClass.FailedLogin));
+                Post(new Alravio.Command.AddListener(second));
+                Assert.NotNull(Listeners(m).GetListener("Second"));
+
+                Util.Registry.StoreInRegistry("bad", "zz", "Cmd");
+                Util.Registry.StoreInRegistry("unknown", Listener.EventUtil.GetHexForStorage("XXXXX|Prod", true), "Cmd");
+                WaitFor(() => Util.Registry.GetRegistryKey("Cmd", true).GetValueNames().Length == 0);
+                Thread.Sleep(2500);
+                Assert.Contains("CM001 - ERROR", EventLog());
+                Assert.Contains("MT002 - ERROR", EventLog());
+                m.StopListeners();
+            }
+        }
+
+        [Fact]
+        public void TraceLeftTracingIsListedAndKilled()
+        {
+            CreateLoggingDatabase("AuditDb", "LogData");
+            string internalName = Save(NewListener("Prod", EventClass.FailedLogin));
+            Monitor m = StartService("Prod");
+            int traceId = Listeners(m).GetListener("Prod").EventManager.TraceId;
+
+            // The server refuses the listener's login, so the service stops without stopping
+            // the trace
+            Rows("ALTER LOGIN sa WITH PASSWORD = 'Changed1'");
+            m.StopListeners();
+            Assert.Equal("Tracing", Status(internalName));
+            Util.Registry.StoreInRegistry("LastUpdate", DateTime.Now.AddMinutes(-5).ToString());
+            string[] runaway = RunawayTraces.List;
+            Assert.Single(runaway);
+
+            using (SqlConnection c = new SqlConnection(_sql.ConnectionString("sa", "Changed1")))
+            {
+                c.Open();
+                new SqlCommand("ALTER LOGIN sa WITH PASSWORD = 'Secret1'", c).ExecuteNonQuery();
+            }
+            // The console kills it from its own process, with connection pools of its own
+            SqlConnection.ClearAllPools();
+            string[] parts = runaway[0].Split('|');
+            Listener.Listener l = Storage.GetListenerManagerFromConfig().GetListener(parts[2]);
+            l.KillTrace(Convert.ToInt32(parts[1]), (string)Util.Registry.GetFromRegistry(runaway[0], "Running"));
+            Assert.Empty(RunawayTraces.List);
+            Assert.Empty(Rows("select value from ::fn_trace_getfilterinfo(" + traceId + ")").Rows);
         }
     }
 }

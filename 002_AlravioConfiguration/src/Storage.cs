@@ -60,6 +60,12 @@ namespace Alravio.Configuration
             Util.Registry.StoreInRegistry("Active", isActive ? "1" : "0", path);
             Util.Registry.StoreInRegistry("ConnGuid", serverGuid ?? "", path);
             Util.Registry.StoreInRegistry("Template", templateFile, path);
+            // A new listener has no status yet; the service and the console read "" as that.
+            if (Util.Registry.GetFromRegistry("Status", path) == null)
+            {
+                Util.Registry.StoreInRegistry("Status", "", path);
+                Util.Registry.StoreInRegistry("LastUpdate", "", path);
+            }
             ExternalAssembly.Save(internalName, listener.ExternalAssembly);
 
             foreach (ILogger log in listener.LoggerManager.LoggersCollection)

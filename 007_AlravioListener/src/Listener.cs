@@ -197,7 +197,7 @@ namespace Alravio.Listener
 		private void RaiseEvent(int eventId)
 		{
 			IEventClass ec = GetEventClass(eventId);
-			if (ec == null || _state == ListenerState.Paused) return;
+			if (ec == null || _state != ListenerState.Listening) return;
 			List<IDataColumn> columns = new List<IDataColumn>();
 			string textData = "";
 			foreach (IDataColumn dc in ec.DataColumns)
@@ -231,8 +231,9 @@ namespace Alravio.Listener
 		}
 
 		/// <summary>
-		/// Stops and deletes the trace. When the server cannot be reached the trace is left in
-		/// the Tracing state, and its "Running" entry stays for RunawayTraces.
+		/// Stops and deletes the trace; its stream then ends and the reading thread closes the
+		/// connection. When the server cannot be reached the trace is left in the Tracing state,
+		/// and its "Running" entry stays for RunawayTraces.
 		/// </summary>
 		public void StopMonitoring()
 		{
@@ -253,13 +254,6 @@ namespace Alravio.Listener
 			{
 				Log.Trace(ex.Message);
 				_state = ListenerState.Tracing;
-			}
-			finally
-			{
-				lock (alock)
-				{
-					if (_conn != null) _conn.Close();
-				}
 			}
 		}
 

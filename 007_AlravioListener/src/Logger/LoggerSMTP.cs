@@ -233,12 +233,11 @@ namespace Alravio.Listener.Logger {
         }
 
         /// <summary>
-        /// The getter returns the value encoded by EventUtil.GetHexForStorage. The setter stores
-        /// what it is given unchanged.
+        /// The password as given, so that copying it from one logger to another keeps it.
         /// </summary>
         public string PWD {
             get {
-                return EventUtil.GetHexForStorage(_pwd, true);
+                return _pwd;
             }
             set {
                 lock (alock) {
