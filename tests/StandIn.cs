@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 
 namespace Alravio.Tests
 {
@@ -18,11 +16,11 @@ namespace Alravio.Tests
 
         public StandIn()
         {
-            Port = FreePort();
+            Port = SmtpReceiver.FreePort();
             Server = "127.0.0.1," + Port;
             string data = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid());
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SqlServerStandIn.exe");
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" --port " + Port + " --login sa:Secret1 --data \"" + data + "\" --browser-port " + FreePort());
+            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" --port " + Port + " --login sa:Secret1 --data \"" + data + "\" --browser-port " + SmtpReceiver.FreePort());
             psi.UseShellExecute = false;
             psi.RedirectStandardOutput = true;
             Process = Process.Start(psi);
@@ -33,15 +31,6 @@ namespace Alravio.Tests
         public string ConnectionString(string user = "sa", string password = "Secret1")
         {
             return "Data Source=" + Server + ";UID=" + user + ";PWD=" + password + ";Pooling=false;";
-        }
-
-        static int FreePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
         }
 
         public void Dispose()
