@@ -2,7 +2,7 @@
 
 using System;
 using Alravio.Configuration;
-using Alravio.Configuration.Debug;
+using Alravio.Debug;
 
 #endregion
 

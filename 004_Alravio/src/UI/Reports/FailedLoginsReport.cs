@@ -59,7 +59,7 @@ namespace Alravio.UI.Reports
 
 			System.Data.DataSet ds = new System.Data.DataSet();
 			SqlDataAdapter SqlDA = new SqlDataAdapter(SQL, conn);			
-			SqlDA.Fill(ds);
+			SqlDA.Fill(ds, "LogData5");
 			this.DataSource = null;
 			// DataSource is cleared first so a refill that returns no rows leaves the report empty
 			// rather than still bound to the previous result; only a non-empty table is bound.

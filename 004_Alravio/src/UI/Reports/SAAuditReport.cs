@@ -184,7 +184,7 @@ namespace Alravio.UI.Reports
             // Issue Appx Query
             DataSet myDataSet = new DataSet();
             SqlDataAdapter myCommand = new SqlDataAdapter(sql, conn);
-            myCommand.Fill(myDataSet);
+            myCommand.Fill(myDataSet, "LogData5");
 
             // Fill it out
             this.DataSource = null;
