@@ -57,8 +57,9 @@ namespace Alravio.Util
                         sUDP.EnableBroadcast = true;
                         sUDP.ReceiveTimeout = 3000;
                         // This broadcasts a single-byte request to UDP port 1434, where SQL Server
-                        // instances on the local subnet answer.
-                        IPEndPoint ipLocal = new IPEndPoint(IPAddress.Broadcast, 1434);
+                        // instances on the local subnet answer. The registry value
+                        // DiscoveryAddress, when set, is asked instead of the broadcast address.
+                        IPEndPoint ipLocal = new IPEndPoint(IPAddress.Parse((string)Registry.GetFromRegistry("DiscoveryAddress") ?? IPAddress.Broadcast.ToString()), 1434);
 
                         Byte[] sendBytes = { 0x02 };
                         sUDP.SendTo(sendBytes, ipLocal);                        

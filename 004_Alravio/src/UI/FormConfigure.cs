@@ -357,7 +357,7 @@ namespace Alravio.UI
                 {
                     if (column.Equals(f.DataColumn))
                     {
-                        if (!(f.Value.ToLower().Equals("enzoaudit%")))
+                        if (!(f.Value.ToLower().Equals("alravioaudit%")))
                         {
                             op = f.FilterOp;
                             // Every stored filter on this column is joined into one cell text,
@@ -761,7 +761,7 @@ namespace Alravio.UI
                                     la = Alravio.Listener.SQLEvents.LogicalOperators.OR;
 
 
-                                if (!(s.ToLower().Equals("enzoaudit%") && dc.Equals(Listener.DataColumn.ApplicationName)))
+                                if (!(s.ToLower().Equals("alravioaudit%") && dc.Equals(Listener.DataColumn.ApplicationName)))
                                 {
                                     Listener.Filter f =
                                         new Alravio.Listener.Filter(s, dc, fo);

@@ -1304,7 +1304,7 @@ namespace Alravio.UI
                     this.Refresh();
 
                     Alravio.UI.Reports.FailedObjectsReport report = new Alravio.UI.Reports.FailedObjectsReport();
-                    report.SetDatasource(frm.Filter, false);
+                    report.SetDatasource(frm.Filter, true);
                     report.ShowPreview();
                    
                     this.Refresh();
