@@ -11,38 +11,8 @@ using Xunit;
 
 namespace Alravio.Tests
 {
-    public class ListeningTests : IDisposable
+    public class ListeningTests : StandInTests
     {
-        readonly StandIn _sql = new StandIn();
-
-        public ListeningTests()
-        {
-            Microsoft.Win32.RegistryKey root = Util.Registry.GetRegistryKey("", true);
-            root.DeleteSubKeyTree("Configuration", false);
-            root.DeleteSubKeyTree("Running", false);
-            Alravio.Command.Clear();
-        }
-
-        public void Dispose() { _sql.Dispose(); }
-
-        /// <summary>
-        /// The logging database as FormLogger builds it.
-        /// </summary>
-        void CreateLoggingDatabase(string db, string table)
-        {
-            DefaultReportServer.ConnectionString = _sql.ConnectionString();
-            DefaultReportServer.Database = db;
-            DefaultReportServer.Table = table;
-            using (SqlConnection conn = new SqlConnection(_sql.ConnectionString()))
-            {
-                conn.Open();
-                SqlCommand cmd = new SqlCommand(Alravio.Listener.Logger.LoggerSQLServer.CreateTSQL(db, table, false), conn);
-                cmd.ExecuteNonQuery();
-                cmd.CommandText = SelfAuditEvents.CreateSelfAuditTSQL(db);
-                cmd.ExecuteNonQuery();
-            }
-        }
-
         /// <summary>
         /// A listener as FormConfigure saves one: its events with the extra columns, and its own
         /// report connections left out.
@@ -62,33 +32,6 @@ namespace Alravio.Tests
             }
             l.EventManager.Filters.Add(new Filter("AlravioAudit%", Alravio.Listener.DataColumn.ApplicationName, FilterOperators.NotLike));
             return l;
-        }
-
-        void FailLogin(string user)
-        {
-            using (SqlConnection c = new SqlConnection(_sql.ConnectionString(user, "wrong")))
-                Assert.Equal(18456, Assert.Throws<SqlException>(() => c.Open()).Number);
-        }
-
-        static void WaitFor(Func<bool> condition, [System.Runtime.CompilerServices.CallerLineNumber] int line = 0)
-        {
-            DateTime until = DateTime.Now.AddSeconds(20);
-            while (!condition())
-            {
-                Assert.True(DateTime.Now < until, "timed out waiting at line " + line);
-                Thread.Sleep(100);
-            }
-        }
-
-        DataTable Rows(string sql)
-        {
-            using (SqlConnection conn = new SqlConnection(_sql.ConnectionString()))
-            {
-                conn.Open();
-                DataTable t = new DataTable();
-                t.Load(new SqlCommand(sql, conn).ExecuteReader());
-                return t;
-            }
         }
 
         [Fact]

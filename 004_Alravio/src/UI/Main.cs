@@ -1463,8 +1463,9 @@ namespace Alravio.UI
                 if (lls != null)
                 {
                     // The listener object itself goes on the clipboard. Passing false means it is
-                    // not kept after the application exits.
-                    Clipboard.SetDataObject(lls,false);
+                    // not kept after the application exits. It is wrapped in a DataObject, as
+                    // Mono's clipboard keeps a bare object under no format.
+                    Clipboard.SetDataObject(new DataObject(lls),false);
 
                 }
             }
