@@ -20,7 +20,7 @@ namespace Alravio.Tests
             Server = "127.0.0.1," + Port;
             string data = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid());
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SqlServerStandIn.exe");
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" --port " + Port + " --login sa:Secret1 --data \"" + data + "\" --browser-port " + SmtpReceiver.FreePort());
+            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" --port " + Port + " --login sa:Secret1 --data \"" + data + "\" --browser-port 1434");
             psi.UseShellExecute = false;
             psi.RedirectStandardOutput = true;
             Process = Process.Start(psi);

@@ -44,7 +44,24 @@ namespace Alravio.Tests
         public static T Get<T>(object o, string field) { return (T)o.GetType().GetField(field, Any).GetValue(o); }
 
         /// <summary>
-        /// Runs act on the first open form of type T as soon as it shows (a modal dialog included).
+        /// The first exception of an action on a dialog; Done throws it.
+        /// </summary>
+        static Exception Failure;
+
+        /// <summary>
+        /// Closes the window and throws what an action on a dialog threw.
+        /// </summary>
+        public static void Done(Form main)
+        {
+            main.Close();
+            Exception e = Failure;
+            Failure = null;
+            if (e != null) throw new Exception("a dialog action failed", e);
+        }
+
+        /// <summary>
+        /// Runs act on the first open form of type T as soon as it shows (a modal dialog included);
+        /// what it throws closes that form and is thrown again by Done.
         /// </summary>
         public static void When<T>(Action<T> act) where T : Form { When(f => f is T, f => act((T)f)); }
 
@@ -58,7 +75,8 @@ namespace Alravio.Tests
                     if (f.Visible && match(f))
                     {
                         t.Stop();
-                        act(f);
+                        try { act(f); }
+                        catch (Exception e) { Failure = Failure ?? e; f.Close(); }
                         return;
                     }
             };

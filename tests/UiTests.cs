@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using Alravio.Configuration;
 using Alravio.Listener;
@@ -68,7 +69,225 @@ namespace Alravio.Tests
             Assert.Equal("", Storage.GetInternalNameFromID("Prod*"));
             Assert.Equal(1, SelfAudit(SelfAuditEvents.SelfAudit.ListenerDeleted));
             Assert.Single(list.Items);
-            m.Close();
+            Ui.Done(m);
         }
+
+        static void SetEvents(Alravio.UI.FormConfigure f, bool failedLogins)
+        {
+            foreach (string box in new[] { "checkBoxAuditObjectPermission", "checkBoxAuditChangePwdEvt", "checkBoxAddLogin", "checkBoxRPCCompleted",
+                "checkBoxSPStmtCompleted", "checkBoxSQLBatchCompleted", "checkBoxSQLStmtCompleted", "checkBoxSuccessfulLogins" })
+                Ui.Get<CheckBox>(f, box).Checked = false;
+            Ui.Get<CheckBox>(f, "checkBoxFailedLogins").Checked = failedLogins;
+        }
+
+        static DataGridViewRow FilterRow(Alravio.UI.FormConfigure f, string column)
+        {
+            foreach (DataGridViewRow row in Ui.Get<DataGridView>(f, "dataGridView1").Rows)
+                if ((string)row.Cells[0].Value == column) return row;
+            return null;
+        }
+
+        [Fact]
+        public void FormConfigureSavesANewListenerAndShowsItAgain()
+        {
+            CreateLoggingDatabase("AuditDb", "LogData");
+            PredefinedServers.ServerDef server = new PredefinedServers.ServerDef();
+            server.ServerName = _sql.Server;
+            server.UID = "sa";
+            server.PWD = "Secret1";
+            PredefinedServers.Add(server);
+            Alravio.UI.Main m = Ui.MainBehindCheck();
+
+            string problems = null, plugInError = null;
+            Ui.When<Alravio.UI.FormConfigure>(f =>
+            {
+                SetEvents(f, false);
+                Ui.Get<TextBox>(f, "textBoxName").Text = "";
+                Ui.Call(f, "get_IsValid");
+                problems = Ui.Get<string>(f, "_lastError");
+
+                Ui.Get<TextBox>(f, "textBoxName").Text = "New1";
+                Ui.Get<ComboBox>(f, "comboBoxServer").SelectedIndex = 0;
+                SetEvents(f, true);
+                FilterRow(f, "LoginName").Cells[2].Value = "sa;bob";
+                Ui.Get<CheckBox>(f, "checkBoxRegExFilter").Checked = true;
+                Ui.Get<ListBox>(f, "listBoxRegEx").Items.Add("password");
+                Ui.Get<ComboBox>(f, "comboBoxRegExOp").SelectedIndex = 1;
+                // A plug-in assembly is taken only when one of its types implements IAuditAlert
+                Ui.Get<CheckBox>(f, "checkBoxCallExtern").Checked = true;
+                Ui.Get<TextBox>(f, "textBoxAssembly").Text = typeof(EventUtil).Assembly.Location;
+                Ui.When(e => e.Text == "Error", e => { plugInError = Ui.Get<string>(e, "msgbox_text"); Ui.Answer("Error", DialogResult.OK); });
+                Ui.Click(f, "buttonOK_Click");
+                Ui.Get<TextBox>(f, "textBoxAssembly").Text = typeof(UiTests).Assembly.Location;
+                Ui.Click(f, "buttonOK_Click");
+            });
+            Ui.Click(m, "newListenerToolStripMenuItem_Click");
+
+            Assert.Equal("At least one event must be selected" + Environment.NewLine + "Listener name cannot be empty" + Environment.NewLine
+                + "Listener server name cannot be empty" + Environment.NewLine, problems);
+            Assert.Contains("does not implement interface IAuditAlert", plugInError);
+            string internalName = Storage.GetInternalNameFromID("New1");
+            Assert.True(Storage.IsActive(internalName));
+            Assert.Equal(new[] { "ADDLS|" + internalName }, Ui.Commands().ToArray());
+            Assert.Equal(1, SelfAudit(SelfAuditEvents.SelfAudit.ListenerAdded));
+            Assert.True(TestAlert.Called);
+
+            Listener.Listener l = Storage.GetListenerManagerFromConfig().GetListener("New1");
+            Assert.Equal(typeof(UiTests).Assembly.Location, l.ExternalAssembly);
+            Assert.Equal(EventClass.AuditLoginFailedEvent, Assert.Single(l.EventManager.EventClasses).EventClassID);
+            Assert.Equal(new[] { "AlravioAudit%", "bob", "sa" }, l.EventManager.Filters.ConvertAll(x => x.Value).OrderBy(x => x).ToArray());
+            Assert.False(l.EventManager.RegularExpressions.IncludeWhenMatch);
+            Assert.Equal("password", l.EventManager.RegularExpressions.RegularExpressions[0]);
+
+            // Edit shows what was saved
+            bool excludeMonitor = false, failed = false;
+            string logins = null;
+            Ui.Select(m, "New1");
+            Ui.When<Alravio.UI.FormConfigure>(f =>
+            {
+                excludeMonitor = Ui.Get<CheckBox>(f, "checkBoxExcludeMon").Checked;
+                failed = Ui.Get<CheckBox>(f, "checkBoxFailedLogins").Checked;
+                logins = (string)FilterRow(f, "LoginName").Cells[2].Value;
+                f.Close();
+            });
+            Ui.Click(m, "editToolStripMenuItem1_Click");
+            Assert.True(excludeMonitor);
+            Assert.True(failed);
+            Assert.Equal("sa;bob;", logins);
+            Ui.Done(m);
+        }
+
+        [Fact]
+        public void SettingsDialogsStoreTheirSettings()
+        {
+            Alravio.UI.Main m = Ui.MainBehindCheck();
+            Ui.When<Alravio.UI.FormSMTP>(f =>
+            {
+                Ui.Get<TextBox>(f, "textBoxServer").Text = "127.0.0.1";
+                Ui.Get<NumericUpDown>(f, "numericPort").Value = 2525;
+                Ui.Get<TextBox>(f, "textBoxTo").Text = "dba@localhost";
+                Ui.Click(f, "buttonOK_Click");
+            });
+            Ui.Click(m, "sMTPToolStripMenuItem_Click");
+            Ui.When<Alravio.UI.FormSyslog>(f =>
+            {
+                Ui.Get<TextBox>(f, "textBoxServer").Text = "127.0.0.2";
+                Ui.Get<NumericUpDown>(f, "numericPort").Value = 5514;
+                Ui.Click(f, "buttonOK_Click");
+            });
+            Ui.Click(m, "syslogToolStripMenuItem_Click");
+            Assert.Equal(new[] { "SMTPU|", "SYSLU|" }, Ui.Commands().ToArray());
+            Assert.Equal("dba@localhost", SMTP.Get().To);
+            Assert.Equal(2525, SMTP.Port);
+            Assert.Equal("127.0.0.2", Alravio.Configuration.Syslog.Server);
+            Assert.Equal(5514, Alravio.Configuration.Syslog.Port);
+
+            Ui.When<Alravio.UI.FormAddServer>(f =>
+            {
+                Ui.Get<TextBox>(f, "textBoxServer").Text = "srv1";
+                Ui.Get<TextBox>(f, "textBoxUID").Text = "sa";
+                Ui.Click(f, "buttonOK_Click");
+            });
+            Ui.Click(m, "registerDatabaseToolStripMenuItem_Click");
+            PredefinedServers.ServerDef srv1 = Assert.Single(PredefinedServers.RegisteredServers);
+            Assert.Equal("sa", srv1.UID);
+
+            // A server that a listener uses is kept
+            Listener.Listener l = new Listener.Listener("srv1", "sa", "", false, "UsesSrv1");
+            Storage.SaveListenerManagerConfig(l, System.IO.Path.GetTempFileName(), false, Guid.NewGuid().ToString(), srv1.Guid);
+            string refused = null;
+            Ui.When<Alravio.UI.FormDefineServers>(f =>
+            {
+                Ui.Get<ListBox>(f, "listBoxServers").SelectedIndex = 0;
+                Ui.When(e => e.Text == "Error", e => { refused = Ui.Get<string>(e, "msgbox_text"); Ui.Answer("Error", DialogResult.OK); });
+                Ui.Click(f, "buttonDelete_Click");
+                f.Close();
+            });
+            Ui.Click(m, "manageDatabaseServersToolStripMenuItem_Click");
+            Assert.Contains("already in use", refused);
+            Assert.Single(PredefinedServers.RegisteredServers);
+
+            Ui.When<Alravio.UI.ServerAliases>(f =>
+            {
+                Ui.Get<DataGridView>(f, "dataGridViewAliases").Rows.Add("SRV1", "Production");
+                Ui.Click(f, "buttonOK_Click");
+            });
+            Ui.Click(m, "serverAliasesToolStripMenuItem_Click");
+            Assert.Equal("Production", Alravio.Configuration.ServerAliases.Aliases["srv1"]);
+
+            Ui.When<Alravio.UI.Logo>(f =>
+            {
+                Ui.Get<TextBox>(f, "textBoxPath").Text = "/tmp/logo.png";
+                Ui.Click(f, "buttonOK_Click");
+            });
+            Ui.Click(m, "logoToolStripMenuItem_Click");
+            Assert.Equal("/tmp/logo.png", Alravio.Configuration.Logo.LogoPath);
+
+            // A key is stored, and the licence check still refuses it
+            Ui.When<Alravio.UI.FormRegister>(f =>
+            {
+                Ui.Get<TextBox>(f, "textBoxKey").Text = "AAAA-BBBB";
+                Ui.Click(f, "buttonOK_Click");
+            });
+            Ui.Click(m, "registerAlravioMonitorExpressToolStripMenuItem_Click");
+            Assert.Equal("AAAA-BBBB", Storage.LicenseKey);
+            Assert.True(Storage.IsTemporaryLicenseKey);
+            Ui.Done(m);
+        }
+
+        [Fact]
+        public void LoggingSettingsFindTheServerAndBuildTheDatabase()
+        {
+            Util.Registry.StoreInRegistry("DiscoveryAddress", "127.0.0.1");
+            Alravio.UI.Main m = Ui.MainBehindCheck();
+            string problems = null, tested = null;
+            object[] found = null;
+            Ui.When<Alravio.UI.FormLogger>(f =>
+            {
+                Ui.Call(f, "get_IsValid");
+                problems = Ui.Get<string>(f, "_lastError");
+                Ui.Click(f, "buttonRefresh_Click");
+                ComboBox servers = Ui.Get<ComboBox>(f, "comboBoxServer");
+                found = new object[servers.Items.Count];
+                servers.Items.CopyTo(found, 0);
+                servers.Text = _sql.Server;
+                Ui.Get<TextBox>(f, "textBoxLoggingUID").Text = "sa";
+                Ui.Get<TextBox>(f, "textBoxLoggingPWD").Text = "Secret1";
+                Ui.Get<TextBox>(f, "textBoxLoggerDBName").Text = "LogDb";
+                Ui.Get<TextBox>(f, "textBoxLoggerTable").Text = "Events";
+                Ui.When(e => e.Text == "Success", e => { tested = Ui.Get<string>(e, "msgbox_text"); Ui.Answer("Success", DialogResult.OK); });
+                Ui.Click(f, "buttonTestConnection_Click");
+                Ui.Get<CheckBox>(f, "checkBoxCreateDB").Checked = true;
+                Ui.Click(f, "buttonOK_Click");
+            });
+            Ui.Click(m, "loggingToolStripMenuItem_Click");
+
+            Assert.Equal("Logging server name cannot be empty" + Environment.NewLine + "Logging UID cannot be empty" + Environment.NewLine
+                + "Logging database name cannot be empty" + Environment.NewLine + "Logging table name cannot be empty" + Environment.NewLine, problems);
+            Assert.Equal(new object[] { "127.0.0.1, " + _sql.Port }, found);
+            Assert.Equal("Connection was successful", tested);
+            Assert.Equal("LogDb", DefaultReportServer.Database);
+            Assert.Equal(2, Rows("SELECT name FROM LogDb..sysobjects WHERE name IN ('Events', 'Alravio_S3lfAud1t')").Rows.Count);
+            Assert.Single(Rows("SELECT EventId FROM LogDb..Alravio_S3lfAud1t WHERE EventId = " + (int)SelfAuditEvents.SelfAudit.LOGGING_DB_CREATION).Rows);
+
+            // The DatabaseID filter lists the server's databases
+            PredefinedServers.ServerDef server = new PredefinedServers.ServerDef();
+            server.ServerName = _sql.Server;
+            server.UID = "sa";
+            server.PWD = "Secret1";
+            PredefinedServers.Add(server);
+            Alravio.UI.QuickDBEdit dbs = new Alravio.UI.QuickDBEdit("", PredefinedServers.RegisteredServers[0].Guid);
+            Assert.Equal(new[] { "LogDb", "master" }, Ui.Get<CheckedListBox>(dbs, "checkedListBoxDB").Items.Cast<object>().Select(x => x.ToString()).ToArray());
+            Ui.Done(m);
+        }
+    }
+
+    /// <summary>
+    /// A plug-in that passes the configuration window's test call.
+    /// </summary>
+    public class TestAlert : Alravio.Interfaces.IAuditAlert
+    {
+        public static bool Called;
+        public void OnTest(string message) { Called = message == "TEST CALL"; }
     }
 }

@@ -554,6 +554,7 @@ namespace SqlServerStandIn
                 string decl = cols[i].Value.ToLowerInvariant();
                 ColType type;
                 if (decl.Contains("bigint")) type = ColType.BigInt;
+                else if (decl.Contains("smallint")) type = ColType.SmallInt;
                 else if (decl.Contains("int") || decl.Contains("bit")) type = ColType.Int;
                 else if (decl.Contains("date") || decl.Contains("time")) type = ColType.DateTime;
                 else if (decl.Contains("char") || decl.Contains("text")) type = ColType.NVarChar;

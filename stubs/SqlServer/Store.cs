@@ -138,7 +138,7 @@ namespace SqlServerStandIn
             SqliteFunction.RegisterFunction(typeof(CastFunction));
             _conn = new SqliteConnection("Data Source=" + Path.Combine(folder, "master.db"));
             _conn.Open();
-            NonQuery("CREATE TABLE IF NOT EXISTS sysdatabases (dbid INTEGER PRIMARY KEY, name TEXT COLLATE NOCASE UNIQUE)", null);
+            NonQuery("CREATE TABLE IF NOT EXISTS sysdatabases (dbid smallint, name TEXT COLLATE NOCASE UNIQUE)", null);
             NonQuery("CREATE TABLE IF NOT EXISTS sysobjects (id INTEGER PRIMARY KEY, name TEXT COLLATE NOCASE, xtype TEXT COLLATE NOCASE)", null);
             NonQuery("INSERT OR IGNORE INTO sysdatabases (dbid, name) VALUES (1, 'master')", null);
             foreach (object[] row in Query("SELECT name FROM sysdatabases WHERE dbid > 1", null, null))
@@ -166,7 +166,7 @@ namespace SqlServerStandIn
         {
             if (!Regex.IsMatch(name, @"^\w+$")) throw new SqlError(102, "Incorrect syntax near '" + name + "'.");
             if (DatabaseExists(name)) throw new SqlError(1801, "Database '" + name + "' already exists.");
-            NonQuery("INSERT INTO sysdatabases (name) VALUES (@n)", new Dictionary<string, object> { { "@n", name } });
+            NonQuery("INSERT INTO sysdatabases (dbid, name) SELECT MAX(dbid) + 1, @n FROM sysdatabases", new Dictionary<string, object> { { "@n", name } });
             Attach(name);
         }
 

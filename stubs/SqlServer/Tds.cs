@@ -10,7 +10,7 @@ namespace SqlServerStandIn
     /// <summary>
     /// A result set column: its TDS type and the .NET values it carries.
     /// </summary>
-    enum ColType { Int, BigInt, Float, DateTime, NVarChar, VarBinary }
+    enum ColType { SmallInt, Int, BigInt, Float, DateTime, NVarChar, VarBinary }
 
     class Column
     {
@@ -180,6 +180,7 @@ namespace SqlServerStandIn
                 _w.Write((ushort)0x0001);
                 switch (c.Type)
                 {
+                    case ColType.SmallInt: _w.Write((byte)0x26); _w.Write((byte)2); break;
                     case ColType.Int: _w.Write((byte)0x26); _w.Write((byte)4); break;
                     case ColType.BigInt: _w.Write((byte)0x26); _w.Write((byte)8); break;
                     case ColType.Float: _w.Write((byte)0x6D); _w.Write((byte)8); break;
@@ -200,6 +201,9 @@ namespace SqlServerStandIn
                 bool isNull = v == null || v is DBNull;
                 switch (columns[i].Type)
                 {
+                    case ColType.SmallInt:
+                        if (isNull) _w.Write((byte)0); else { _w.Write((byte)2); _w.Write(Convert.ToInt16(v)); }
+                        break;
                     case ColType.Int:
                         if (isNull) _w.Write((byte)0); else { _w.Write((byte)4); _w.Write(Convert.ToInt32(v)); }
                         break;
