@@ -13,27 +13,6 @@ namespace Alravio.Tests
 {
     public class ListeningTests : StandInTests
     {
-        /// <summary>
-        /// A listener as FormConfigure saves one: its events with the extra columns, and its own
-        /// report connections left out.
-        /// </summary>
-        Listener.Listener NewListener(string id, params EventClass[] events)
-        {
-            Listener.Listener l = new Listener.Listener(_sql.Server, "sa", "Secret1", false, id);
-            l.EventManager.AddRange(events, true);
-            foreach (Alravio.Listener.SQLEventClasses.IEventClass ec in l.EventManager.EventClasses)
-            {
-                ec.Add(new SQLEventApplicationName());
-                ec.Add(new SQLEventHostName());
-                ec.Add(new SQLEventLoginName());
-                ec.Add(new SQLEventStartTime());
-                ec.Add(new SQLEventTextData());
-                ec.Add(new SQLEventDatabaseName());
-            }
-            l.EventManager.Filters.Add(new Filter("AlravioAudit%", Alravio.Listener.DataColumn.ApplicationName, FilterOperators.NotLike));
-            return l;
-        }
-
         [Fact]
         public void FailedLoginEndsAsARowInTheLoggingTable()
         {

@@ -28,9 +28,14 @@ namespace Alravio.Tests
             if (line == null || !line.Contains("listening")) throw new Exception("stand-in did not start: " + line);
         }
 
-        public string ConnectionString(string user = "sa", string password = "Secret1")
+        /// <summary>
+        /// With an application name that starts with AlravioAudit, the test listeners leave the
+        /// connection's events out, as they leave out the program's own.
+        /// </summary>
+        public string ConnectionString(string user = "sa", string password = "Secret1", string application = null)
         {
-            return "Data Source=" + Server + ";UID=" + user + ";PWD=" + password + ";Pooling=false;";
+            return "Data Source=" + Server + ";UID=" + user + ";PWD=" + password + ";Pooling=false;"
+                + (application == null ? "" : "Application Name=" + application + ";");
         }
 
         public void Dispose()

@@ -3,6 +3,8 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Threading;
 using Alravio.Configuration;
+using Alravio.Listener;
+using Alravio.Listener.SQLEvents;
 using Xunit;
 
 namespace Alravio.Tests
@@ -42,6 +44,27 @@ namespace Alravio.Tests
             }
         }
 
+        /// <summary>
+        /// A listener as FormConfigure saves one: its events with the extra columns, and its own
+        /// report connections left out.
+        /// </summary>
+        protected Listener.Listener NewListener(string id, params EventClass[] events)
+        {
+            Listener.Listener l = new Listener.Listener(_sql.Server, "sa", "Secret1", false, id);
+            l.EventManager.AddRange(events, true);
+            foreach (Alravio.Listener.SQLEventClasses.IEventClass ec in l.EventManager.EventClasses)
+            {
+                ec.Add(new SQLEventApplicationName());
+                ec.Add(new SQLEventHostName());
+                ec.Add(new SQLEventLoginName());
+                ec.Add(new SQLEventStartTime());
+                ec.Add(new SQLEventTextData());
+                ec.Add(new SQLEventDatabaseName());
+            }
+            l.EventManager.Filters.Add(new Filter("AlravioAudit%", Alravio.Listener.DataColumn.ApplicationName, FilterOperators.NotLike));
+            return l;
+        }
+
         protected void FailLogin(string user)
         {
             using (SqlConnection c = new SqlConnection(_sql.ConnectionString(user, "wrong")))
@@ -60,7 +83,7 @@ namespace Alravio.Tests
 
         protected DataTable Rows(string sql)
         {
-            using (SqlConnection conn = new SqlConnection(_sql.ConnectionString()))
+            using (SqlConnection conn = new SqlConnection(_sql.ConnectionString("sa", "Secret1", "AlravioAudit tests")))
             {
                 conn.Open();
                 DataTable t = new DataTable();

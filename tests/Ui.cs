@@ -22,6 +22,7 @@ namespace Alravio.Tests
             typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(m, null);
             Call(m, "InitializeComponent");
             Get<SplitContainer>(m, "splitContainer").Dock = DockStyle.Fill;
+            Control.CheckForIllegalCrossThreadCalls = false;
             Call(m, "RefreshUI");
             Call(m, "RefreshMonitor", true);
             m.Show();

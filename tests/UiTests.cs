@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Alravio.Configuration;
 using Alravio.Listener;
@@ -278,6 +279,101 @@ namespace Alravio.Tests
             PredefinedServers.Add(server);
             Alravio.UI.QuickDBEdit dbs = new Alravio.UI.QuickDBEdit("", PredefinedServers.RegisteredServers[0].Guid);
             Assert.Equal(new[] { "LogDb", "master" }, Ui.Get<CheckedListBox>(dbs, "checkedListBoxDB").Items.Cast<object>().Select(x => x.ToString()).ToArray());
+            Ui.Done(m);
+        }
+
+        void RunBatch(string application, string sql)
+        {
+            using (System.Data.SqlClient.SqlConnection c = new System.Data.SqlClient.SqlConnection(_sql.ConnectionString("sa", "Secret1", application)))
+            {
+                c.Open();
+                new System.Data.SqlClient.SqlCommand(sql, c).ExecuteNonQuery();
+            }
+        }
+
+        static string[] Shown(ListView view, int column)
+        {
+            string[] shown = new string[view.VirtualListSize];
+            for (int i = 0; i < shown.Length; i++) shown[i] = view.Items[i].SubItems[column].Text;
+            Array.Sort(shown);
+            return shown;
+        }
+
+        [Fact]
+        public void EventViewsShowTheLoggedRowsThroughTheirFilters()
+        {
+            CreateLoggingDatabase("AuditDb", "LogData");
+            Util.Registry.StoreInRegistry("RefreshRate", "300", @"\Configuration\");
+            Listener.Listener l = NewListener("Views", EventClass.FailedLogin, EventClass.SQLBatchCompleted);
+            l.LoggerManager.Add(DefaultReportServer.Get());
+            ListenerMgr mgr = new ListenerMgr();
+            mgr.Add(l);
+            mgr.StartMonitoringAsynch(l);
+            WaitFor(() => l.State == Listener.Listener.ListenerState.Listening);
+            string longText = "SELECT '" + new string('x', 5000) + "'";
+            FailLogin("intruder");
+            RunBatch("Payroll", "SELECT 1");
+            RunBatch("Reports", longText);
+            FailLogin("flush");
+            WaitFor(() => Rows("SELECT RowNumber FROM AuditDb..LogData").Rows.Count == 3);
+            mgr.StopMonitoring();
+            SelfAuditEvents.StoreEvent(SelfAuditEvents.SelfAudit.ListenerAdded, "Views");
+
+            Alravio.UI.Main m = Ui.MainBehindCheck();
+            Alravio.UI.MonitorListView view = Ui.Get<Alravio.UI.MonitorListView>(m, "monitorListView1");
+            WaitFor(() => view.VirtualListSize == 3);
+            Assert.Equal(new[] { "Core .Net SqlClient Data Provider", "Payroll", "Reports" }, Shown(view, 8));
+            for (int i = 0; i < 3; i++)
+                Assert.Equal(view.Items[i].SubItems[5].Text == "intruder" ? 1 : -1, view.Items[i].ImageIndex);
+            Assert.Equal(new[] { "AuditLoginFailedEvent", "SQLBatchCompleted", "SQLBatchCompleted" }, Shown(view, 0));
+
+            // Filter... narrows the rows as its SQL says
+            Ui.When<EVVAREX.Express.UI.FormSettings>(f =>
+            {
+                Ui.Get<CheckBox>(f, "checkBoxApp").Checked = true;
+                Ui.Get<TextBox>(f, "textBoxApp").Text = "Pay%";
+                Ui.Click(f, "buttonOK_Click");
+            });
+            Ui.Click(m, "filterToolStripMenuItem_Click");
+            WaitFor(() => view.VirtualListSize == 1);
+            Assert.Equal("Payroll", view.Items[0].SubItems[8].Text);
+            Ui.When<EVVAREX.Express.UI.FormSettings>(f =>
+            {
+                ComboBox events = Ui.Get<ComboBox>(f, "comboBoxEvents");
+                Ui.Get<CheckBox>(f, "checkBoxEvent").Checked = true;
+                events.SelectedIndex = events.Items.IndexOf("AuditLoginFailedEvent");
+                Ui.Click(f, "buttonOK_Click");
+            });
+            Ui.Click(m, "filterToolStripMenuItem_Click");
+            WaitFor(() => view.VirtualListSize == 0);
+            Ui.When<EVVAREX.Express.UI.FormSettings>(f =>
+            {
+                Ui.Get<CheckBox>(f, "checkBoxTimeFrame").Checked = true;
+                Ui.Get<DateTimePicker>(f, "dateTimePickerFromDte").Value = DateTime.Today.AddDays(-2);
+                Ui.Get<DateTimePicker>(f, "dateTimePickerToDte").Value = DateTime.Today.AddDays(-1);
+                Ui.Click(f, "buttonOK_Click");
+            });
+            Ui.Click(m, "filterToolStripMenuItem_Click");
+            Thread.Sleep(1000);
+            Assert.Equal(0, view.VirtualListSize);
+
+            // View Today's Events brings back all of today's rows
+            Ui.Click(m, "viewAllToolStripMenuItem_Click");
+            WaitFor(() => view.VirtualListSize == 3);
+
+            // The full text of a long event opens on double-click
+            for (int i = 0; i < 3; i++)
+                if (view.Items[i].SubItems[8].Text == "Reports") view.Items[i].Selected = true;
+            view.DisplayFullTextData();
+            Alravio.UI.FormShowText shown = null;
+            foreach (Form f in Application.OpenForms) shown = shown ?? f as Alravio.UI.FormShowText;
+            Assert.Equal(longText, Ui.Get<TextBox>(shown, "textBoxText").Text);
+
+            // The self-audit view
+            Ui.Click(m, "toolStripButtonSelfAudit_Click");
+            Alravio.UI.SelfAuditListView audit = Ui.Get<Alravio.UI.SelfAuditListView>(m, "selfAuditListView1");
+            WaitFor(() => audit.VirtualListSize == 1);
+            Assert.Equal("Views", audit.Items[0].SubItems[3].Text);
             Ui.Done(m);
         }
     }

@@ -188,7 +188,9 @@ namespace SqlServerStandIn
                     case ColType.NVarChar: _w.Write((byte)0xE7); _w.Write((ushort)0xFFFF); _w.Write(Collation); break;
                     case ColType.VarBinary: _w.Write((byte)0xA5); _w.Write((ushort)0xFFFF); break;
                 }
-                BVarChar(c.Name ?? "");
+                // A name longer than an identifier can be is an expression's text; SQL Server
+                // leaves such a column unnamed.
+                BVarChar(c.Name == null || c.Name.Length > 128 ? "" : c.Name);
             }
         }
 
