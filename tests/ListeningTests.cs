@@ -19,7 +19,7 @@ namespace Alravio.Tests
             CreateLoggingDatabase("AuditDb", "LogData");
             Assert.Equal(1, Rows("SELECT name FROM master..sysdatabases WHERE name = 'AuditDb'").Rows.Count);
 
-            Listener.Listener l = NewListener("L1", EventClass.FailedLogin);
+            Listener.Listener l = NewListener("L1", EventClass.FailedLogin, EventClass.AuditAddLogin, EventClass.AuditChangePassword);
             l.LoggerManager.Add(DefaultReportServer.Get());
             ListenerMgr mgr = new ListenerMgr();
             mgr.Add(l);
@@ -27,8 +27,15 @@ namespace Alravio.Tests
             WaitFor(() => l.State == Listener.Listener.ListenerState.Listening);
 
             FailLogin("intruder");
+            using (SqlConnection c = new SqlConnection(_sql.ConnectionString()))
+            {
+                c.Open();
+                new SqlCommand("CREATE LOGIN bob WITH PASSWORD = 'Bob1'", c).ExecuteNonQuery();
+                new SqlCommand("ALTER LOGIN bob WITH PASSWORD = 'Bob2'", c).ExecuteNonQuery();
+            }
             FailLogin("intruder2");
-            WaitFor(() => Rows("SELECT RowNumber FROM AuditDb..LogData").Rows.Count > 0);
+            WaitFor(() => Rows("SELECT RowNumber FROM AuditDb..LogData").Rows.Count == 3);
+            Assert.Equal(2, Rows("SELECT TargetLoginName FROM AuditDb..LogData WHERE EventClass IN (104, 107) AND TargetLoginName = 'bob'").Rows.Count);
             DataRow row = Rows("SELECT * FROM AuditDb..LogData (NOLOCK) ORDER BY RowNumber").Rows[0];
             Assert.Equal(20, row["EventClass"]);
             Assert.Equal("intruder", row["LoginName"]);

@@ -155,6 +155,7 @@ namespace DevExpress.XtraReports.UI
             box.Lines = lines.ToArray();
             f.Controls.Add(box);
             f.Show();
+            box.Select(0, 0);
         }
     }
 }
