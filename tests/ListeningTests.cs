@@ -237,11 +237,15 @@ namespace Alravio.Tests
                 c.Open();
                 new SqlCommand("ALTER LOGIN sa WITH PASSWORD = 'Secret1'", c).ExecuteNonQuery();
             }
-            // The console kills it from its own process, with connection pools of its own
+            // The console's Running Traces window kills it, from a process with connection pools
+            // of its own
             SqlConnection.ClearAllPools();
-            string[] parts = runaway[0].Split('|');
-            Listener.Listener l = Storage.GetListenerManagerFromConfig().GetListener(parts[2]);
-            l.KillTrace(Convert.ToInt32(parts[1]), (string)Util.Registry.GetFromRegistry(runaway[0], "Running"));
+            Alravio.UI.RunningTraces window = new Alravio.UI.RunningTraces();
+            window.Show();
+            Ui.Get<System.Windows.Forms.ListBox>(window, "listBoxTraces").SelectedIndex = 0;
+            Ui.Click(window, "buttonKill_Click");
+            Assert.Empty(Ui.Get<System.Windows.Forms.ListBox>(window, "listBoxTraces").Items);
+            window.Close();
             Assert.Empty(RunawayTraces.List);
             Assert.Empty(Rows("select value from ::fn_trace_getfilterinfo(" + traceId + ")").Rows);
         }

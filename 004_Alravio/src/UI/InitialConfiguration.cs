@@ -48,20 +48,18 @@ namespace Alravio.UI
 			// buttonLogging
 			// 
 			this.buttonLogging.Click += new System.EventHandler(this.buttonLogging_Click);
-			this.buttonLogging.Width = 120;
 			this.buttonLogging.Location = new System.Drawing.Point(12, 85);
 			this.buttonLogging.Name = "buttonLogging";
-			this.buttonLogging.Size = new System.Drawing.Size(75, 23);
+			this.buttonLogging.Size = new System.Drawing.Size(120, 23);
 			this.buttonLogging.TabIndex = 1;
 			this.buttonLogging.Text = "Logging...";
 			// 
 			// buttonServer
 			// 
 			this.buttonServer.Click += new System.EventHandler(this.buttonServer_Click);
-			this.buttonServer.Width = 120;
 			this.buttonServer.Location = new System.Drawing.Point(140, 85);
 			this.buttonServer.Name = "buttonServer";
-			this.buttonServer.Size = new System.Drawing.Size(75, 23);
+			this.buttonServer.Size = new System.Drawing.Size(120, 23);
 			this.buttonServer.TabIndex = 2;
 			this.buttonServer.Text = "Register Server...";
 			// 

@@ -17,7 +17,6 @@ namespace Alravio.UI
 		public Logo()
 		{
 			InitializeComponent();
-			this.buttonBrowse.Width = 27;
 			textBoxPath.Text = Configuration.Logo.LogoPath;
 		}
 
@@ -65,7 +64,7 @@ namespace Alravio.UI
 			this.buttonBrowse.Click += new System.EventHandler(this.buttonBrowse_Click);
 			this.buttonBrowse.Location = new System.Drawing.Point(345, 11);
 			this.buttonBrowse.Name = "buttonBrowse";
-			this.buttonBrowse.Size = new System.Drawing.Size(75, 23);
+			this.buttonBrowse.Size = new System.Drawing.Size(27, 23);
 			this.buttonBrowse.TabIndex = 2;
 			this.buttonBrowse.Text = "...";
 			// 
