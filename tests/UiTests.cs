@@ -97,6 +97,8 @@ namespace Alravio.Tests
             server.UID = "sa";
             server.PWD = "Secret1";
             PredefinedServers.Add(server);
+            SMTP.Save("127.0.0.1", 2525, "audit@localhost", "dba@localhost", false, "", "");
+            Alravio.Configuration.Syslog.Save("127.0.0.2", 5514);
             Alravio.UI.Main m = Ui.MainBehindCheck();
 
             string problems = null, plugInError = null;
@@ -112,8 +114,24 @@ namespace Alravio.Tests
                 SetEvents(f, true);
                 FilterRow(f, "LoginName").Cells[2].Value = "sa;bob";
                 Ui.Get<CheckBox>(f, "checkBoxRegExFilter").Checked = true;
-                Ui.Get<ListBox>(f, "listBoxRegEx").Items.Add("password");
+                ListBox regexes = Ui.Get<ListBox>(f, "listBoxRegEx");
+                Ui.When<Alravio.UI.FreeTextEdit>(t => { Ui.Get<TextBox>(t, "textBoxText").Text = "secret" + Environment.NewLine + "salary"; Ui.Get<Button>(t, "buttonOK").PerformClick(); });
+                Ui.Call(f, "linkLabelFreeTextEdit_LinkClicked", f, null);
+                Assert.Equal(2, regexes.Items.Count);
+                Ui.Answer("Warning", DialogResult.Yes);
+                Ui.Call(f, "linkLabelClearAll_LinkClicked", f, null);
+                Ui.When<Alravio.UI.FormRegEx>(t => { Ui.Get<TextBox>(t, "textBoxRegEx").Text = "password"; Ui.Get<Button>(t, "buttonOK").PerformClick(); });
+                Ui.Call(f, "linkLabelAdd_LinkClicked", f, null);
+                Ui.When<Alravio.UI.FormRegEx>(t => { Ui.Get<TextBox>(t, "textBoxRegEx").Text = "x"; Ui.Get<Button>(t, "buttonOK").PerformClick(); });
+                Ui.Call(f, "linkLabelAdd_LinkClicked", f, null);
+                regexes.SelectedIndex = 1;
+                Ui.Answer("Warning", DialogResult.Yes);
+                Ui.Call(f, "linkLabelDelete_LinkClicked", f, null);
+                regexes.SelectedIndex = 0;
+                Ui.When<Alravio.UI.FormRegEx>(t => { Ui.Get<TextBox>(t, "textBoxRegEx").Text = "pass.*word"; Ui.Get<Button>(t, "buttonOK").PerformClick(); });
+                Ui.Call(f, "linkLabelEdit_LinkClicked", f, null);
                 Ui.Get<ComboBox>(f, "comboBoxRegExOp").SelectedIndex = 1;
+                Ui.Get<CheckBox>(f, "checkBoxSMTPAlerts").Checked = true;
                 // A plug-in assembly is taken only when one of its types implements IAuditAlert
                 Ui.Get<CheckBox>(f, "checkBoxCallExtern").Checked = true;
                 Ui.Get<TextBox>(f, "textBoxAssembly").Text = typeof(EventUtil).Assembly.Location;
@@ -138,7 +156,11 @@ namespace Alravio.Tests
             Assert.Equal(EventClass.AuditLoginFailedEvent, Assert.Single(l.EventManager.EventClasses).EventClassID);
             Assert.Equal(new[] { "AlravioAudit%", "bob", "sa" }, l.EventManager.Filters.ConvertAll(x => x.Value).OrderBy(x => x).ToArray());
             Assert.False(l.EventManager.RegularExpressions.IncludeWhenMatch);
-            Assert.Equal("password", l.EventManager.RegularExpressions.RegularExpressions[0]);
+            Assert.Equal(1, l.EventManager.RegularExpressions.Count);
+            Assert.Equal("pass.*word", l.EventManager.RegularExpressions.RegularExpressions[0]);
+            Assert.Equal(new[] { Listener.Logger.LoggerType.SQLServer, Listener.Logger.LoggerType.SMTP, Listener.Logger.LoggerType.Syslog },
+                l.LoggerManager.LoggersCollection.Select(x => x.LogType).ToArray());
+            Assert.Equal(new[] { true, false }, new[] { l.LoggerManager.LoggersCollection[1].Enabled, l.LoggerManager.LoggersCollection[2].Enabled });
 
             // Edit shows what was saved
             bool excludeMonitor = false, failed = false;
@@ -149,12 +171,16 @@ namespace Alravio.Tests
                 excludeMonitor = Ui.Get<CheckBox>(f, "checkBoxExcludeMon").Checked;
                 failed = Ui.Get<CheckBox>(f, "checkBoxFailedLogins").Checked;
                 logins = (string)FilterRow(f, "LoginName").Cells[2].Value;
-                f.Close();
+                // Syslog alerts can be chosen once the listener exists
+                Ui.Get<CheckBox>(f, "checkBoxSyslog").Checked = true;
+                Ui.Click(f, "buttonOK_Click");
             });
             Ui.Click(m, "editToolStripMenuItem1_Click");
             Assert.True(excludeMonitor);
             Assert.True(failed);
             Assert.Equal("sa;bob;", logins);
+            Assert.True(Storage.GetListenerManagerFromConfig().GetListener("New1").LoggerManager.LoggersCollection[2].Enabled);
+            Assert.Equal(1, SelfAudit(SelfAuditEvents.SelfAudit.ListenerModified));
             Ui.Done(m);
         }
 
