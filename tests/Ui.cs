@@ -50,10 +50,13 @@ namespace Alravio.Tests
         static Exception Failure;
 
         /// <summary>
-        /// Closes the window and throws what an action on a dialog threw.
+        /// Stops the event views' polling, closes the window and throws what an action on a dialog
+        /// threw.
         /// </summary>
-        public static void Done(Form main)
+        public static void Done(Alravio.UI.Main main)
         {
+            Get<Alravio.UI.MonitorListView>(main, "monitorListView1").StopProcessing();
+            Get<Alravio.UI.SelfAuditListView>(main, "selfAuditListView1").StopProcessing();
             main.Close();
             Exception e = Failure;
             Failure = null;

@@ -530,9 +530,7 @@ namespace SqlServerStandIn
             {
                 Dictionary<string, object> p;
                 string sql = Translate(toks, start, end, tables, out p);
-                int n;
-                lock (Store.Lock) n = Store.NonQuery(sql, p);
-                _req.Count(n);
+                _req.Count(Store.NonQuery(sql, p));
             }
         }
 
@@ -540,7 +538,7 @@ namespace SqlServerStandIn
         {
             Dictionary<string, object> p;
             string sql = Translate(toks, start, end, tables, out p);
-            lock (Store.Lock) return Store.Query(sql, p, cols);
+            return Store.Query(sql, p, cols);
         }
 
         /// <summary>

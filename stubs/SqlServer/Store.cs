@@ -120,7 +120,8 @@ namespace SqlServerStandIn
 
     /// <summary>
     /// The SQLite connection that holds every database: master is the main file, each other
-    /// database an attached file. Calls are serialised by the caller through Lock.
+    /// database an attached file. Each call holds Lock; a caller holds it too where several
+    /// calls belong together.
     /// </summary>
     static class Store
     {
@@ -182,8 +183,11 @@ namespace SqlServerStandIn
 
         public static int NonQuery(string sql, Dictionary<string, object> parameters)
         {
-            using (SqliteCommand cmd = Command(sql, parameters))
-                return cmd.ExecuteNonQuery();
+            lock (Lock)
+            {
+                using (SqliteCommand cmd = Command(sql, parameters))
+                    return cmd.ExecuteNonQuery();
+            }
         }
 
         /// <summary>
@@ -192,21 +196,24 @@ namespace SqlServerStandIn
         public static List<object[]> Query(string sql, Dictionary<string, object> parameters, List<KeyValuePair<string, string>> columns)
         {
             List<object[]> rows = new List<object[]>();
-            using (SqliteCommand cmd = Command(sql, parameters))
-            using (SqliteDataReader r = cmd.ExecuteReader())
+            lock (Lock)
             {
-                if (columns != null)
-                    for (int i = 0; i < r.FieldCount; i++)
-                        columns.Add(new KeyValuePair<string, string>(r.GetName(i), r.GetDataTypeName(i) ?? ""));
-                while (r.Read())
+                using (SqliteCommand cmd = Command(sql, parameters))
+                using (SqliteDataReader r = cmd.ExecuteReader())
                 {
-                    object[] row = new object[r.FieldCount];
-                    for (int i = 0; i < r.FieldCount; i++)
+                    if (columns != null)
+                        for (int i = 0; i < r.FieldCount; i++)
+                            columns.Add(new KeyValuePair<string, string>(r.GetName(i), r.GetDataTypeName(i) ?? ""));
+                    while (r.Read())
                     {
-                        try { row[i] = r.GetValue(i); }
-                        catch (FormatException) { row[i] = r.GetString(i); }
+                        object[] row = new object[r.FieldCount];
+                        for (int i = 0; i < r.FieldCount; i++)
+                        {
+                            try { row[i] = r.GetValue(i); }
+                            catch (FormatException) { row[i] = r.GetString(i); }
+                        }
+                        rows.Add(row);
                     }
-                    rows.Add(row);
                 }
             }
             return rows;
