@@ -20,6 +20,9 @@ namespace Alravio.Tests
             Assert.Equal(1, Rows("SELECT name FROM master..sysdatabases WHERE name = 'AuditDb'").Rows.Count);
 
             Listener.Listener l = NewListener("L1", EventClass.FailedLogin, EventClass.AuditAddLogin, EventClass.AuditChangePassword);
+            // The grid's values for one column: any of them
+            l.EventManager.Filters.Add(new Filter("intruder%", Alravio.Listener.DataColumn.LoginName, FilterOperators.Like));
+            l.EventManager.Filters.Add(new Filter("sa", Alravio.Listener.DataColumn.LoginName, FilterOperators.Like));
             l.LoggerManager.Add(DefaultReportServer.Get());
             ListenerMgr mgr = new ListenerMgr();
             mgr.Add(l);
@@ -27,6 +30,7 @@ namespace Alravio.Tests
             WaitFor(() => l.State == Listener.Listener.ListenerState.Listening);
 
             FailLogin("intruder");
+            FailLogin("other");
             using (SqlConnection c = new SqlConnection(_sql.ConnectionString()))
             {
                 c.Open();
@@ -34,8 +38,8 @@ namespace Alravio.Tests
                 new SqlCommand("ALTER LOGIN bob WITH PASSWORD = 'Bob2'", c).ExecuteNonQuery();
             }
             FailLogin("intruder2");
-            WaitFor(() => Rows("SELECT RowNumber FROM AuditDb..LogData").Rows.Count == 3);
-            Assert.Equal(2, Rows("SELECT TargetLoginName FROM AuditDb..LogData WHERE EventClass IN (104, 107) AND TargetLoginName = 'bob'").Rows.Count);
+            WaitFor(() => Rows("SELECT TargetLoginName FROM AuditDb..LogData WHERE EventClass IN (104, 107) AND TargetLoginName = 'bob'").Rows.Count == 2);
+            Assert.Equal(3, Rows("SELECT RowNumber FROM AuditDb..LogData").Rows.Count);
             DataRow row = Rows("SELECT * FROM AuditDb..LogData (NOLOCK) ORDER BY RowNumber").Rows[0];
             Assert.Equal(20, row["EventClass"]);
             Assert.Equal("intruder", row["LoginName"]);
