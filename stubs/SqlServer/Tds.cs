@@ -277,60 +277,24 @@ namespace SqlServerStandIn
         }
 
         /// <summary>
-        /// A TYPE_INFO and the value after it, as a .NET value (null for NULL).
+        /// A TYPE_INFO and the value after it, as a .NET value (null for NULL): the types that
+        /// SqlClient gives the program's parameters (int, datetime, strings, binary).
         /// </summary>
         public object TypedValue()
         {
             byte type = Byte();
             switch (type)
             {
-                case 0x30: return (long)Byte();
-                case 0x34: return (long)BitConverter.ToInt16(Bytes(2), 0);
-                case 0x38: return (long)BitConverter.ToInt32(Bytes(4), 0);
-                case 0x7F: return BitConverter.ToInt64(Bytes(8), 0);
-                case 0x32: return (long)Byte();
-                case 0x3E: return BitConverter.ToDouble(Bytes(8), 0);
-                case 0x26: case 0x68: case 0x6D: case 0x6F: case 0x24: case 0x6E:
+                case 0x26: case 0x68: case 0x6F:
                     {
                         Byte();
                         int len = Byte();
                         if (len == 0) return null;
                         byte[] v = Bytes(len);
-                        if (type == 0x26) return len == 1 ? v[0] : len == 2 ? BitConverter.ToInt16(v, 0) : len == 4 ? BitConverter.ToInt32(v, 0) : BitConverter.ToInt64(v, 0);
                         if (type == 0x68) return (long)v[0];
-                        if (type == 0x6D) return len == 4 ? BitConverter.ToSingle(v, 0) : BitConverter.ToDouble(v, 0);
-                        if (type == 0x24) return new Guid(v).ToString();
-                        if (type == 0x6E) return (len == 4 ? BitConverter.ToInt32(v, 0) : ((long)BitConverter.ToInt32(v, 0) << 32) | BitConverter.ToUInt32(v, 4)) / 10000m;
+                        if (type == 0x26) return len == 1 ? v[0] : len == 2 ? BitConverter.ToInt16(v, 0) : len == 4 ? BitConverter.ToInt32(v, 0) : BitConverter.ToInt64(v, 0);
                         if (len == 4) return new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(v, 0)).AddMinutes(BitConverter.ToUInt16(v, 2));
                         return new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(v, 0)).AddMilliseconds(BitConverter.ToUInt32(v, 4) / 0.3);
-                    }
-                case 0x6A: case 0x6C:
-                    {
-                        Byte(); Byte();
-                        byte scale = Byte();
-                        int len = Byte();
-                        if (len == 0) return null;
-                        byte sign = Byte();
-                        byte[] m = Bytes(len - 1);
-                        decimal d = 0;
-                        for (int i = m.Length - 1; i >= 0; i--) d = d * 256 + m[i];
-                        for (int i = 0; i < scale; i++) d /= 10;
-                        return sign == 1 ? d : -d;
-                    }
-                case 0x28: case 0x29: case 0x2A: case 0x2B:
-                    {
-                        int scale = type == 0x28 ? 0 : Byte();
-                        int len = Byte();
-                        if (len == 0) return null;
-                        byte[] v = Bytes(len);
-                        int timeLen = type == 0x28 ? 0 : (scale <= 2 ? 3 : scale <= 4 ? 4 : 5);
-                        long ticks = 0;
-                        for (int i = timeLen - 1; i >= 0; i--) ticks = ticks * 256 + v[i];
-                        for (int i = scale; i < 7; i++) ticks *= 10;
-                        DateTime result = new DateTime(ticks);
-                        if (type != 0x29)
-                            result = new DateTime(1, 1, 1).AddDays(v[timeLen] | (v[timeLen + 1] << 8) | (v[timeLen + 2] << 16)).AddTicks(ticks);
-                        return result;
                     }
                 case 0xE7: case 0xA7: case 0xAF: case 0xEF: case 0xA5: case 0xAD:
                     {
@@ -347,16 +311,6 @@ namespace SqlServerStandIn
                         if (v == null) return null;
                         if (!text) return v;
                         return (type == 0xE7 || type == 0xEF) ? Encoding.Unicode.GetString(v) : Encoding.Default.GetString(v);
-                    }
-                case 0x63: case 0x23: case 0x22:
-                    {
-                        UInt();
-                        if (type != 0x22) Bytes(5);
-                        uint len = UInt();
-                        if (len == 0xFFFFFFFF) return null;
-                        byte[] v = Bytes((int)len);
-                        if (type == 0x22) return v;
-                        return type == 0x63 ? Encoding.Unicode.GetString(v) : Encoding.Default.GetString(v);
                     }
             }
             throw new NotSupportedException("TDS type 0x" + type.ToString("X2"));
