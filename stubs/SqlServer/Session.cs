@@ -50,7 +50,6 @@ namespace SqlServerStandIn
         }
 
         Session IRequest.Session { get { return this; } }
-        bool IRequest.IsRpc { get { return _rpc; } }
 
         /// <summary>
         /// The columns that every event of this connection carries.

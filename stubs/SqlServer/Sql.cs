@@ -96,7 +96,6 @@ namespace SqlServerStandIn
     interface IRequest
     {
         Session Session { get; }
-        bool IsRpc { get; }
         void Result(List<Column> columns, List<object[]> rows);
         void Count(int rows);
         void StatementDone(string text, List<string> tables, bool success, DateTime start);
