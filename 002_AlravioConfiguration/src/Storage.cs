@@ -22,8 +22,8 @@ namespace Alravio.Configuration
             foreach (String internalName in InternalNames)
             {
                 String path = listenersRelPath + internalName;
-                String id = (String)Util.Registry.GetFromRegistry("ID", path);
-                if (id == null) continue;
+                String id = GetIDFromInternalName(internalName);
+                if (id == "") continue;
 
                 Listener.Listener l = new Listener.Listener(
                     EventUtil.GetStringFromStorage((String)Util.Registry.GetFromRegistry("Server", path), true),

@@ -600,7 +600,7 @@ namespace SqlServerStandIn
                     t.RemoveRange(i, close - i + 1);
                     t.Insert(i, new Tok(TokKind.Ident, "temp.fn_trace_getfilterinfo"));
                 }
-                else if (k.Is("TOP") && i > 0 && t[i - 1].Is("SELECT") && i == 1)
+                else if (i == 1 && k.Is("TOP") && t[0].Is("SELECT"))
                 {
                     limit = t[i + 1].Text;
                     t.RemoveRange(i, 2);

@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
 using DevExpress.XtraReports.UI;
-using System.Data.SqlClient;
-using Alravio.Configuration;
 using Alravio.Configuration.Reports;
 
 namespace Alravio.UI.Reports
@@ -19,19 +17,7 @@ namespace Alravio.UI.Reports
 
 		public void SetDatasource(ReportSQLProvider.UserReportFilter filter)
 		{
-			this.xrLabelTimeFrame.Text = this.GetTimeFrame(filter);
-			this.xrLabelDate.Text = System.DateTime.Now.ToShortDateString() + " " + System.DateTime.Now.ToLongTimeString();
-			this.xrLabelFilters.Text = (filter.LoginNames == "") ? "N/A" : filter.LoginNames;
-
-			SqlConnection conn = new SqlConnection();
-			conn.ConnectionString = DefaultReportServer.ConnectionString;
-			conn.Open();
-			System.Data.DataSet ds = new System.Data.DataSet();
-			SqlDataAdapter SqlDA = new SqlDataAdapter(ReportSQLProvider.GetSQL_SelfAudit(filter), conn);
-			SqlDA.Fill(ds, "LogData5");
-			this.DataSource = null;
-			if (ds.Tables[0].Rows.Count > 0) this.DataSource = ds;
-			conn.Close();
+			this.Fill(filter, ReportSQLProvider.GetSQL_SelfAudit(filter));
 		}
 
 		private static void Bind(XRLabel label, string dataMember)

@@ -1,7 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Data.SqlClient;
 using DevExpress.XtraReports.UI;
+using Alravio.Configuration;
 using Alravio.Configuration.Reports;
 
 namespace Alravio.UI.Reports
@@ -59,6 +61,26 @@ namespace Alravio.UI.Reports
 					return filter.DateFrom.ToShortDateString() + " - " + filter.DateTo.ToShortDateString();
 			}
 			return "All dates";
+		}
+
+		/// <summary>
+		/// Fills the header for the filter and binds the rows of sql from the logging database;
+		/// no rows leave the report empty.
+		/// </summary>
+		protected void Fill(ReportSQLProvider.UserReportFilter filter, string sql)
+		{
+			this.xrLabelTimeFrame.Text = this.GetTimeFrame(filter);
+			this.xrLabelDate.Text = System.DateTime.Now.ToShortDateString() + " " + System.DateTime.Now.ToLongTimeString();
+			this.xrLabelFilters.Text = (filter.LoginNames == "") ? "N/A" : filter.LoginNames;
+
+			using (SqlConnection conn = new SqlConnection(DefaultReportServer.ConnectionString))
+			{
+				conn.Open();
+				System.Data.DataSet ds = new System.Data.DataSet();
+				new SqlDataAdapter(sql, conn).Fill(ds, "LogData5");
+				this.DataSource = null;
+				if (ds.Tables[0].Rows.Count > 0) this.DataSource = ds;
+			}
 		}
 
 		/// <summary>

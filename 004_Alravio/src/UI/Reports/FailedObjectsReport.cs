@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using DevExpress.XtraReports.UI;
-using System.Data.SqlClient;
-using Alravio.Configuration;
 using Alravio.Configuration.Reports;
 
 namespace Alravio.UI.Reports
@@ -34,20 +32,8 @@ namespace Alravio.UI.Reports
 
 		public void SetDatasource(ReportSQLProvider.UserReportFilter filter, bool showSuccessOnly)
 		{
-			this.xrLabelTimeFrame.Text = this.GetTimeFrame(filter);
-			this.xrLabelDate.Text = System.DateTime.Now.ToShortDateString() + " " + System.DateTime.Now.ToLongTimeString();
-			this.xrLabelFilters.Text = (filter.LoginNames == "") ? "N/A" : filter.LoginNames;
 			if (showSuccessOnly) this.xrLabelSubTitle.Text = "Object Access";
-
-			SqlConnection conn = new SqlConnection();
-			conn.ConnectionString = DefaultReportServer.ConnectionString;
-			conn.Open();
-			System.Data.DataSet ds = new System.Data.DataSet();
-			SqlDataAdapter SqlDA = new SqlDataAdapter(ReportSQLProvider.GetSQL_ObjectsAccess(filter, showSuccessOnly), conn);
-			SqlDA.Fill(ds, "LogData5");
-			this.DataSource = null;
-			if (ds.Tables[0].Rows.Count > 0) this.DataSource = ds;
-			conn.Close();
+			this.Fill(filter, ReportSQLProvider.GetSQL_ObjectsAccess(filter, showSuccessOnly));
 		}
 
 		#region Component Designer generated code
