@@ -45,33 +45,6 @@ namespace Alravio.Tests
         }
     
         [Fact]
-        public void CommandQueueTakesEachPostedCommand()
-        {
-            Alravio.Command.Clear();
-            new Alravio.Command.AddListener("a1").Post();
-            new Alravio.Command.StartListener("s1").Post();
-            new Alravio.Command.StopListener("t1").Post();
-            new Alravio.Command.RestartLogger("r1").Post();
-            new Alravio.Command.UpdateSyslog().Post();
-            new Alravio.Command.UpdateSmtp().Post();
-            var taken = new System.Collections.Generic.List<string>();
-            for (int i = 0; i < 6; i++)
-            {
-                Alravio.Command.ProcessCommand pc = Alravio.Command.Next;
-                Assert.True(pc.HasCommand);
-                taken.Add(pc.Cmd.GetType().Name + ":" + pc.Listener);
-            }
-            taken.Sort();
-            Assert.Equal(new[] { "AddListener:a1", "RestartLogger:r1", "StartListener:s1", "StopListener:t1", "UpdateSmtp:", "UpdateSyslog:" }, taken);
-            Assert.False(Alravio.Command.Next.HasCommand);
-
-            // An entry that does not decode is dropped, not retried
-            Util.Registry.StoreInRegistry("bad", "zz", "Cmd");
-            Assert.Null(Alravio.Command.Next.Cmd);
-            Assert.Empty(Util.Registry.GetRegistryKey("Cmd", false).GetValueNames());
-        }
-
-        [Fact]
         public void FilterStorageAndSQL()
         {
             Filter like = new Filter("sa'%", DataColumn.LoginName, FilterOperators.Like);

@@ -18,9 +18,8 @@ namespace Alravio.Tests
 
         protected StandInTests()
         {
-            Microsoft.Win32.RegistryKey root = Util.Registry.GetRegistryKey("", true);
-            root.DeleteSubKeyTree("Configuration", false);
-            root.DeleteSubKeyTree("Running", false);
+            Util.Registry.DeleteSubKeyTree("Configuration", "");
+            Util.Registry.DeleteSubKeyTree("Running", "");
             Alravio.Command.Clear();
         }
 

@@ -117,9 +117,8 @@ namespace Alravio.Tests
         public static List<string> Commands()
         {
             List<string> cmds = new List<string>();
-            Microsoft.Win32.RegistryKey key = Util.Registry.GetRegistryKey("Cmd", true);
-            foreach (string name in key.GetValueNames())
-                cmds.Add(EventUtil.GetStringFromStorage((string)key.GetValue(name), true));
+            foreach (string name in Util.Registry.GetValueNames("Cmd"))
+                cmds.Add(EventUtil.GetStringFromStorage((string)Util.Registry.GetFromRegistry(name, "Cmd"), true));
             cmds.Sort();
             return cmds;
         }

@@ -23,14 +23,15 @@ namespace Alravio {
         get {
           DateTime now = DateTime.Now.ToUniversalTime();
 
-          // Builds a UTC stamp such as "2024.03.07.05.09.042" for 05:09.042 past some hour; the
-          // hour is not included, so stamps from different hours can sort out of time order.
+          // Builds a UTC stamp such as "2024.03.07.17.05.09.0420000" for 17:05:09.042, so that
+          // stamps sort in time order.
           string rightNow = now.Year.ToString() + "." +
                             now.Month.ToString("00") + "." +
                             now.Day.ToString("00") + "." +
+                            now.Hour.ToString("00") + "." +
                             now.Minute.ToString("00") + "." +
                             now.Second.ToString("00") + "." +
-                            now.Millisecond.ToString("000");
+                            (now.Ticks % TimeSpan.TicksPerSecond).ToString("0000000");
 
           // The GUID suffix keeps two commands posted in the same millisecond from overwriting
           // each other's registry value.
@@ -61,16 +62,14 @@ namespace Alravio {
     public static void Clear() {
       try {
 
-        RegistryKey rk = Util.Registry.GetRegistryKey("Cmd", true);
-
-        string[] valueNames = rk.GetValueNames();
+        string[] valueNames = Util.Registry.GetValueNames("Cmd");
 
         if (valueNames != null) {
 
           int length = valueNames.GetLength(0);
 
           for (int i = 0; i < length; i++)
-            rk.DeleteValue(valueNames[i]);
+            Util.Registry.DeleteValue(valueNames[i], "Cmd");
 
         }
 
@@ -108,20 +107,18 @@ namespace Alravio {
 
         try {
 
-          RegistryKey rk = Util.Registry.GetRegistryKey("Cmd", true);
-
-          string[] valueNames = rk.GetValueNames();
+          string[] valueNames = Util.Registry.GetValueNames("Cmd");
 
           if (valueNames != null && valueNames.Length > 0) {
 
             listener = "";
-            // Only the first name returned is taken; any ordering by age rests on how the registry
-            // lists value names, which the code does not enforce.
+            // The names are time stamps, so the first in ordinal order is the oldest entry.
+            Array.Sort(valueNames, StringComparer.Ordinal);
             cid = valueNames[0];
-            storage = (string)rk.GetValue(cid);
+            storage = (string)Util.Registry.GetFromRegistry(cid, "Cmd");
             // The value is deleted before it is decoded and parsed, so an entry that fails to
             // decode or match is dropped rather than retried.
-            rk.DeleteValue(cid);
+            Util.Registry.DeleteValue(cid, "Cmd");
             storage = EventUtil.GetStringFromStorage(storage, true);
 
             // Each tag is five characters: "STOP|" includes its own separator, while the others

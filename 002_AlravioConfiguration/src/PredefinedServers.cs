@@ -145,7 +145,7 @@ namespace Alravio.Configuration
                 throw new Exception("This server definition is already in use by Listener " + Alravio.Configuration.Storage.GetIDFromInternalName(guid) + " - It cannot be deleted.");
 
             // With throwOnMissingSubKey false, deleting a GUID that is not present does nothing.
-            Util.Registry.GetRegistryKey(relPath,true).DeleteSubKey(guid,false);
+            Util.Registry.DeleteSubKeyTree(guid, relPath);
         }
 
 
@@ -160,10 +160,7 @@ namespace Alravio.Configuration
             {
                 List<ServerDef> list = new List<ServerDef>();
 
-                Microsoft.Win32.RegistryKey key = Util.Registry.GetRegistryKey(relPath,false);
-                if (key == null) return list;
-
-                String[] guids = key.GetSubKeyNames();
+                String[] guids = Util.Registry.GetSubKeyNames(relPath);
                 foreach (String guid in guids)
                 {
                     String sn = EventUtil.GetStringFromStorage((String)Util.Registry.GetFromRegistry("Server", relPath + guid), true);

@@ -27,10 +27,8 @@ namespace Alravio.Configuration
 
                 try
                 {
-                    Microsoft.Win32.RegistryKey key = Registry.GetRegistryKey("Running", false);
-
-                    // Throws if the Running key is missing; the catch then returns an empty list.
-                    String[] names = key.GetValueNames();
+                    // Empty if the Running key is missing.
+                    String[] names = Registry.GetValueNames("Running");
                     foreach (String name in names)
                     {
                         // Value names are expected to look like "x|ID|listenerGUID". A name with

@@ -26,10 +26,7 @@ namespace Alravio.Configuration {
     public static Hashtable Aliases {
       get {
         Hashtable ids = new Hashtable();
-        Microsoft.Win32.RegistryKey keys = Util.Registry.GetRegistryKey(aliasRelPath, false);
-        if (keys == null) return ids;
-
-        String[] names = keys.GetValueNames();
+        String[] names = Util.Registry.GetValueNames(aliasRelPath);
         foreach (String name in names) {
           String val = (String) Util.Registry.GetFromRegistry(name, aliasRelPath);
           if (val == null) val = "";
@@ -42,9 +39,7 @@ namespace Alravio.Configuration {
       // Deletes and recreates the whole Server key before writing, so aliases missing from the new
       // table are removed. If a write fails, only some of the aliases are left.
       set {
-        Microsoft.Win32.RegistryKey key = Util.Registry.GetRegistryKey(aliasRoot, true);
-        key.DeleteSubKey("Server", false);
-        key.CreateSubKey("Server");
+        Util.Registry.DeleteSubKeyTree("Server", aliasRoot);
 
         foreach (DictionaryEntry de in value)
           Util.Registry.StoreInRegistry((String) de.Key, de.Value, aliasRelPath);

@@ -89,8 +89,7 @@ namespace Alravio.Configuration
         {
             get
             {
-                Microsoft.Win32.RegistryKey key = Util.Registry.GetRegistryKey(listenersRelPath, false);
-                return key == null ? new String[0] : key.GetSubKeyNames();
+                return Util.Registry.GetSubKeyNames(listenersRelPath);
             }
         }
 
@@ -144,7 +143,7 @@ namespace Alravio.Configuration
             if (internalName == "") return;
             String templateFile = (String)Util.Registry.GetFromRegistry("Template", listenersRelPath + internalName);
             if (templateFile != null && System.IO.File.Exists(templateFile)) System.IO.File.Delete(templateFile);
-            Util.Registry.GetRegistryKey(listenersRelPath, true).DeleteSubKeyTree(internalName);
+            Util.Registry.DeleteSubKeyTree(internalName, listenersRelPath);
         }
 
         /// <summary>
