@@ -89,23 +89,29 @@ namespace Alravio.Tests
         /// The service after its start: the licence check starts nothing, so the listener is
         /// started as Monitor starts it behind the check, and the command loop runs.
         /// </summary>
-        static Monitor StartService(string id)
+        static Monitor StartService(string id, string down = null)
         {
             Monitor m = new Monitor();
             m.StartListeners();
             Listener.Listener l = Listeners(m).GetListener(id);
             Assert.Equal(Listener.Listener.ListenerState.Closed, l.State);
+            if (down != null) Listeners(m).StartMonitoringAsynch(Listeners(m).GetListener(down));
             Listeners(m).StartMonitoringAsynch(l);
             ThreadPool.QueueUserWorkItem(m.UpdateListeners);
             WaitFor(() => l.State == Listener.Listener.ListenerState.Listening);
             return m;
         }
 
+        /// <summary>
+        /// The entries in the order written.
+        /// </summary>
         static string EventLog()
         {
             string folder = Environment.GetEnvironmentVariable("MONO_EVENTLOG_TYPE").Substring("local:".Length);
+            string[] files = System.IO.Directory.GetFiles(folder, "*.log", System.IO.SearchOption.AllDirectories);
+            Array.Sort(files, (a, b) => int.Parse(System.IO.Path.GetFileNameWithoutExtension(a)).CompareTo(int.Parse(System.IO.Path.GetFileNameWithoutExtension(b))));
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
-            foreach (string f in System.IO.Directory.GetFiles(folder, "*.log", System.IO.SearchOption.AllDirectories))
+            foreach (string f in files)
                 sb.Append(System.IO.File.ReadAllText(f));
             return sb.ToString();
         }
@@ -113,7 +119,7 @@ namespace Alravio.Tests
         static void Post(Alravio.Command.ICommand cmd)
         {
             cmd.Post();
-            WaitFor(() => Util.Registry.GetRegistryKey("Cmd", true).GetValueNames().Length == 0);
+            WaitFor(() => Util.Registry.GetValueNames("Cmd").Length == 0);
             Thread.Sleep(500);
         }
 
@@ -130,19 +136,36 @@ namespace Alravio.Tests
                 Monitor m = StartService("Prod");
                 WaitFor(() => Status(internalName) == "Listening");
 
+                // The event in hand when the service stops reaches every logger
                 FailLogin("intruder");
-                FailLogin("intruder2");
-                WaitFor(() => Rows("SELECT LoginName FROM AuditDb..LogData WHERE LoginName = 'intruder'").Rows.Count == 1);
+                m.StopListeners();
+                Assert.Equal("Closed", Status(internalName));
+                Assert.Single(Rows("SELECT LoginName FROM AuditDb..LogData WHERE LoginName = 'intruder'").Rows);
                 WaitFor(() => smtp.Mails.Count > 0 && syslog.Count > 0);
+                Assert.Contains("intruder", syslog.Messages[0]);
                 Assert.Contains("Login Name: intruder", smtp.Mails[0]);
                 Assert.Contains("X-Auth: True", smtp.Mails[0]);
                 Assert.Contains("X-To: dba@localhost", smtp.Mails[0]);
-                Assert.Contains("intruder", syslog.Messages[0]);
-
-                m.StopListeners();
-                Assert.Equal("Closed", Status(internalName));
                 Assert.Empty(Rows("select value from ::fn_trace_getfilterinfo(" + Listeners(m).GetListener("Prod").EventManager.TraceId + ")").Rows);
             }
+        }
+
+        [Fact]
+        public void ListenerThatCannotConnectLeavesTheServiceListening()
+        {
+            CreateLoggingDatabase("AuditDb", "LogData");
+            Listener.Listener down = NewListener("Down", EventClass.FailedLogin);
+            down.ServerName = "127.0.0.1," + SmtpReceiver.FreePort();
+            Save(down);
+            Save(NewListener("Prod", EventClass.FailedLogin));
+            Monitor m = StartService("Prod", "Down");
+            WaitFor(() => EventLog().Contains("Listener Down could not start"));
+            Assert.Equal(Listener.Listener.ListenerState.Closed, Listeners(m).GetListener("Down").State);
+
+            FailLogin("intruder");
+            FailLogin("intruder2");
+            WaitFor(() => Rows("SELECT LoginName FROM AuditDb..LogData WHERE LoginName = 'intruder'").Rows.Count == 1);
+            m.StopListeners();
         }
 
         [Fact]
@@ -211,11 +234,44 @@ namespace Alravio.Tests
 
                 Util.Registry.StoreInRegistry("bad", "zz", "Cmd");
                 Util.Registry.StoreInRegistry("unknown", Listener.EventUtil.GetHexForStorage("XXXXX|Prod", true), "Cmd");
-                WaitFor(() => Util.Registry.GetRegistryKey("Cmd", true).GetValueNames().Length == 0);
+                WaitFor(() => Util.Registry.GetValueNames("Cmd").Length == 0);
                 Thread.Sleep(2500);
                 Assert.Contains("CM001 - ERROR", EventLog());
                 Assert.Contains("MT002 - ERROR", EventLog());
                 m.StopListeners();
+            }
+        }
+
+        [Fact]
+        public void ServiceInItsOwnProcessTakesCommandsInTheOrderPosted()
+        {
+            CreateLoggingDatabase("AuditDb", "LogData");
+            string queue = Save(NewListener("Queue", EventClass.FailedLogin));
+            string exe = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AlravioIDSWS.exe");
+            System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo("mono", "\"" + exe + "\" -c");
+            psi.UseShellExecute = false;
+            psi.RedirectStandardInput = true;
+            using (System.Diagnostics.Process service = System.Diagnostics.Process.Start(psi))
+            {
+                try
+                {
+                    // Past its start, when the queue has been cleared
+                    WaitFor(() => Status(queue) == "Closed");
+                    // Posted as the console posts them
+                    string second = Save(NewListener("Queue2", EventClass.FailedLogin));
+                    new Alravio.Command.AddListener(second).Post();
+                    new Alravio.Command.StopListener(queue).Post();
+                    new Alravio.Command.StartListener(queue).Post();
+                    new Alravio.Command.RestartLogger(queue).Post();
+                    string[] taken = {
+                        "successfully added listener: Queue2", "Stopped Successfully: Queue",
+                        "could not start listener - expired or invalid license key: Queue", "Listener Logging Successfully Modified: Queue" };
+                    WaitFor(() => EventLog().Contains(taken[3]));
+                    string log = EventLog();
+                    for (int i = 1; i < taken.Length; i++)
+                        Assert.True(log.IndexOf(taken[i - 1]) < log.IndexOf(taken[i]), taken[i - 1] + " before " + taken[i]);
+                }
+                finally { service.Kill(); }
             }
         }
 

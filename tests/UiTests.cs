@@ -340,8 +340,7 @@ namespace Alravio.Tests
             FailLogin("intruder");
             RunBatch("Payroll", "SELECT 1");
             RunBatch("Reports", longText);
-            FailLogin("flush");
-            WaitFor(() => Rows("SELECT RowNumber FROM AuditDb..LogData").Rows.Count == 3);
+            WaitFor(() => Rows("SELECT RowNumber FROM AuditDb..LogData").Rows.Count == 2);
             mgr.StopMonitoring();
             SelfAuditEvents.StoreEvent(SelfAuditEvents.SelfAudit.ListenerAdded, "Views");
 

@@ -50,6 +50,8 @@ namespace Alravio.Listener
 		private SqlConnection _conn = null;
 		[NonSerialized]
 		private string _version = "";
+		[NonSerialized]
+		private Thread _reader = null;
 
 		[field: NonSerialized]
 		public event DataColumnsDelegate DataColumnsEvent;
@@ -129,9 +131,9 @@ namespace Alravio.Listener
 				_conn = conn;
 				_state = ListenerState.Listening;
 				Registry.StoreInRegistry(RunningName(_eventMgr.TraceId), _eventMgr.GUID, "Running");
-				Thread t = new Thread(ReadEvents);
-				t.IsBackground = true;
-				t.Start(reader);
+				_reader = new Thread(ReadEvents);
+				_reader.IsBackground = true;
+				_reader.Start(reader);
 			}
 		}
 
@@ -192,12 +194,12 @@ namespace Alravio.Listener
 
 		/// <summary>
 		/// Hands a whole event, with copies of its columns, to the loggers when its text passes the
-		/// regular expressions.
+		/// regular expressions; also while shutting down, so the event in hand at a stop is kept.
 		/// </summary>
 		private void RaiseEvent(int eventId)
 		{
 			IEventClass ec = GetEventClass(eventId);
-			if (ec == null || _state != ListenerState.Listening) return;
+			if (ec == null || (_state != ListenerState.Listening && _state != ListenerState.ShuttingDown)) return;
 			List<IDataColumn> columns = new List<IDataColumn>();
 			string textData = "";
 			foreach (IDataColumn dc in ec.DataColumns)
@@ -231,9 +233,10 @@ namespace Alravio.Listener
 		}
 
 		/// <summary>
-		/// Stops and deletes the trace; its stream then ends and the reading thread closes the
-		/// connection. When the server cannot be reached the trace is left in the Tracing state,
-		/// and its "Running" entry stays for RunawayTraces.
+		/// Stops and deletes the trace; its stream then ends, and the reading thread hands on the
+		/// event in hand and closes the connection before this returns. When the server cannot be
+		/// reached the trace is left in the Tracing state, and its "Running" entry stays for
+		/// RunawayTraces.
 		/// </summary>
 		public void StopMonitoring()
 		{
@@ -247,7 +250,8 @@ namespace Alravio.Listener
 			{
 				conn.Open();
 				_eventMgr.StopRunningTrace(conn);
-				Registry.GetRegistryKey("Running", true).DeleteValue(RunningName(_eventMgr.TraceId), false);
+				Registry.DeleteValue(RunningName(_eventMgr.TraceId), "Running");
+				if (_reader != null) _reader.Join();
 				_state = ListenerState.Closed;
 			}
 			catch (Exception ex)
@@ -268,7 +272,7 @@ namespace Alravio.Listener
 				conn.Open();
 				_eventMgr.StopRunningTrace(conn, traceId, guid);
 			}
-			Registry.GetRegistryKey("Running", true).DeleteValue(RunningName(traceId), false);
+			Registry.DeleteValue(RunningName(traceId), "Running");
 		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using Alravio.Listener.Logger;
+using Alravio.Debug;
 
 namespace Alravio.Listener
 {
@@ -294,10 +295,20 @@ namespace Alravio.Listener
             l.StartMonitoring();
         }
 
+        /// <summary>
+        /// A listener that cannot start logs the reason and stays Closed; the others go on.
+        /// </summary>
         private void StartMonitoring(object l)
         {
-            ((Listener)l).LoggerManager.StartAll();
-            ((Listener)l).StartMonitoring();
+            try
+            {
+                ((Listener)l).LoggerManager.StartAll();
+                ((Listener)l).StartMonitoring();
+            }
+            catch (Exception ex)
+            {
+                Log.LogError("Listener " + ((Listener)l).ID + " could not start: " + ex.Message);
+            }
         }
 
         IEnumerator<Listener> IEnumerable<Listener>.GetEnumerator()
