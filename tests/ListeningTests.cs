@@ -19,7 +19,7 @@ namespace Alravio.Tests
             CreateLoggingDatabase("AuditDb", "LogData");
             Assert.Equal(1, Rows("SELECT name FROM master..sysdatabases WHERE name = 'AuditDb'").Rows.Count);
 
-            Listener.Listener l = NewListener("L1", EventClass.FailedLogin, EventClass.AuditAddLogin, EventClass.AuditChangePassword);
+            Listener.Listener l = NewListener("L1", EventClass.FailedLogin, EventClass.AuditAddLogin, EventClass.AuditChangePassword, EventClass.AuditObjectPermission);
             // The grid's values for one column: any of them
             l.EventManager.Filters.Add(new Filter("intruder%", Alravio.Listener.DataColumn.LoginName, FilterOperators.Like));
             l.EventManager.Filters.Add(new Filter("sa", Alravio.Listener.DataColumn.LoginName, FilterOperators.Like));
@@ -36,10 +36,13 @@ namespace Alravio.Tests
                 c.Open();
                 new SqlCommand("CREATE LOGIN bob WITH PASSWORD = 'Bob1'", c).ExecuteNonQuery();
                 new SqlCommand("ALTER LOGIN bob WITH PASSWORD = 'Bob2'", c).ExecuteNonQuery();
+                new SqlCommand("SELECT  LoginName FROM AuditDb..LogData   WHERE LoginName = 'bob'", c).ExecuteNonQuery();
             }
             FailLogin("intruder2");
             WaitFor(() => Rows("SELECT TargetLoginName FROM AuditDb..LogData WHERE EventClass IN (104, 107) AND TargetLoginName = 'bob'").Rows.Count == 2);
-            Assert.Equal(3, Rows("SELECT RowNumber FROM AuditDb..LogData").Rows.Count);
+            WaitFor(() => Rows("SELECT RowNumber FROM AuditDb..LogData").Rows.Count == 4);
+            // An object access carries its statement as sent
+            Assert.Equal("SELECT  LoginName FROM AuditDb..LogData   WHERE LoginName = 'bob'", Rows("SELECT TextData FROM AuditDb..LogData WHERE EventClass = 114").Rows[0][0]);
             DataRow row = Rows("SELECT * FROM AuditDb..LogData (NOLOCK) ORDER BY RowNumber").Rows[0];
             Assert.Equal(20, row["EventClass"]);
             Assert.Equal("intruder", row["LoginName"]);

@@ -59,6 +59,7 @@ namespace Alravio.Tests
                 ec.Add(new SQLEventStartTime());
                 ec.Add(new SQLEventTextData());
                 ec.Add(new SQLEventDatabaseName());
+                ec.Add(new SQLEventDBUserName());
             }
             l.EventManager.Filters.Add(new Filter("AlravioAudit%", Alravio.Listener.DataColumn.ApplicationName, FilterOperators.NotLike));
             return l;

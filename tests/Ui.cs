@@ -69,7 +69,7 @@ namespace Alravio.Tests
         /// </summary>
         public static void When<T>(Action<T> act) where T : Form { When(f => f is T, f => act((T)f)); }
 
-        public static void When(Func<Form, bool> match, Action<Form> act)
+        public static Timer When(Func<Form, bool> match, Action<Form> act)
         {
             Timer t = new Timer();
             t.Interval = 100;
@@ -85,6 +85,7 @@ namespace Alravio.Tests
                     }
             };
             t.Start();
+            return t;
         }
 
         /// <summary>

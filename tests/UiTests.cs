@@ -231,7 +231,7 @@ namespace Alravio.Tests
                 f.Close();
             });
             Ui.Click(m, "manageDatabaseServersToolStripMenuItem_Click");
-            Assert.Contains("already in use", refused);
+            Assert.Contains("already in use by Listener UsesSrv1 - It cannot", refused);
             Assert.Single(PredefinedServers.RegisteredServers);
 
             Ui.When<Alravio.UI.ServerAliases>(f =>
@@ -297,6 +297,23 @@ namespace Alravio.Tests
             Assert.Equal(2, Rows("SELECT name FROM LogDb..sysobjects WHERE name IN ('Events', 'Alravio_S3lfAud1t')").Rows.Count);
             Assert.Single(Rows("SELECT EventId FROM LogDb..Alravio_S3lfAud1t WHERE EventId = " + (int)SelfAuditEvents.SelfAudit.LOGGING_DB_CREATION).Rows);
 
+            // Create with override empties the existing table
+            Rows("INSERT INTO LogDb..Events (LoginName, SQLXPertHash, SQLXPertCID, SQLXPertGUID) VALUES ('old', 'h', 'c', 'g')");
+            string error = null;
+            System.Windows.Forms.Timer errorBox = Ui.When(e => e.Text == "Error", e => { error = Ui.Get<string>(e, "msgbox_text"); Ui.Answer("Error", DialogResult.OK); });
+            Ui.When<Alravio.UI.FormLogger>(f =>
+            {
+                Ui.Get<CheckBox>(f, "checkBoxCreateDB").Checked = true;
+                Ui.Get<CheckBox>(f, "checkBoxOverride").Checked = true;
+                Ui.Answer("Confirm", DialogResult.Yes);
+                Ui.Click(f, "buttonOK_Click");
+            });
+            Ui.Click(m, "loggingToolStripMenuItem_Click");
+            errorBox.Stop();
+            Assert.Null(error);
+            Assert.Empty(Rows("SELECT RowNumber FROM LogDb..Events").Rows);
+            Assert.Single(Rows("SELECT EventId FROM LogDb..Alravio_S3lfAud1t WHERE EventId = " + (int)SelfAuditEvents.SelfAudit.LOGGING_DB_OVERRIDE).Rows);
+
             // The DatabaseID filter lists the server's databases
             PredefinedServers.ServerDef server = new PredefinedServers.ServerDef();
             server.ServerName = _sql.Server;
@@ -351,6 +368,8 @@ namespace Alravio.Tests
             for (int i = 0; i < 3; i++)
                 Assert.Equal(view.Items[i].SubItems[5].Text == "intruder" ? 1 : -1, view.Items[i].ImageIndex);
             Assert.Equal(new[] { "AuditLoginFailedEvent", "SQLBatchCompleted", "SQLBatchCompleted" }, Shown(view, 0));
+            // The batches' DB User Name: sa is dbo
+            Assert.Equal(new[] { "", "dbo", "dbo" }, Shown(view, 4));
 
             // Filter... narrows the rows as its SQL says
             Ui.When<EVVAREX.Express.UI.FormSettings>(f =>

@@ -50,9 +50,10 @@ namespace Alravio.Configuration
 
         /// <summary>
         /// Walks every configured listener and reads its "ConnGuid" from the registry on each call,
-        /// so the cost grows with the number of listeners.
+        /// so the cost grows with the number of listeners. Gives the ID of the first listener that
+        /// uses the server, "" when none does.
         /// </summary>
-        internal static bool IsInUse(String guid)
+        internal static String InUseBy(String guid)
         {
             Listener.ListenerMgr listenerMgr = Storage.GetListenerManagerFromConfig();
 
@@ -62,10 +63,10 @@ namespace Alravio.Configuration
                 String l_guid = (String)Util.Registry.GetFromRegistry("ConnGuid", lpath );
                 // The GUID comparison is exact and case-sensitive.
                 if ((l_guid != null) && (l_guid != "") && (l_guid == guid))
-                    return true;
+                    return l.ID;
             }
 
-            return false;
+            return "";
         }
 
         /// <summary>
@@ -133,7 +134,7 @@ namespace Alravio.Configuration
         }
 
         /// <summary>
-        /// An empty guid is ignored, and a null guid is passed on to IsInUse. The in-use check runs
+        /// An empty guid is ignored, and a null guid is passed on to InUseBy. The in-use check runs
         /// before the delete so that no listener is left pointing at a removed entry.
         /// </summary>
         internal static void Delete(String guid)
@@ -141,8 +142,9 @@ namespace Alravio.Configuration
             if (guid == "")
                 return;
 
-            if (IsInUse(guid))
-                throw new Exception("This server definition is already in use by Listener " + Alravio.Configuration.Storage.GetIDFromInternalName(guid) + " - It cannot be deleted.");
+            String listener = InUseBy(guid);
+            if (listener != "")
+                throw new Exception("This server definition is already in use by Listener " + listener + " - It cannot be deleted.");
 
             // With throwOnMissingSubKey false, deleting a GUID that is not present does nothing.
             Util.Registry.DeleteSubKeyTree(guid, relPath);

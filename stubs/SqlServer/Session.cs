@@ -67,6 +67,8 @@ namespace SqlServerStandIn
             c[Cols.ServerName] = ServerName;
             c[Cols.DatabaseName] = Database;
             c[Cols.DatabaseID] = Store.DatabaseId(Database);
+            // Each login is a user of the same name in every database; sa is dbo there
+            c[Cols.DBUserName] = _login == "sa" ? "dbo" : _login;
             c[Cols.StartTime] = start;
             c[Cols.EndTime] = now;
             c[Cols.Duration] = (long)(now - start).TotalMilliseconds * 1000;
@@ -180,6 +182,7 @@ namespace SqlServerStandIn
                 w.Done(0xFD, TokenWriter.DONE_ERROR, 0, 0);
                 _tds.Send(w.ToArray(), true);
                 cols[Cols.TextData] = text;
+                cols.Remove(Cols.DBUserName);
                 cols[Cols.Success] = 0;
                 cols[Cols.Error] = 18456;
                 Traces.Raise(20, cols);

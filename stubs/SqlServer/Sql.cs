@@ -14,6 +14,8 @@ namespace SqlServerStandIn
         public TokKind Kind;
         public string Text;
         public string Db;
+        // Where the token starts in the lexed text
+        public int Pos;
         public Tok(TokKind kind, string text) { Kind = kind; Text = text; }
         public bool Is(string word) { return (Kind == TokKind.Ident || Kind == TokKind.Op) && string.Equals(Text, word, StringComparison.OrdinalIgnoreCase); }
         public override string ToString() { return Text; }
@@ -24,9 +26,12 @@ namespace SqlServerStandIn
         public static List<Tok> Lex(string s)
         {
             List<Tok> toks = new List<Tok>();
-            int i = 0;
+            int i = 0, from = 0, placed = 0;
             while (i < s.Length)
             {
+                // Each pass adds at most one token, which starts where the pass did
+                if (toks.Count > placed) toks[placed++].Pos = from;
+                from = i;
                 char c = s[i];
                 if (char.IsWhiteSpace(c)) { i++; continue; }
                 if (c == '-' && i + 1 < s.Length && s[i + 1] == '-') { while (i < s.Length && s[i] != '\n') i++; continue; }
@@ -86,6 +91,7 @@ namespace SqlServerStandIn
                 toks.Add(new Tok(TokKind.Op, c.ToString()));
                 i++;
             }
+            if (toks.Count > placed) toks[placed].Pos = from;
             return toks;
         }
     }
@@ -179,7 +185,8 @@ namespace SqlServerStandIn
             string word = first.Text.ToUpperInvariant();
             DateTime began = DateTime.Now;
             List<string> tables = new List<string>();
-            string stmtText = Render(toks, start, end);
+            // The statement as it was sent
+            string stmtText = text.Substring(toks[start].Pos, (end < toks.Count ? toks[end].Pos : text.Length) - toks[start].Pos).Trim();
             try
             {
                 switch (word)
@@ -223,7 +230,7 @@ namespace SqlServerStandIn
                             Tok table = t[0];
                             lock (Store.Lock)
                             {
-                                Store.NonQuery("DROP TABLE " + Render(t, 0, 1), null);
+                                Store.NonQuery("DROP TABLE " + Render1(table), null);
                                 Store.NonQuery("DELETE FROM \"" + Store.Schema(table.Db) + "\".sysobjects WHERE name = @n", new Dictionary<string, object> { { "@n", table.Text } });
                             }
                             break;

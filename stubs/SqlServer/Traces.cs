@@ -17,7 +17,7 @@ namespace SqlServerStandIn
         public const int TextData = 1, DatabaseID = 3, NTUserName = 6, HostName = 8, ClientProcessID = 9, ApplicationName = 10,
             LoginName = 11, SPID = 12, Duration = 13, StartTime = 14, EndTime = 15, Reads = 16, Writes = 17, CPU = 18,
             EventSubClass = 21, Success = 23, ServerName = 26, EventClass = 27, Error = 31, ObjectName = 34,
-            DatabaseName = 35, TargetLoginName = 42;
+            DatabaseName = 35, DBUserName = 40, TargetLoginName = 42;
 
         static readonly HashSet<int> BigInts = new HashSet<int> { 4, 13, 16, 17, 19, 48, 50, 51, 52, 53, 56 };
 

@@ -159,6 +159,7 @@ namespace Alravio.UI
 
             EVVAREX.Express.UI.Welcome dlillo = new EVVAREX.Express.UI.Welcome();
             dlillo.Show(this);
+            Application.DoEvents();
             dlillo.Refresh();
             // The splash stays up for three seconds before the license checks run. The dialogs
             // below use it as their owner.
