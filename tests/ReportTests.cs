@@ -9,19 +9,20 @@ namespace Alravio.Tests
 {
     public class ReportTests : StandInTests
     {
-        void Logged(int eventClass, string login, int daysAgo, int success, string objectName = null, string text = null)
+        void Logged(int eventClass, string login, int daysAgo, int success, string objectName = null, string text = null, string server = null)
         {
             using (SqlConnection c = new SqlConnection(_sql.ConnectionString()))
             {
                 c.Open();
-                SqlCommand cmd = new SqlCommand("INSERT INTO AuditDb..LogData (EventClass, LoginName, StartTime, Success, ObjectName, TextData, SQLXPertHash, SQLXPertCID, SQLXPertGUID) " +
-                    "VALUES (@e, @l, @t, @s, @o, @x, 'h', 'c', 'g')", c);
+                SqlCommand cmd = new SqlCommand("INSERT INTO AuditDb..LogData (EventClass, LoginName, StartTime, Success, ObjectName, TextData, SQLXPertHash, SQLXPertCID, SQLXPertGUID, SQLXPertSQLServerName) " +
+                    "VALUES (@e, @l, @t, @s, @o, @x, 'h', 'c', 'g', @n)", c);
                 cmd.Parameters.AddWithValue("@e", eventClass);
                 cmd.Parameters.AddWithValue("@l", login);
                 cmd.Parameters.AddWithValue("@t", DateTime.Now.AddDays(-daysAgo));
                 cmd.Parameters.AddWithValue("@s", success);
                 cmd.Parameters.AddWithValue("@o", (object)objectName ?? DBNull.Value);
                 cmd.Parameters.AddWithValue("@x", (object)text ?? DBNull.Value);
+                cmd.Parameters.AddWithValue("@n", (object)server ?? DBNull.Value);
                 cmd.ExecuteNonQuery();
             }
         }
@@ -103,6 +104,35 @@ namespace Alravio.Tests
             Assert.Empty(Custom(m, "userActivityToolStripMenuItem1_Click", "nobody", 30, 0));
 
             Assert.EndsWith("Audited change", Assert.Single(Custom(m, "selfAuditReportToolStripMenuItem_Click", "", 1, 0)));
+            Ui.Done(m);
+        }
+
+        [Fact]
+        public void HeaderShowsTheServersAliasesAndTheLogo()
+        {
+            CreateLoggingDatabase("AuditDb", "LogData");
+            Logged(20, "sa", 0, 0, null, null, "PRODSQL01");
+            Logged(20, "bob", 0, 0);
+            Alravio.UI.Main m = Ui.MainBehindCheck();
+            string[] plain;
+            Ui.Click(m, "todayToolStripMenuItem1_Click");
+            Assert.Null(Application.OpenForms.Cast<Form>().Last(f => f.Text == "Preview").Controls["picture"]);
+            Preview(out plain);
+
+            System.Collections.Hashtable aliases = new System.Collections.Hashtable();
+            aliases.Add("ProdSQL01", "VR-Production-DB");
+            aliases.Add("OTHER", "Unused");
+            ServerAliases.Aliases = aliases;
+            string logo = System.IO.Path.GetTempFileName() + ".png";
+            new System.Drawing.Bitmap(40, 20).Save(logo, System.Drawing.Imaging.ImageFormat.Png);
+            Logo.LogoPath = logo;
+            Ui.Click(m, "todayToolStripMenuItem1_Click");
+            Assert.Equal(40, ((PictureBox)Application.OpenForms.Cast<Form>().Last(f => f.Text == "Preview").Controls["picture"]).Image.Width);
+            string[] header;
+            Preview(out header);
+            // The header gains the alias of the rows' one server
+            Assert.Equal(plain.Length + 1, header.Length);
+            Assert.Contains("VR-Production-DB", header);
             Ui.Done(m);
         }
     }

@@ -1,7 +1,7 @@
 // Stand-in for DevExpress XtraReports (a commercial report renderer that no registry serves): only
 // the types and members that Alravio Audit's reports use. Each label is bound to its data member
-// in the report's DataSource, and ShowPreview opens a window with the report's header labels and,
-// under them, one line per data row with the detail labels' values.
+// in the report's DataSource, and ShowPreview opens a window with the header's picture, the
+// report's header labels and, under them, one line per data row with the detail labels' values.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -78,6 +78,11 @@ namespace DevExpress.XtraReports.UI
 
     public class XRLine : XRControl { }
 
+    public class XRPictureBox : XRControl
+    {
+        public Image Image;
+    }
+
     public class XRPageInfo : XRControl { }
 
     public class XRControlCollection : List<XRControl>
@@ -126,9 +131,11 @@ namespace DevExpress.XtraReports.UI
         {
             List<string> lines = new List<string>();
             List<XRLabel> detail = new List<XRLabel>();
+            Image picture = null;
             foreach (Band band in Bands)
                 foreach (XRControl c in band.Controls)
                 {
+                    if (band is PageHeaderBand && c is XRPictureBox) picture = picture ?? ((XRPictureBox)c).Image;
                     XRLabel label = c as XRLabel;
                     if (label == null) continue;
                     if (band is DetailBand) detail.Add(label);
@@ -154,6 +161,15 @@ namespace DevExpress.XtraReports.UI
             box.Font = new Font(FontFamily.GenericMonospace, 9);
             box.Lines = lines.ToArray();
             f.Controls.Add(box);
+            if (picture != null)
+            {
+                PictureBox p = new PictureBox();
+                p.Name = "picture";
+                p.Image = picture;
+                p.Height = picture.Height;
+                p.Dock = DockStyle.Top;
+                f.Controls.Add(p);
+            }
             f.Show();
             box.Select(0, 0);
         }

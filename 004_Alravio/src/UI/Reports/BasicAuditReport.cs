@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data.SqlClient;
@@ -27,6 +28,7 @@ namespace Alravio.UI.Reports
 		protected DevExpress.XtraReports.UI.XRLabel xrLabel20;
 		protected DevExpress.XtraReports.UI.XRLabel xrLabelFilters;
 		protected DevExpress.XtraReports.UI.XRLabel xrLabelServerAlias;
+		protected DevExpress.XtraReports.UI.XRPictureBox xrPictureBoxLogo;
 		protected DevExpress.XtraReports.UI.XRLabel xrLabel5;
 		protected DevExpress.XtraReports.UI.XRLabel xrLabel6;
 		protected DevExpress.XtraReports.UI.XRLabel xrLabel7;
@@ -80,7 +82,29 @@ namespace Alravio.UI.Reports
 				new SqlDataAdapter(sql, conn).Fill(ds, "LogData5");
 				this.DataSource = null;
 				if (ds.Tables[0].Rows.Count > 0) this.DataSource = ds;
+				this.ShowAliasesAndLogo(ds);
 			}
+		}
+
+		/// <summary>
+		/// The header names the aliases of the servers whose rows ds holds, and shows the logo
+		/// when one is set and its file exists.
+		/// </summary>
+		protected void ShowAliasesAndLogo(System.Data.DataSet ds)
+		{
+			System.Collections.Hashtable aliases = Alravio.Configuration.ServerAliases.Aliases;
+			List<string> shown = new List<string>();
+			if (ds.Tables[0].Columns.Contains("SQLXPertSQLServerName"))
+				foreach (System.Data.DataRow row in ds.Tables[0].Rows)
+				{
+					string alias = (string)aliases[Convert.ToString(row["SQLXPertSQLServerName"]).ToLower()];
+					if (alias != null && alias != "" && !shown.Contains(alias)) shown.Add(alias);
+				}
+			this.xrLabelServerAlias.Text = string.Join(", ", shown.ToArray());
+
+			string logo = Alravio.Configuration.Logo.LogoPath;
+			if (logo != "" && System.IO.File.Exists(logo))
+				this.xrPictureBoxLogo.Image = Image.FromFile(logo);
 		}
 
 		/// <summary>
@@ -118,6 +142,9 @@ namespace Alravio.UI.Reports
 			this.xrLabel20 = NewLabel("Logins:", 0, 116, 100);
 			this.xrLabelFilters = NewLabel("", 100, 116, 300);
 			this.xrLabelServerAlias = NewLabel("", 400, 66, 300);
+			this.xrPictureBoxLogo = new XRPictureBox();
+			this.xrPictureBoxLogo.Location = new Point(600, 0);
+			this.xrPictureBoxLogo.Size = new Size(200, 60);
 			this.xrLine1 = new XRLine();
 			this.xrLine1.Location = new Point(0, 141);
 			this.xrLabel5 = NewLabel("Date", 0, 144, 200);
@@ -140,7 +167,7 @@ namespace Alravio.UI.Reports
 			// 
 			this.PageHeader.Controls.AddRange(new XRControl[] {
 			this.xrLabelTitle, this.xrLabelSubTitle, this.xrLabel21, this.xrLabelDate, this.xrLabel18, this.xrLabelTimeFrame,
-			this.xrLabel20, this.xrLabelFilters, this.xrLabelServerAlias, this.xrLine1,
+			this.xrLabel20, this.xrLabelFilters, this.xrLabelServerAlias, this.xrPictureBoxLogo, this.xrLine1,
 			this.xrLabel5, this.xrLabel6, this.xrLabel7, this.xrLabel8, this.xrLine2});
 			this.PageHeader.Height = 170;
 			// 

@@ -64,6 +64,7 @@ namespace Alravio.UI.Reports
 			// DataSource is cleared first so a refill that returns no rows leaves the report empty
 			// rather than still bound to the previous result; only a non-empty table is bound.
 			if(ds.Tables[0].Rows.Count > 0) this.DataSource = ds;
+			this.ShowAliasesAndLogo(ds);
 			conn.Close();		
 		}
 

@@ -192,6 +192,7 @@ namespace Alravio.UI.Reports
             // rows. Tables[0] assumes the query returns at least one result set.
             if (myDataSet.Tables[0].Rows.Count > 0)
                 this.DataSource = myDataSet;
+            this.ShowAliasesAndLogo(myDataSet);
 
             // Close connection
             conn.Close();
