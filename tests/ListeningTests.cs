@@ -272,7 +272,7 @@ namespace Alravio.Tests
                     WaitFor(() => EventLog().Contains(taken[3]));
                     string log = EventLog();
                     for (int i = 1; i < taken.Length; i++)
-                        Assert.True(log.IndexOf(taken[i - 1]) < log.IndexOf(taken[i]), taken[i - 1] + " before " + taken[i]);
+                        Assert.InRange(log.IndexOf(taken[i - 1]), 0, log.IndexOf(taken[i]) - 1);
                 }
                 finally { service.Kill(); }
             }
