@@ -31,9 +31,19 @@ namespace Alravio.Tests
             mgr.ExcludeSystemIDs = true;
             mgr.RegularExpressions.IncludeWhenMatch = false;
             mgr.RegularExpressions.RegularExpressions.Add("^SELECT .*Secret");
+            mgr.RegularExpressions.RegularExpressions.Add(new string('x', 1000));
             string file = Path.GetTempFileName();
             Template.Save(file, mgr.Template);
+            // The file holds the document and nothing after it
+            Assert.EndsWith("</root>", File.ReadAllText(file), StringComparison.Ordinal);
+            // An event that this build has no class for is passed over
+            File.WriteAllText(file, File.ReadAllText(file).Replace("id=\"" + (int)EventClass.AuditLoginFailedEvent + "\"", "id=\"9999\""), System.Text.Encoding.Unicode);
             EventMgrStore store = Template.Open(file);
+            Assert.Single(store._eventClass);
+            Assert.Equal(EventClass.AuditObjectPermission, store._eventClass[0].EventClassID);
+            Assert.Single(store._filters);
+            Template.Save(file, mgr.Template);
+            store = Template.Open(file);
             Assert.Equal(2, store._eventClass.Count);
             Assert.Equal(EventClass.AuditLoginFailedEvent, store._eventClass[0].EventClassID);
             Assert.Equal(EventClass.AuditObjectPermission, store._eventClass[1].EventClassID);
@@ -112,6 +122,7 @@ namespace Alravio.Tests
             Assert.Equal("Alert", ((LoggerSMTP)loggers[1]).Subject);
             Assert.Equal(5514, ((LoggerSyslog)loggers[2]).Port);
             Assert.Equal("custom", ((LoggerSyslog)loggers[2]).CustomMessage);
+            Assert.Equal("", ((LoggerSyslog)loggers[2]).Template);
 
             Storage.Deactivate(back);
             Assert.False(Storage.IsActive(internalName));

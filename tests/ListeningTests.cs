@@ -18,6 +18,8 @@ namespace Alravio.Tests
         {
             CreateLoggingDatabase("AuditDb", "LogData");
             Assert.Equal(1, Rows("SELECT name FROM master..sysdatabases WHERE name = 'AuditDb'").Rows.Count);
+            // A stored connection string without its closing semicolon
+            DefaultReportServer.ConnectionString = _sql.ConnectionString().TrimEnd(';');
 
             Listener.Listener l = NewListener("L1", EventClass.FailedLogin, EventClass.AuditAddLogin, EventClass.AuditChangePassword, EventClass.AuditObjectPermission);
             // The grid's values for one column: any of them
@@ -52,6 +54,13 @@ namespace Alravio.Tests
 
             mgr.StopMonitoring();
             WaitFor(() => l.State == Listener.Listener.ListenerState.Closed);
+
+            // Started again, it logs again
+            mgr.StartMonitoringAsynch(l);
+            WaitFor(() => l.State == Listener.Listener.ListenerState.Listening);
+            FailLogin("intruder3");
+            mgr.StopMonitoring();
+            WaitFor(() => Rows("SELECT RowNumber FROM AuditDb..LogData WHERE LoginName = 'intruder3'").Rows.Count == 1);
         }
 
         /// <summary>
@@ -105,20 +114,6 @@ namespace Alravio.Tests
             return m;
         }
 
-        /// <summary>
-        /// The entries in the order written.
-        /// </summary>
-        static string EventLog()
-        {
-            string folder = Environment.GetEnvironmentVariable("MONO_EVENTLOG_TYPE").Substring("local:".Length);
-            string[] files = System.IO.Directory.GetFiles(folder, "*.log", System.IO.SearchOption.AllDirectories);
-            Array.Sort(files, (a, b) => int.Parse(System.IO.Path.GetFileNameWithoutExtension(a)).CompareTo(int.Parse(System.IO.Path.GetFileNameWithoutExtension(b))));
-            System.Text.StringBuilder sb = new System.Text.StringBuilder();
-            foreach (string f in files)
-                sb.Append(System.IO.File.ReadAllText(f));
-            return sb.ToString();
-        }
-
         static void Post(Alravio.Command.ICommand cmd)
         {
             cmd.Post();
@@ -146,7 +141,11 @@ namespace Alravio.Tests
                 Assert.Single(Rows("SELECT LoginName FROM AuditDb..LogData WHERE LoginName = 'intruder'").Rows);
                 WaitFor(() => smtp.Mails.Count > 0 && syslog.Count > 0);
                 Assert.Contains("intruder", syslog.Messages[0]);
+                // The header's time is the local time on a 24-hour clock
+                DateTime stamp = DateTime.ParseExact(syslog.Messages[0].Substring(syslog.Messages[0].IndexOf('>') + 1, 15).Trim(), "MMM dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                Assert.InRange((DateTime.Now - stamp).TotalMinutes, -1, 1);
                 Assert.Contains("Login Name: intruder", smtp.Mails[0]);
+                Assert.Contains("Text Data: Login failed for user 'intruder'.", smtp.Mails[0]);
                 Assert.Contains("X-Auth: True", smtp.Mails[0]);
                 Assert.Contains("X-To: dba@localhost", smtp.Mails[0]);
                 Assert.Empty(Rows("select value from ::fn_trace_getfilterinfo(" + Listeners(m).GetListener("Prod").EventManager.TraceId + ")").Rows);
@@ -160,10 +159,17 @@ namespace Alravio.Tests
             Listener.Listener down = NewListener("Down", EventClass.FailedLogin);
             down.ServerName = "127.0.0.1," + SmtpReceiver.FreePort();
             Save(down);
+            // A filter value that the server refuses
+            Listener.Listener refused = NewListener("Refused", EventClass.FailedLogin);
+            refused.EventManager.Filters.Add(new Filter("31/12/2026", Alravio.Listener.DataColumn.StartTime, FilterOperators.GreaterThan));
+            Save(refused);
             Save(NewListener("Prod", EventClass.FailedLogin));
             Monitor m = StartService("Prod", "Down");
             WaitFor(() => EventLog().Contains("Listener Down could not start"));
             Assert.Equal(Listener.Listener.ListenerState.Closed, Listeners(m).GetListener("Down").State);
+            Listeners(m).StartMonitoringAsynch(Listeners(m).GetListener("Refused"));
+            // The log tells the server's reason
+            WaitFor(() => EventLog().Contains("Listener Refused could not start: The conversion of a varchar data type to a datetime data type"));
 
             FailLogin("intruder");
             FailLogin("intruder2");
@@ -233,7 +239,15 @@ namespace Alravio.Tests
 
                 string second = Save(NewListener("Second", EventClass.FailedLogin));
                 Post(new Alravio.Command.AddListener(second));
-                Assert.NotNull(Listeners(m).GetListener("Second"));
+                Listener.Listener running = Listeners(m).GetListener("Second");
+                Assert.NotNull(running);
+
+                // START on a listening listener stops it first
+                Listeners(m).StartMonitoringAsynch(running);
+                WaitFor(() => running.State == Listener.Listener.ListenerState.Listening);
+                new Alravio.Command.StartListener(second).Post();
+                WaitFor(() => EventLog().Contains("could not start listener - expired or invalid license key: Second"));
+                WaitFor(() => running.State == Listener.Listener.ListenerState.Closed);
 
                 Util.Registry.StoreInRegistry("bad", "zz", "Cmd");
                 Util.Registry.StoreInRegistry("unknown", Listener.EventUtil.GetHexForStorage("XXXXX|Prod", true), "Cmd");

@@ -57,12 +57,11 @@ namespace Alravio.Tests
     }
 
     /// <summary>
-    /// A syslog receiver: a UDP socket on 127.0.0.2. The sender binds its own port to the
-    /// destination port, so on one machine the receiver needs an address of its own.
+    /// A syslog receiver: a UDP socket on 127.0.0.1.
     /// </summary>
     public sealed class SyslogReceiver : IDisposable
     {
-        public const string Address = "127.0.0.2";
+        public const string Address = "127.0.0.1";
         public readonly int Port;
         readonly UdpClient _udp;
         public readonly List<string> Messages = new List<string>();

@@ -77,8 +77,24 @@ namespace Alravio.Tests
             while (!condition())
             {
                 Assert.True(DateTime.Now < until, "timed out waiting at line " + line);
+                // The event views poll on the window's thread
+                System.Windows.Forms.Application.DoEvents();
                 Thread.Sleep(100);
             }
+        }
+
+        /// <summary>
+        /// The event log's entries in the order written.
+        /// </summary>
+        protected static string EventLog()
+        {
+            string folder = Environment.GetEnvironmentVariable("MONO_EVENTLOG_TYPE").Substring("local:".Length);
+            string[] files = System.IO.Directory.GetFiles(folder, "*.log", System.IO.SearchOption.AllDirectories);
+            Array.Sort(files, (a, b) => int.Parse(System.IO.Path.GetFileNameWithoutExtension(a)).CompareTo(int.Parse(System.IO.Path.GetFileNameWithoutExtension(b))));
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            foreach (string f in files)
+                sb.Append(System.IO.File.ReadAllText(f));
+            return sb.ToString();
         }
 
         protected DataTable Rows(string sql)

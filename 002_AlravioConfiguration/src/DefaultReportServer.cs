@@ -28,10 +28,10 @@ namespace Alravio.Configuration
                 // text.
                 connectionString = EventUtil.GetStringFromStorage(connectionString,true);
 
-                // Appended with no separator in front, so a stored string that lacks a trailing
-                // ";" gives a malformed connection string. Example: "Server=a" becomes
-                // "Server=aApplication Name=AlravioAuditReport;".
-                if (!connectionString.Contains("Application Name=")) connectionString += "Application Name=AlravioAuditReport;";
+                // Appended with a separator in front, so a stored string that lacks a trailing ";"
+                // keeps its last setting. Example: "Server=a" becomes
+                // "Server=a;Application Name=AlravioAuditReport;".
+                if (!connectionString.Contains("Application Name=")) connectionString += ";Application Name=AlravioAuditReport;";
 
                 return connectionString;
             }

@@ -44,9 +44,7 @@ namespace Alravio.Configuration
 
         internal static LoggerSyslog Get(String internalName)
         {
-            // GetCustomMessage is passed twice and GetTemplate is never read, so a stored template
-            // has no effect on the logger built here.
-            LoggerSyslog logger = new LoggerSyslog(null, Server, Port, GetCustomMessage(internalName), GetFacility(internalName), GetSeverity(internalName), IsEnabled(internalName), GetCustomMessage(internalName), Syslog.logger); 
+            LoggerSyslog logger = new LoggerSyslog(null, Server, Port, GetTemplate(internalName), GetFacility(internalName), GetSeverity(internalName), IsEnabled(internalName), GetCustomMessage(internalName), Syslog.logger); 
 
             return logger;
         }

@@ -8,8 +8,8 @@ using Alravio.Util;
 namespace EVVAREX.Service.IDS
 {
 	/// <summary>
-	/// Registers the service to run automatically under LocalSystem. If a service with this name
-	/// already exists, no installers are added.
+	/// Registers the service to run automatically under LocalSystem. The installers are added
+	/// whether or not the service exists, so that it can also be uninstalled.
 	/// </summary>
 	[RunInstaller(true)]
 	public class AlravioIDSWSInstaller : Installer
@@ -24,7 +24,6 @@ namespace EVVAREX.Service.IDS
 			
 			try
 			{
-				if (CServices.Exists("AlravioIDSWS") == false)
 				{
 					processInstaller = new ServiceProcessInstaller();
 					serviceInstaller1 = new ServiceInstaller();
@@ -63,6 +62,7 @@ namespace EVVAREX.Service.IDS
 					   sc.Refresh();
 					   if (sc.Status == ServiceControllerStatus.Stopped)
 					      sc.Start();
+					   sc.Close();
 				   }
 				}
 			}

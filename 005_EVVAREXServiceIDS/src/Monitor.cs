@@ -367,8 +367,8 @@ namespace EVVAREX.Service.IDS
 
 		/// <summary>
 		/// Writes the state to the listener's registry key when it differs from the stored status,
-		/// or when the minutes part of the age is at least 1. With an empty LastUpdate the age runs
-		/// from DateTime.MinValue, so it is rewritten.
+		/// or when it is at least a minute old. With an empty LastUpdate the age runs from
+		/// DateTime.MinValue, so it is rewritten.
 		/// </summary>
 		internal void UpdateListenerStatus(Alravio.Listener.Listener l)
 		{
@@ -379,7 +379,7 @@ namespace EVVAREX.Service.IDS
 			if (((string)Registry.GetFromRegistry("LastUpdate", @"Configuration\Listeners\" + internalName)) != "")
 				updateTimeInReg = DateTime.Parse(((string)Registry.GetFromRegistry("LastUpdate", @"Configuration\Listeners\" + internalName)));
 			
-			if ((statusListenInReg.ToLower() != l.State.ToString().ToLower()) || ((DateTime.Now.Subtract(updateTimeInReg)).Minutes >= 1))
+			if ((statusListenInReg.ToLower() != l.State.ToString().ToLower()) || ((DateTime.Now.Subtract(updateTimeInReg)).TotalMinutes >= 1))
 			{
 				Registry.StoreInRegistry("Status", l.State.ToString(), @"Configuration\Listeners\" + internalName);
 				Registry.StoreInRegistry("LastUpdate", DateTime.Now.ToString(), @"Configuration\Listeners\"  + internalName);

@@ -115,6 +115,7 @@ namespace Alravio.Util
                 // Example: "C:\telvinia\bin\Alravio_A\alravio.exe -n A" has no -x option, so the result
                 // is the exe folder plus "alravio.xml": "C:\telvinia\bin\Alravio_A\alravio.xml".
                 string ImagePath = key.GetValue("ImagePath", "").ToString();
+                key.Close();
                 //extract the configuration from the imagepath
                 int argpos = ImagePath.IndexOf(" -x:");
                 // All four spellings of the option are four characters long, so argpos + 4 always
@@ -147,7 +148,8 @@ namespace Alravio.Util
             ServiceController sc = CServices.GetController(instanceName);
             // An unknown instance is ignored silently.
             if (sc == null) return;
-            sc.Stop();
+            // A stopped service is only started.
+            if (sc.Status != ServiceControllerStatus.Stopped) sc.Stop();
             // If the service is not stopped within TIMEOUT_SECONDS, WaitForStatus throws and Start
             // is never reached.
             sc.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(TIMEOUT_SECONDS)); 
@@ -274,6 +276,8 @@ namespace Alravio.Util
                 p.WaitForExit(30000);
                 //4 add the instance name to the service startup params
                 RegistryKey key=Microsoft.Win32.Registry.LocalMachine.OpenSubKey("System\\CurrentControlSet\\Services\\"+instanceName,true);
+                // No key: the installer failed or has not finished.
+                if(key==null) return false;
                 string imagePath=(string)key.GetValue("ImagePath");
                 // Appending -n means the service receives its instance name every time it starts.
                 imagePath=imagePath + " -n " + inst_in_remote;
@@ -307,9 +311,8 @@ namespace Alravio.Util
             p.StartInfo.WindowStyle=ProcessWindowStyle.Hidden;
             if(!p.Start()) return false;
             p.WaitForExit(30000);
-            // This is true whenever the uninstaller exits within 30 seconds, whatever its exit
-            // code.
-            return p.HasExited;           
+            // This is true when the uninstaller exits within 30 seconds with exit code 0.
+            return p.HasExited && p.ExitCode == 0;           
         }
         /// <summary>
         /// Gets a service controller for the specified instance.

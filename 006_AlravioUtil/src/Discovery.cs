@@ -70,33 +70,39 @@ namespace Alravio.Util
                             // normal exit.
                             while (true)
                             {
-                                // Any reply longer than 256 bytes is cut off.
-                                byte[] d = new byte[256];
+                                // A datagram holds at most 65535 bytes; the reply's length is the
+                                // two bytes after its type, low byte first.
+                                byte[] d = new byte[65535];
                                 sUDP.Receive(d);
-                                byte[] res = CByteConverter.SubByte(d, 3, d[1]);
-                                string str = System.Text.Encoding.ASCII.GetString(res);
-                                // The reply text holds name;value pairs separated by semicolons,
-                                // so odd indexes hold the values. A short reply throws and ends
-                                // the whole scan.
-                                string[] vals = str.Split(';');
-                                ServersFound s = new ServersFound();
-                                s.type = "SQLSERVER";
-                                s.server = vals[1];
-                                s.instance = vals[3];
-                                s.version = vals[7];
-                                s.port = vals[9];
-                                // A failed DNS lookup also throws and stops collecting further
-                                // replies.
-                                IPHostEntry tempHostEntry = Dns.GetHostEntry(s.server);
-                                if (tempHostEntry.AddressList.GetLength(0) > 0)
-                                            s.ip = tempHostEntry.AddressList[0].ToString();
-                                else s.ip = "";
-                                // ServersFound is a struct, so IndexOf compares by field values.
-                                // An identical reply from the same instance is added only once.
-                                if (servers.IndexOf(s) == -1) servers.Add(s);
+                                try
+                                {
+                                    byte[] res = CByteConverter.SubByte(d, 3, d[1] + d[2] * 256);
+                                    string str = System.Text.Encoding.ASCII.GetString(res);
+                                    // The reply text holds name;value pairs separated by
+                                    // semicolons, so odd indexes hold the values. A short reply
+                                    // is passed over.
+                                    string[] vals = str.Split(';');
+                                    ServersFound s = new ServersFound();
+                                    s.type = "SQLSERVER";
+                                    s.server = vals[1];
+                                    s.instance = vals[3];
+                                    s.version = vals[7];
+                                    s.port = vals[9];
+                                    // A failed DNS lookup passes over this reply only.
+                                    IPHostEntry tempHostEntry = Dns.GetHostEntry(s.server);
+                                    if (tempHostEntry.AddressList.GetLength(0) > 0)
+                                                s.ip = tempHostEntry.AddressList[0].ToString();
+                                    else s.ip = "";
+                                    // ServersFound is a struct, so IndexOf compares by field
+                                    // values. An identical reply from the same instance is added
+                                    // only once.
+                                    if (servers.IndexOf(s) == -1) servers.Add(s);
+                                }
+                                catch { };
                             }
                         }
                         catch { };
+                        sUDP.Close();
                     }
                     catch { };
                 }

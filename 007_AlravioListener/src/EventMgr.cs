@@ -374,9 +374,9 @@ namespace Alravio.Listener
 			}
 			catch 
 			{
-				// On any failure the trace is stopped and deleted, the exception is swallowed, and
-				// the reader returned may be closed.
+				// On any failure the trace is stopped and deleted, and the caller gets the error.
 				StopRunningTrace(conn);
+				throw;
 			}
 			return reader;
 		}

@@ -145,10 +145,8 @@ namespace Alravio.Listener
 
         private void StopMonitoring(object l)
         {
-            lock (this.alock)
-            {
-                ((Listener)l).StopMonitoring();
-            }
+            // No alock here: StopMonitoring(Listener) holds it while it waits for this stop.
+            ((Listener)l).StopMonitoring();
         }
 
         /// <summary>

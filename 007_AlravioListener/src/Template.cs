@@ -68,7 +68,9 @@ namespace Alravio.Listener
                         {
                             // An event node needs a numeric id. An empty or non-numeric id throws
                             // in Convert.ToInt32 and stops loading.
-                            template._eventClass.Add(SQLEventClasses.Factory.GetEventClassFromStorage(Convert.ToInt32(sid), sval));
+                            // An id with no class in this build is skipped, as EventMgr.Add skips it.
+                            IEventClass eventClass = SQLEventClasses.Factory.GetEventClassFromStorage(Convert.ToInt32(sid), sval);
+                            if (eventClass != null) template._eventClass.Add(eventClass);
                         }
                         else if ( stype == "xapp" && (sval == "0" || sval.ToLower() == "n" || sval.ToLower() == "no") )
                         {
@@ -201,7 +203,7 @@ namespace Alravio.Listener
                 // Flush must run before the buffer is read, otherwise text still held by the
                 // writer would be missing from the file.
                 writer.Flush();
-                CFile.WriteFile(file, memstrm.GetBuffer(), true);
+                CFile.WriteFile(file, memstrm.ToArray(), true);
                 writer.Close();
             }
             catch ( Exception e )

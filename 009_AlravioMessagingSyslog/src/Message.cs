@@ -28,9 +28,8 @@ namespace Alravio.Messaging.Syslog
 
          try
          {
-            // The local socket is bound to the same port number as the remote one, so binding
-            // fails if that local port is taken.
-            udpc = new UdpClient(port);
+            // The local socket takes any free port, so sends never compete for one.
+            udpc = new UdpClient();
 
             byte[] bMessage = Encoding.ASCII.GetBytes(message);
             // Characters outside ASCII become '?'; a 3000-byte message sends only its first 1024

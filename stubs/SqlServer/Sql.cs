@@ -198,7 +198,8 @@ namespace SqlServerStandIn
                         return;
                     case "SET":
                         if (toks[start + 1].Kind != TokKind.Var) return;
-                        _vars[toks[start + 1].Text.ToLowerInvariant()] = Eval(toks, start + 3, end);
+                        object value = Eval(toks, start + 3, end);
+                        _vars[toks[start + 1].Text.ToLowerInvariant()] = value is string ? Values.NormalizeDate((string)value) : value;
                         return;
                     case "IF":
                         {

@@ -16,6 +16,9 @@ namespace SqlServerStandIn
         public static DateTime ToDateTime(object v)
         {
             if (v is DateTime) return (DateTime)v;
+            DateTime d;
+            // yyyymmdd, the form that every language setting reads alike
+            if (DateTime.TryParseExact(Convert.ToString(v, CultureInfo.InvariantCulture), "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return d;
             return DateTime.Parse(Convert.ToString(v, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
         }
 
@@ -28,13 +31,16 @@ namespace SqlServerStandIn
         static readonly Regex DateLiteral = new Regex(@"^\d{1,4}[/-]\d{1,2}[/-]\d{1,4}( \d{1,2}:\d{2}(:\d{2}(\.\d+)?)?( ?[AP]M)?)?$", RegexOptions.IgnoreCase);
 
         /// <summary>
-        /// Date text in any of the usual forms becomes the stored form, so dates compare as text.
+        /// Date text in any of the usual forms becomes the stored form, so dates compare as text;
+        /// date text that is no date in month-day-year order is refused, as us_english refuses it.
         /// </summary>
         public static string NormalizeDate(string s)
         {
             DateTime d;
             if (DateLiteral.IsMatch(s.Trim()) && DateTime.TryParse(s, CultureInfo.InvariantCulture, DateTimeStyles.None, out d))
                 return d.ToString(DateFormat, CultureInfo.InvariantCulture);
+            if (DateLiteral.IsMatch(s.Trim()))
+                throw new SqlError(242, "The conversion of a varchar data type to a datetime data type resulted in an out-of-range value.");
             return s;
         }
 

@@ -159,6 +159,7 @@ namespace Alravio.Listener.Logger {
                             + " Application Name: " + appName + System.Environment.NewLine
                             + " Host Name: " + hName + System.Environment.NewLine
                             + " Object Name: " + objName + System.Environment.NewLine
+                            + " Text Data: " + eventText + System.Environment.NewLine
                             + " Client PID: " + pid + System.Environment.NewLine
                             + " Date/Time: " + System.DateTime.Now.ToString();
                         try {

@@ -208,11 +208,11 @@ namespace Alravio.Listener.Logger
                 _conn.ConnectionString = EventUtil.GetStringFromStorage(ConnectionStr, true);
 
                 // An Application Name is appended only when the caller gave none, so the trace can
-                // tell these inserts apart. The append assumes the existing string ends with a
-                // separator.
+                // tell these inserts apart. The separator in front keeps it apart from the last
+                // setting of the string.
                 if (!_conn.ConnectionString.Contains("Application Name"))
                 {
-                    _conn.ConnectionString += "Application Name=" + EventMgr.ApplicationNameWithPID + ";";
+                    _conn.ConnectionString += ";Application Name=" + EventMgr.ApplicationNameWithPID + ";";
                 }
 
                 _conn.Open();
@@ -496,6 +496,8 @@ namespace Alravio.Listener.Logger
                 {
                     if ((_conn != null) && (_conn.State == ConnectionState.Open))
                         _conn.Close();
+                    // A later Start subscribes and connects again.
+                    _conn = null;
                 }
             }
         }

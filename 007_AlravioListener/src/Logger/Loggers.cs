@@ -23,10 +23,9 @@ namespace Alravio.Listener.Logger
         /// </summary>
         public void StartAll()
         {
-            // Iterates without taking the lock, so an Add or Clear running at the same time can
-            // make this enumeration throw.
-            foreach (ILogger logger in _loggers)
-                logger.Start();
+            lock (alock)
+                foreach (ILogger logger in _loggers)
+                    logger.Start();
         }
 
         /// <summary>
@@ -34,8 +33,9 @@ namespace Alravio.Listener.Logger
         /// </summary>
         public void StopAll()
         {
-            foreach (ILogger logger in _loggers)
-                logger.Stop();
+            lock (alock)
+                foreach (ILogger logger in _loggers)
+                    logger.Stop();
         }
 
         /// <summary>

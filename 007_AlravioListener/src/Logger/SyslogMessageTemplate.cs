@@ -16,14 +16,14 @@ namespace Alravio.Listener.Logger
 			int priority = (int)facility*8+(int)severity;
 			string strpri = "<"+priority.ToString()+">";
 
-			string timestamp = DateTime.Now.ToString("MMM dd hh:mm:ss");
+			string timestamp = DateTime.Now.ToString("MMM dd HH:mm:ss");
 
 			// Blank values fall back to fixed defaults: source becomes "Alravio" and hostname
 			// becomes the local DNS name.
 			if (source.Trim() == "")  source = "Alravio";
 			if (hostname.Trim() == "") hostname = System.Net.Dns.GetHostName();
 			
-			string firstline = strpri + " " +  timestamp + " " +  hostname.Trim() + " " + source.Trim() + " ";
+			string firstline = strpri +  timestamp + " " +  hostname.Trim() + " " + source.Trim() + " ";
 
 
 			string nextlines2 = "";

@@ -27,10 +27,11 @@ namespace Alravio.Listener.SQLEventClasses {
 
         /// <summary>
         /// The stored form is a two-digit count followed by two-digit column ids; for example
-        /// "020112" gives two columns with ids 1 and 12.
+        /// "020112" gives two columns with ids 1 and 12. An id with no class gives null.
         /// </summary>
         public static IEventClass GetEventClassFromStorage(int eventId,string value ) {
             IEventClass eventclass = Factory.GetEventClassFromID((EventClass)eventId, false);
+            if (eventclass == null) return null;
             int count = Convert.ToInt32(value.Substring(0, 2));
             for (int i = 0; i < count; i++) {
                 int colId = Convert.ToInt32(value.Substring(i*2 + 2 , 2));

@@ -12,9 +12,9 @@ namespace Alravio.Listener.SQLEvents
 			_name = "Reads";
 		}
 		/// <summary>
-		/// Empty text gives -1. Text that is not a number makes Int32.Parse throw.
+		/// Empty text gives -1. Text that is not a number makes Int64.Parse throw.
 		/// </summary>
-		public int Value
+		public long Value
 		{
 			get 
 			{ 
@@ -22,7 +22,7 @@ namespace Alravio.Listener.SQLEvents
 					return -1;
 				else 
 				{
-					Int32 sqlType = Int32.Parse( Text );
+					Int64 sqlType = Int64.Parse( Text );
 					return sqlType;
 				}
 			}

@@ -16,20 +16,18 @@ namespace Alravio.Listener.SQLEvents
         public SQLEventWrites()
         {
             _dataColumnId = DataColumn.Writes;
-            // The column is typed INT64, but Value returns an int.
             _typeVal = TypeVal.INT64;
             _name = "Writes";
         }
 
-        public int Value
+        public long Value
         {
             get
             {
-                // An empty column reads as -1. Text beyond the int range throws OverflowException,
-                // and non-numeric text throws FormatException.
+                // An empty column reads as -1, and non-numeric text throws FormatException.
                 if ( Text == "" )
                     return -1;
-                int ret = int.Parse( Text );
+                long ret = long.Parse( Text );
                 return ret;
             }
         }
@@ -44,19 +42,17 @@ namespace Alravio.Listener.SQLEvents
         public SQLEventTransactionID()
         {
             _dataColumnId = DataColumn.TransactionID;
-            // The column is typed INT64, but Value parses it as an int, so larger ids throw
-            // OverflowException.
             _typeVal = TypeVal.INT64;
             _name = "TransactionID";
         }
 
-        public int Value
+        public long Value
         {
             get
             {
                 if ( Text == "" )
                     return -1;
-                int ret = int.Parse( Text );
+                long ret = long.Parse( Text );
                 return ret;
             }
         }
