@@ -87,6 +87,11 @@ namespace Alravio.Tests
             Assert.Equal(2, Preview().Length);
             Assert.Single(Custom(m, "customToolStripMenuItem1_Click", "bob", 15, 0));
             Assert.Single(Custom(m, "customToolStripMenuItem1_Click", "sa", 15, 5));
+            // The same in a culture that writes the day first
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+            Assert.Single(Custom(m, "customToolStripMenuItem1_Click", "sa", 20, 5));
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
 
             Ui.Click(m, "todayToolStripMenuItem2_Click");
             Assert.Single(Preview());

@@ -22,7 +22,7 @@ namespace Alravio.Tests
             typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(m, null);
             Call(m, "InitializeComponent");
             Get<SplitContainer>(m, "splitContainer").Dock = DockStyle.Fill;
-            Control.CheckForIllegalCrossThreadCalls = false;
+            Control.CheckForIllegalCrossThreadCalls = true;
             Call(m, "RefreshUI");
             Call(m, "RefreshMonitor", true);
             m.Show();

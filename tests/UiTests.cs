@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -359,11 +360,23 @@ namespace Alravio.Tests
             RunBatch("Reports", longText);
             WaitFor(() => Rows("SELECT RowNumber FROM AuditDb..LogData").Rows.Count == 2);
             mgr.StopMonitoring();
+            // A self-audit row with no user, description or workstation
+            Rows("INSERT INTO AuditDb..Alravio_S3lfAud1t (EventId, SQLXPertHash) VALUES (1, 'h')");
             SelfAuditEvents.StoreEvent(SelfAuditEvents.SelfAudit.ListenerAdded, "Views");
 
+            // The views start while the server refuses their login, and poll on once it accepts it
+            Rows("ALTER LOGIN sa WITH PASSWORD = 'Changed1'");
             Alravio.UI.Main m = Ui.MainBehindCheck();
             Alravio.UI.MonitorListView view = Ui.Get<Alravio.UI.MonitorListView>(m, "monitorListView1");
-            WaitFor(() => view.VirtualListSize == 3);
+            Alravio.UI.SelfAuditListView audit = Ui.Get<Alravio.UI.SelfAuditListView>(m, "selfAuditListView1");
+            DateTime refused = DateTime.Now.AddSeconds(1);
+            WaitFor(() => DateTime.Now > refused);
+            using (SqlConnection c = new SqlConnection(_sql.ConnectionString("sa", "Changed1")))
+            {
+                c.Open();
+                new SqlCommand("ALTER LOGIN sa WITH PASSWORD = 'Secret1'", c).ExecuteNonQuery();
+            }
+            WaitFor(() => view.VirtualListSize == 3 && audit.VirtualListSize == 2);
             Assert.Equal(new[] { "Core .Net SqlClient Data Provider", "Payroll", "Reports" }, Shown(view, 8));
             for (int i = 0; i < 3; i++)
                 Assert.Equal(view.Items[i].SubItems[5].Text == "intruder" ? 1 : -1, view.Items[i].ImageIndex);
@@ -404,6 +417,20 @@ namespace Alravio.Tests
             // View Today's Events brings back all of today's rows
             Ui.Click(m, "viewAllToolStripMenuItem_Click");
             WaitFor(() => view.VirtualListSize == 3);
+            // A time frame around today, in a culture that writes the day first
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("en-GB");
+            Ui.When<EVVAREX.Express.UI.FormSettings>(f =>
+            {
+                Ui.Get<CheckBox>(f, "checkBoxTimeFrame").Checked = true;
+                Ui.Get<DateTimePicker>(f, "dateTimePickerFromDte").Value = DateTime.Today.AddDays(-1);
+                Ui.Get<DateTimePicker>(f, "dateTimePickerToDte").Value = DateTime.Today.AddDays(12);
+                Ui.Click(f, "buttonOK_Click");
+            });
+            Ui.Click(m, "filterToolStripMenuItem_Click");
+            WaitFor(() => view.VirtualListSize == 3 && audit.VirtualListSize == 2);
+            Thread.CurrentThread.CurrentCulture = culture;
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = null;
 
             // The full text of a long event opens on double-click
             for (int i = 0; i < 3; i++)
@@ -413,12 +440,21 @@ namespace Alravio.Tests
             foreach (Form f in Application.OpenForms) shown = shown ?? f as Alravio.UI.FormShowText;
             Assert.Equal(longText, Ui.Get<TextBox>(shown, "textBoxText").Text);
 
+            // A row logged late with an early event time is shown once
+            Rows("INSERT INTO AuditDb..LogData (EventClass, SQLXPertEventDateTime, SQLXPertHash, SQLXPertCID, SQLXPertGUID) VALUES (20, '" + DateTime.Today.ToString("yyyy-MM-dd") + "', 'h', 'c', 'g')");
+            Ui.Click(m, "viewAllToolStripMenuItem_Click");
+            WaitFor(() => view.VirtualListSize == 4);
+            DateTime polled = DateTime.Now.AddSeconds(1);
+            WaitFor(() => DateTime.Now > polled);
+            Assert.Equal(4, view.VirtualListSize);
+
             // The self-audit view
             Ui.Click(m, "toolStripButtonSelfAudit_Click");
-            Alravio.UI.SelfAuditListView audit = Ui.Get<Alravio.UI.SelfAuditListView>(m, "selfAuditListView1");
-            WaitFor(() => audit.VirtualListSize == 1);
+            WaitFor(() => audit.VirtualListSize == 2);
             Assert.Equal("Views", audit.Items[0].SubItems[3].Text);
             Ui.Done(m);
+            // Only the window's thread touched the views
+            Assert.DoesNotContain("Cross-thread", EventLog());
         }
     }
 

@@ -987,12 +987,14 @@ namespace Alravio.UI
                     QuickDBEdit ui = new QuickDBEdit(curValue, labelGuid.Text);
                     result = ui.ShowDialog(this);
                     value = ui.Values;
+                    ui.Dispose();
                 }
                 else
                 {
                     QuickEdit ui = new QuickEdit(curValue);
                     result = ui.ShowDialog(this);
                     value = ui.Values;
+                    ui.Dispose();
                 }
 
                 // Any result other than Cancel replaces the whole cell text with the editor's
@@ -1061,6 +1063,7 @@ namespace Alravio.UI
                     listBoxRegEx.Items.Add(f.RegEx);
                 }
             }
+            f.Dispose();
         }
 
         private void checkedListBoxRegEx_DoubleClick(object sender, EventArgs e)

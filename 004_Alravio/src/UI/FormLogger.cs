@@ -619,6 +619,7 @@ namespace Alravio.UI
 
             finally
             {
+                conn.Close();
                 Cursor.Current = Cursors.Default;
             }
 

@@ -467,7 +467,7 @@ namespace Alravio.UI
                         // The application name is added only when the string does not already set
                         // one.
                         if (!connStr.Contains("Application Name"))
-                            connStr +=  "Application Name=" + ApplicationNameWithPID + ";";
+                            connStr +=  ";Application Name=" + ApplicationNameWithPID + ";";
 
                         String db = Configuration.DefaultReportServer.Database;
                         String tbl = Configuration.DefaultReportServer.Table;

@@ -138,6 +138,7 @@ namespace Alravio.UI
             lock(alock)
             {
                 _imageList = imageList; 
+                SmallImageList = _imageList;
                 ClearItems();
 
                 // The two dots give a database..table name on the default schema. The NOLOCK hint
@@ -148,9 +149,10 @@ namespace Alravio.UI
 			    _conn = new System.Data.SqlClient.SqlConnection(connectionString);
                 _lastID = 0;
 
-			    // System.Timers.Timer takes milliseconds and raises Elapsed on a thread-pool
-			    // thread.
+			    // System.Timers.Timer takes milliseconds. With this control as its synchronizing
+			    // object, Elapsed runs on the control's thread, which alone touches the lists.
 			    _timer = new System.Timers.Timer(_duration);
+                _timer.SynchronizingObject = this;
                 _timer.Elapsed+=new ElapsedEventHandler(_timer_Elapsed);
                 _timer.Enabled = true;
             }
@@ -248,12 +250,12 @@ namespace Alravio.UI
 			        string SQL_FULL = SQL_GETDATA + SQL_TABLE;
 
                     // filter for today only
-                    if (IsToday) SQL_FULL += " WHERE [SQLXPertEventDateTime] >= '"+ 			DateTime.Now.ToShortDateString() + "' AND RowNumber > " + _lastID;
+                    if (IsToday) SQL_FULL += " WHERE [SQLXPertEventDateTime] >= @from AND RowNumber > " + _lastID;
 
-                    else SQL_FULL += " WHERE [SQLXPertEventDateTime] BETWEEN '" + 	FromDate.ToShortDateString() 
-                                       + " " + FromDate.ToLongTimeString() + "' AND '" 
-                                       + ToDate.ToShortDateString() 
-                                       + " " + ToDate.ToLongTimeString() + "'";
+                    else SQL_FULL += " WHERE [SQLXPertEventDateTime] BETWEEN @from AND @to";
+                    // The dates go as parameters, so the server reads them whatever the culture.
+                    comm.Parameters.AddWithValue("@from", IsToday ? DateTime.Today : FromDate);
+                    comm.Parameters.AddWithValue("@to", ToDate);
 
                     // add event filters
                     if (FilterApp + FilterHost + FilterObject + FilterSQLServer
@@ -303,8 +305,8 @@ namespace Alravio.UI
                     // inspect inserts
                     foreach(DataRow r in myTable.Rows)
                     {
-                        // get the rownumber...
-                        _lastID = (int) r["RowNumber"];
+                        // get the rownumber, keeping the highest seen
+                        _lastID = Math.Max(_lastID, (int) r["RowNumber"]);
 
                         // process remaining fields for get
                         string[] data = {"", "", "", "", "", "", "","", "", "", ""};
@@ -397,9 +399,11 @@ namespace Alravio.UI
                 {
                     Log.LogError(ERR_U2002 + ex.Message);
                 }
-
-				// continue to wait for activity
-                if(IsToday) _timer.Enabled = true;
+                finally
+                {
+				    // continue to wait for activity, also after a failed open
+                    if(IsToday) _timer.Enabled = true;
+                }
             } // lock
         } // _timer_Elapsed
           #endregion
@@ -722,8 +726,9 @@ namespace Alravio.UI
                 // the callers then skip their query.
                 if (_conn.State == ConnectionState.Closed) _conn.Open();
             }
-            catch
+            catch (Exception e)
             {
+                Log.LogError(ERR_U2005 + e.Message);
                 return false;
             }
 

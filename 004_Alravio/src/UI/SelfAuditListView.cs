@@ -36,7 +36,7 @@ namespace Alravio.UI
     /// server clock, not the client's.
     /// </summary>
     private const string SQL_TODAYONLY = @" datepart(yy, getdate()) = datepart(yy, EffDate )	and datepart(mm, getdate()) = datepart(mm, EffDate ) and datepart(dd, getdate()) = datepart(dd, EffDate ) ";
-    private const string SQL_TIMEFRAME = @" EffDate BETWEEN '##from##' AND '##to##' ";
+    private const string SQL_TIMEFRAME = @" EffDate BETWEEN @from AND @to ";
     private const string SQL_ROWID = @" rowNumber > ##row## ";
     private const string SQL_ORDER = @" ORDER BY EffDate ASC";
     private const string SQL_DATAFILTER = @" isnull(workstation, '') like @host AND isnull(userIdentity, '') like @login AND isnull(eventDescr, '') like @text ";
@@ -94,8 +94,10 @@ namespace Alravio.UI
         _conn = new SqlConnection( connectionString );
         _lastID = 0;
 
-        // System.Timers.Timer takes its interval in milliseconds.
+        // System.Timers.Timer takes its interval in milliseconds. With this control as its
+        // synchronizing object, Elapsed runs on the control's thread, which alone touches fileFull.
         _timer = new System.Timers.Timer( _duration );
+        _timer.SynchronizingObject = this;
         _timer.Elapsed += new System.Timers.ElapsedEventHandler( _timer_Elapsed );
         _timer.Enabled = true;
       }
@@ -135,12 +137,11 @@ namespace Alravio.UI
           // _lastID is the high-water mark, so each poll asks only for rows after the highest
           // rowNumber already cached.
           qry = qry.Replace("##row##", _lastID.ToString());
-          // The dates go in as text in the current culture's short date and long time formats. SQL
-          // Server must be able to parse that form.
-          qry = qry.Replace("##from##", FromDate.ToShortDateString() +" "+ FromDate.ToLongTimeString());
-          qry = qry.Replace("##to##", ToDate.ToShortDateString() + " " + ToDate.ToLongTimeString());
 
           SqlDataAdapter adapter = new SqlDataAdapter(qry, _conn);
+          // The dates go as parameters, so the server reads them whatever the culture.
+          adapter.SelectCommand.Parameters.AddWithValue( "@from", FromDate );
+          adapter.SelectCommand.Parameters.AddWithValue( "@to", ToDate );
           if (useFilter)
           {
             // These are LIKE patterns, so callers may pass wildcards. An empty filter becomes "%",
@@ -161,9 +162,9 @@ namespace Alravio.UI
             int i = -1;
             string dt = ((DateTime)row["EffDate"]).ToString();
 
-            string EventID = (string)row["userIdentity"];
-            string EventDesc = (string)row["eventDescr"];
-            string EventHost = (string)row["workstation"];
+            string EventID = row["userIdentity"] == DBNull.Value ? "" : (string)row["userIdentity"];
+            string EventDesc = row["eventDescr"] == DBNull.Value ? "" : (string)row["eventDescr"];
+            string EventHost = row["workstation"] == DBNull.Value ? "" : (string)row["workstation"];
 
             // This order must match the column headers set in Initialize: date, user, workstation,
             // description.
@@ -193,8 +194,11 @@ namespace Alravio.UI
         {
           Debug.Log.LogError(ERR_U2002 + exc.Message);
         }
-
-        _timer.Enabled = true;
+        finally
+        {
+          // Polling goes on, also after a failed open.
+          _timer.Enabled = true;
+        }
       }
     }
 
@@ -343,8 +347,9 @@ namespace Alravio.UI
         if (_conn.State == ConnectionState.Closed) _conn.Open();
         return true;
       }
-      catch
+      catch (Exception exc)
       {
+        Debug.Log.LogError(ERR_U2005 + exc.Message);
       }
 
       return false;

@@ -1,6 +1,7 @@
 #region Using
 
 using System;
+using System.Globalization;
 using Alravio.Configuration;
 using Alravio.Debug;
 
@@ -29,6 +30,7 @@ namespace Alravio.Configuration.Reports
 
 		private const string SQL_WHERE_DAYS_SUB = " convert(nvarchar(8), starttime, 112) >= convert(nvarchar(8), getdate() - %3, 112) ";
 
+		// The dates are put in as yyyymmdd, which the server reads alike whatever its language.
 		private const string SQL_WHERE_DATERANGE_SUB = " convert(nvarchar(8), starttime, 112) BETWEEN convert(nvarchar(8), cast('%6' as datetime), 112)  and convert(nvarchar(8), cast('%7'  as datetime), 112) ";
 
 		private const string SQL_WHERE_DATE_SUB = " convert(nvarchar(8), starttime, 112) = convert(nvarchar(8), cast('%8' as datetime), 112) ";
@@ -80,15 +82,15 @@ namespace Alravio.Configuration.Reports
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_SELF_WHERE_DATE_SUB;
-					SQL = SQL.Replace("%8", filter.Date.ToShortDateString());
+					SQL = SQL.Replace("%8", filter.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
 				}break;
 
 				case DateChoices.DateRange:
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_SELF_WHERE_DATERANGE_SUB;
-					SQL = SQL.Replace("%6", filter.DateFrom.ToShortDateString());
-					SQL = SQL.Replace("%7", filter.DateTo.ToShortDateString());
+					SQL = SQL.Replace("%6", filter.DateFrom.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+					SQL = SQL.Replace("%7", filter.DateTo.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
 				}break;
 
 				case DateChoices.DaysBack:
@@ -137,15 +139,15 @@ namespace Alravio.Configuration.Reports
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_WHERE_DATE_SUB;
-					SQL = SQL.Replace("%8", filter.Date.ToShortDateString());
+					SQL = SQL.Replace("%8", filter.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
 				}break;
 
 				case DateChoices.DateRange:
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_WHERE_DATERANGE_SUB;
-					SQL = SQL.Replace("%6", filter.DateFrom.ToShortDateString());
-					SQL = SQL.Replace("%7", filter.DateTo.ToShortDateString());
+					SQL = SQL.Replace("%6", filter.DateFrom.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+					SQL = SQL.Replace("%7", filter.DateTo.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
 				}break;
 
 				case DateChoices.DaysBack:
@@ -201,15 +203,15 @@ namespace Alravio.Configuration.Reports
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_WHERE_DATE_SUB;
-					SQL = SQL.Replace("%8", filter.Date.ToShortDateString());
+					SQL = SQL.Replace("%8", filter.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
 				}break;
 
 				case DateChoices.DateRange:
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_WHERE_DATERANGE_SUB;
-					SQL = SQL.Replace("%6", filter.DateFrom.ToShortDateString());
-					SQL = SQL.Replace("%7", filter.DateTo.ToShortDateString());
+					SQL = SQL.Replace("%6", filter.DateFrom.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+					SQL = SQL.Replace("%7", filter.DateTo.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
 				}break;
 
 				case DateChoices.DaysBack:
@@ -256,15 +258,15 @@ namespace Alravio.Configuration.Reports
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_WHERE_DATE_SUB;
-					SQL = SQL.Replace("%8", filter.Date.ToShortDateString());
+					SQL = SQL.Replace("%8", filter.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
 				}break;
 
 				case DateChoices.DateRange:
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_WHERE_DATERANGE_SUB;
-					SQL = SQL.Replace("%6", filter.DateFrom.ToShortDateString());
-					SQL = SQL.Replace("%7", filter.DateTo.ToShortDateString());
+					SQL = SQL.Replace("%6", filter.DateFrom.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+					SQL = SQL.Replace("%7", filter.DateTo.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
 				}break;
 
 				case DateChoices.DaysBack:
@@ -311,15 +313,15 @@ namespace Alravio.Configuration.Reports
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_WHERE_DATE_SUB;
-					SQL = SQL.Replace("%8", filter.Date.ToShortDateString());
+					SQL = SQL.Replace("%8", filter.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
 				}break;
 
 				case DateChoices.DateRange:
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_WHERE_DATERANGE_SUB;
-					SQL = SQL.Replace("%6", filter.DateFrom.ToShortDateString());
-					SQL = SQL.Replace("%7", filter.DateTo.ToShortDateString());
+					SQL = SQL.Replace("%6", filter.DateFrom.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+					SQL = SQL.Replace("%7", filter.DateTo.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
 				}break;
 
 				case DateChoices.DaysBack:
