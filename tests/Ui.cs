@@ -22,6 +22,7 @@ namespace Alravio.Tests
             typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(m, null);
             Call(m, "InitializeComponent");
             Get<SplitContainer>(m, "splitContainer").Dock = DockStyle.Fill;
+            // Off by default under Mono; on, a view touched from another thread logs the error
             Control.CheckForIllegalCrossThreadCalls = true;
             Call(m, "RefreshUI");
             Call(m, "RefreshMonitor", true);

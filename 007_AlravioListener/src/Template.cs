@@ -113,8 +113,7 @@ namespace Alravio.Listener
         /// </summary>
         internal static void Save( string file, EventMgrStore template )
         {
-            // Any failure while writing is logged and swallowed, so the caller gets no sign that
-            // the file was not written.
+            // Any failure while writing is logged and passed on to the caller.
             try
             {
                 // The whole document is built in memory first and only handed to CFile.WriteFile
@@ -210,6 +209,7 @@ namespace Alravio.Listener
             {
                 System.Diagnostics.Debug.WriteLine( e.Message );
                 Log.Trace( e.Message );
+                throw;
             }
             finally
             {
