@@ -122,12 +122,8 @@ namespace Alravio.Listener
 				conn.Open();
 				SqlCommand cmd = new SqlCommand("select @@version", conn);
 				_version = Convert.ToString(cmd.ExecuteScalar());
+				// Throws when the server refuses the trace
 				SqlDataReader reader = _eventMgr.RegisterAndStartTraceEvents(conn);
-				if (reader == null || reader.IsClosed)
-				{
-					conn.Close();
-					throw new Exception("The trace could not be started on " + _serverName);
-				}
 				_conn = conn;
 				_state = ListenerState.Listening;
 				Registry.StoreInRegistry(RunningName(_eventMgr.TraceId), _eventMgr.GUID, "Running");

@@ -16,10 +16,11 @@ namespace SqlServerStandIn
         public static DateTime ToDateTime(object v)
         {
             if (v is DateTime) return (DateTime)v;
+            string text = Convert.ToString(v, CultureInfo.InvariantCulture);
             DateTime d;
             // yyyymmdd, the form that every language setting reads alike
-            if (DateTime.TryParseExact(Convert.ToString(v, CultureInfo.InvariantCulture), "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return d;
-            return DateTime.Parse(Convert.ToString(v, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+            if (DateTime.TryParseExact(text, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return d;
+            return DateTime.Parse(text, CultureInfo.InvariantCulture);
         }
 
         public static string ToText(object v)
@@ -36,12 +37,11 @@ namespace SqlServerStandIn
         /// </summary>
         public static string NormalizeDate(string s)
         {
+            if (!DateLiteral.IsMatch(s.Trim())) return s;
             DateTime d;
-            if (DateLiteral.IsMatch(s.Trim()) && DateTime.TryParse(s, CultureInfo.InvariantCulture, DateTimeStyles.None, out d))
+            if (DateTime.TryParse(s, CultureInfo.InvariantCulture, DateTimeStyles.None, out d))
                 return d.ToString(DateFormat, CultureInfo.InvariantCulture);
-            if (DateLiteral.IsMatch(s.Trim()))
-                throw new SqlError(242, "The conversion of a varchar data type to a datetime data type resulted in an out-of-range value.");
-            return s;
+            throw new SqlError(242, "The conversion of a varchar data type to a datetime data type resulted in an out-of-range value.");
         }
 
         /// <summary>

@@ -30,7 +30,6 @@ namespace Alravio.Configuration.Reports
 
 		private const string SQL_WHERE_DAYS_SUB = " convert(nvarchar(8), starttime, 112) >= convert(nvarchar(8), getdate() - %3, 112) ";
 
-		// The dates are put in as yyyymmdd, which the server reads alike whatever its language.
 		private const string SQL_WHERE_DATERANGE_SUB = " convert(nvarchar(8), starttime, 112) BETWEEN convert(nvarchar(8), cast('%6' as datetime), 112)  and convert(nvarchar(8), cast('%7'  as datetime), 112) ";
 
 		private const string SQL_WHERE_DATE_SUB = " convert(nvarchar(8), starttime, 112) = convert(nvarchar(8), cast('%8' as datetime), 112) ";
@@ -67,6 +66,14 @@ namespace Alravio.Configuration.Reports
 		
 
 
+		/// <summary>
+		/// A date as yyyymmdd, which the server reads alike whatever its language.
+		/// </summary>
+		private static string SqlDate(DateTime date)
+		{
+			return date.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+		}
+
 		public static string GetSQL_SelfAudit(UserReportFilter filter)
 		{
 			string SQL = ReportSQLProvider.SQL_SELFAUDIT_BASE + ReportSQLProvider.SQL_WHERE + "  1=1 ";
@@ -82,15 +89,15 @@ namespace Alravio.Configuration.Reports
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_SELF_WHERE_DATE_SUB;
-					SQL = SQL.Replace("%8", filter.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+					SQL = SQL.Replace("%8", SqlDate(filter.Date));
 				}break;
 
 				case DateChoices.DateRange:
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_SELF_WHERE_DATERANGE_SUB;
-					SQL = SQL.Replace("%6", filter.DateFrom.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
-					SQL = SQL.Replace("%7", filter.DateTo.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+					SQL = SQL.Replace("%6", SqlDate(filter.DateFrom));
+					SQL = SQL.Replace("%7", SqlDate(filter.DateTo));
 				}break;
 
 				case DateChoices.DaysBack:
@@ -139,15 +146,15 @@ namespace Alravio.Configuration.Reports
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_WHERE_DATE_SUB;
-					SQL = SQL.Replace("%8", filter.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+					SQL = SQL.Replace("%8", SqlDate(filter.Date));
 				}break;
 
 				case DateChoices.DateRange:
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_WHERE_DATERANGE_SUB;
-					SQL = SQL.Replace("%6", filter.DateFrom.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
-					SQL = SQL.Replace("%7", filter.DateTo.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+					SQL = SQL.Replace("%6", SqlDate(filter.DateFrom));
+					SQL = SQL.Replace("%7", SqlDate(filter.DateTo));
 				}break;
 
 				case DateChoices.DaysBack:
@@ -203,15 +210,15 @@ namespace Alravio.Configuration.Reports
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_WHERE_DATE_SUB;
-					SQL = SQL.Replace("%8", filter.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+					SQL = SQL.Replace("%8", SqlDate(filter.Date));
 				}break;
 
 				case DateChoices.DateRange:
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_WHERE_DATERANGE_SUB;
-					SQL = SQL.Replace("%6", filter.DateFrom.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
-					SQL = SQL.Replace("%7", filter.DateTo.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+					SQL = SQL.Replace("%6", SqlDate(filter.DateFrom));
+					SQL = SQL.Replace("%7", SqlDate(filter.DateTo));
 				}break;
 
 				case DateChoices.DaysBack:
@@ -258,15 +265,15 @@ namespace Alravio.Configuration.Reports
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_WHERE_DATE_SUB;
-					SQL = SQL.Replace("%8", filter.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+					SQL = SQL.Replace("%8", SqlDate(filter.Date));
 				}break;
 
 				case DateChoices.DateRange:
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_WHERE_DATERANGE_SUB;
-					SQL = SQL.Replace("%6", filter.DateFrom.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
-					SQL = SQL.Replace("%7", filter.DateTo.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+					SQL = SQL.Replace("%6", SqlDate(filter.DateFrom));
+					SQL = SQL.Replace("%7", SqlDate(filter.DateTo));
 				}break;
 
 				case DateChoices.DaysBack:
@@ -313,15 +320,15 @@ namespace Alravio.Configuration.Reports
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_WHERE_DATE_SUB;
-					SQL = SQL.Replace("%8", filter.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+					SQL = SQL.Replace("%8", SqlDate(filter.Date));
 				}break;
 
 				case DateChoices.DateRange:
 				{
 					SQL += ReportSQLProvider.SQL_AND;
 					SQL += ReportSQLProvider.SQL_WHERE_DATERANGE_SUB;
-					SQL = SQL.Replace("%6", filter.DateFrom.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
-					SQL = SQL.Replace("%7", filter.DateTo.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+					SQL = SQL.Replace("%6", SqlDate(filter.DateFrom));
+					SQL = SQL.Replace("%7", SqlDate(filter.DateTo));
 				}break;
 
 				case DateChoices.DaysBack:
