@@ -103,15 +103,12 @@ namespace Alravio {
         string storage = "";
         string listener = "";
 
-        res.HasCommand = false;
-
         try {
 
           string[] valueNames = Util.Registry.GetValueNames("Cmd");
 
           if (valueNames != null && valueNames.Length > 0) {
 
-            listener = "";
             // The names are time stamps, so the first in ordinal order is the oldest entry.
             Array.Sort(valueNames, StringComparer.Ordinal);
             cid = valueNames[0];
@@ -129,8 +126,6 @@ namespace Alravio {
 
               case "LOGRS":
 
-                listener = "";
-
                 listener = storage.Substring(6);
 
                 cmdToRun = new RestartLogger(listener);
@@ -138,8 +133,6 @@ namespace Alravio {
                 break;
 
               case "START":
-
-                listener = "";
 
                 listener = storage.Substring(6);
 
@@ -149,8 +142,6 @@ namespace Alravio {
 
               case "STOP|":
 
-                listener = "";
-
                 listener = storage.Substring(5);
 
                 cmdToRun = new StopListener(listener);
@@ -158,8 +149,6 @@ namespace Alravio {
                 break;
 
               case "ADDLS":
-
-                listener = "";
 
                 listener = storage.Substring(6);
 
@@ -169,15 +158,11 @@ namespace Alravio {
 
               case "SYSLU":
 
-                listener = "";
-
                 cmdToRun = new UpdateSyslog();
 
                 break;
 
               case "SMTPU":
-
-                listener = "";
 
                 cmdToRun = new UpdateSmtp();
 
@@ -290,10 +275,6 @@ namespace Alravio {
 
     public class UpdateSyslog : BaseCommand, ICommand {
 
-      public UpdateSyslog() {
-
-      }
-
       public void Post() {
 
         try {
@@ -314,10 +295,6 @@ namespace Alravio {
     }
 
     public class UpdateSmtp : BaseCommand, ICommand {
-
-      public UpdateSmtp() {
-
-      }
 
       public void Post() {
 
