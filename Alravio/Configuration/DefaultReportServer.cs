@@ -13,9 +13,7 @@ namespace Alravio.Configuration
 
         internal static LoggerSQLServer Get()
         {
-            LoggerSQLServer sql = new LoggerSQLServer(null, ConnectionString, Database, Table, "Logger1");
-
-            return sql;
+            return new LoggerSQLServer(null, ConnectionString, Database, Table, "Logger1");
         }
 
         internal static String ConnectionString
@@ -65,10 +63,10 @@ namespace Alravio.Configuration
         {
             get
             {
-                String path = (String)Util.Registry.GetFromRegistry("Database", loggersRelPath + "Logger1");
-                if (path == null) path = "";
+                String database = (String)Util.Registry.GetFromRegistry("Database", loggersRelPath + "Logger1");
+                if (database == null) database = "";
 
-                return path;
+                return database;
             }
             set
             {
@@ -80,10 +78,10 @@ namespace Alravio.Configuration
         {
             get
             {
-                String path = (String)Util.Registry.GetFromRegistry("Table", loggersRelPath + "Logger1");
-                if (path == null) path = "";
+                String table = (String)Util.Registry.GetFromRegistry("Table", loggersRelPath + "Logger1");
+                if (table == null) table = "";
 
-                return path;
+                return table;
             }
             set
             {

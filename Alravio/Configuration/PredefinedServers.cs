@@ -59,10 +59,10 @@ namespace Alravio.Configuration
 
             foreach (Listener.Listener l in listenerMgr.Listeners)
             {
-                String lpath = relListenerPath + Storage.GetInternalNameFromID(l.ID);
-                String l_guid = (String)Util.Registry.GetFromRegistry("ConnGuid", lpath );
+                String listenerPath = relListenerPath + Storage.GetInternalNameFromID(l.ID);
+                String listenerGuid = (String)Util.Registry.GetFromRegistry("ConnGuid", listenerPath);
                 // The GUID comparison is exact and case-sensitive.
-                if ((l_guid != null) && (l_guid != "") && (l_guid == guid))
+                if ((listenerGuid != null) && (listenerGuid != "") && (listenerGuid == guid))
                     return l.ID;
             }
 
@@ -77,8 +77,8 @@ namespace Alravio.Configuration
         {
             if (listener != null)
             {
-                String lpath = relListenerPath + Storage.GetInternalNameFromID(listener.ID);
-                String guid = (String)Util.Registry.GetFromRegistry("ConnGuid", lpath);
+                String listenerPath = relListenerPath + Storage.GetInternalNameFromID(listener.ID);
+                String guid = (String)Util.Registry.GetFromRegistry("ConnGuid", listenerPath);
                 if ((guid != null) && (guid != ""))
                 {
                     return true;
@@ -118,8 +118,8 @@ namespace Alravio.Configuration
 
             if (listener != null)
             {
-                String lpath = relListenerPath + Storage.GetInternalNameFromID(listener.ID);
-                String guid = (String)Util.Registry.GetFromRegistry("ConnGuid", lpath);
+                String listenerPath = relListenerPath + Storage.GetInternalNameFromID(listener.ID);
+                String guid = (String)Util.Registry.GetFromRegistry("ConnGuid", listenerPath);
                 if ((guid != null) && (guid != ""))
                 {
                     def.ServerName = EventUtil.GetStringFromStorage((String)Util.Registry.GetFromRegistry("Server", relPath + guid), true);
@@ -165,22 +165,22 @@ namespace Alravio.Configuration
                 String[] guids = Util.Registry.GetSubKeyNames(relPath);
                 foreach (String guid in guids)
                 {
-                    String sn = EventUtil.GetStringFromStorage((String)Util.Registry.GetFromRegistry("Server", relPath + guid), true);
-                    String un = EventUtil.GetStringFromStorage((String)Util.Registry.GetFromRegistry("UID", relPath + guid), true);
-                    String pw = EventUtil.GetStringFromStorage((String)Util.Registry.GetFromRegistry("PWD", relPath + guid), true);
+                    String serverName = EventUtil.GetStringFromStorage((String)Util.Registry.GetFromRegistry("Server", relPath + guid), true);
+                    String uid = EventUtil.GetStringFromStorage((String)Util.Registry.GetFromRegistry("UID", relPath + guid), true);
+                    String pwd = EventUtil.GetStringFromStorage((String)Util.Registry.GetFromRegistry("PWD", relPath + guid), true);
                     // Throws when a subkey has no "SSPI" value, which ends the whole enumeration.
-                    bool iSSPI = ((String)Util.Registry.GetFromRegistry("SSPI", relPath + guid)).ToLower() == "true";
+                    bool isSSPI = ((String)Util.Registry.GetFromRegistry("SSPI", relPath + guid)).ToLower() == "true";
 
-                    if (sn == null)
-                        sn = "";
+                    if (serverName == null)
+                        serverName = "";
 
-                    if (sn != "")
+                    if (serverName != "")
                     {
                         ServerDef def;
-                        def.IsSSPI = iSSPI;
-                        def.PWD = pw;
-                        def.UID = un;
-                        def.ServerName = sn;
+                        def.IsSSPI = isSSPI;
+                        def.PWD = pwd;
+                        def.UID = uid;
+                        def.ServerName = serverName;
                         def.Guid = guid;
                         list.Add(def);
                     }

@@ -31,16 +31,14 @@ namespace Alravio.Configuration
                     String[] names = Registry.GetValueNames("Running");
                     foreach (String name in names)
                     {
-                        // Value names are expected to look like "x|ID|listenerGUID". A name with
+                        // Value names are expected to look like "server|trace id|listener ID". A name with
                         // fewer parts throws, and the exception ends the whole scan, not just that
                         // entry.
-                        String ID = name.Split('|')[1];
-                        String listenerGUID = name.Split('|')[2];
-                        String listener = Storage.GetInternalNameFromID(listenerGUID);
-                        String name1 = "";
+                        String listenerID = name.Split('|')[2];
+                        String listener = Storage.GetInternalNameFromID(listenerID);
 
-                        name1 = (String)Registry.GetFromRegistry("Status", @"Configuration\Listeners\" + listener);
-                        if (name1 == Listener.Listener.ListenerState.Tracing.ToString())
+                        String status = (String)Registry.GetFromRegistry("Status", @"Configuration\Listeners\" + listener);
+                        if (status == Listener.Listener.ListenerState.Tracing.ToString())
                         {
                             // A single LastUpdate value is read once per name, so every entry is
                             // compared against the same time.
@@ -64,7 +62,7 @@ namespace Alravio.Configuration
         /// <summary>
         /// Runs the full registry scan each time it is read.
         /// </summary>
-        internal static bool HasRunnawayTraces
+        internal static bool HasRunawayTraces
         {
             get
             {

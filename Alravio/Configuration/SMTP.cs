@@ -28,7 +28,7 @@ namespace Alravio.Configuration
             SMTPUserId = uid;
             SMTPPassword = pwd;
             SMTPFrom = from;
-            Util.Registry.StoreInRegistry("Type", "2", smtpPath + "Logger2");
+            Util.Registry.StoreInRegistry("Type", Type.ToString(), smtpPath + "Logger2");
         }
 
         internal static void Save(String internalName, bool enabled, bool important, String subject)
@@ -44,19 +44,15 @@ namespace Alravio.Configuration
         /// </summary>
         internal static LoggerSMTP Get()
         {
-            LoggerSMTP smtp = new LoggerSMTP(null, SMTPAddress, Port, SMTPFrom, SMTPTo, false, UseCredentials, SMTPUserId, SMTPPassword, false, "", "Logger2"); 
-
-            return smtp;
+            return new LoggerSMTP(null, SMTPAddress, Port, SMTPFrom, SMTPTo, false, UseCredentials, SMTPUserId, SMTPPassword, false, "", "Logger2");
         }
         internal static LoggerSMTP Get(String internalName)
         {
-            LoggerSMTP smtp = new LoggerSMTP(null, SMTPAddress, Port, SMTPFrom, SMTPTo, GetEnabled(internalName), UseCredentials, SMTPUserId, SMTPPassword, GetIsImportant(internalName), GetSubject(internalName), "Logger2"); 
-
-            return smtp;
+            return new LoggerSMTP(null, SMTPAddress, Port, SMTPFrom, SMTPTo, GetEnabled(internalName), UseCredentials, SMTPUserId, SMTPPassword, GetIsImportant(internalName), GetSubject(internalName), "Logger2");
         }
         internal static int Type
         {
-            get { return 2; }
+            get { return (int)LoggerType.SMTP; }
         }
 
         /// <summary>
@@ -109,9 +105,9 @@ namespace Alravio.Configuration
             return val.ToLower() == "true";
         }
 
-        internal static void SetIsImportant(String internalName,bool enabled)
+        internal static void SetIsImportant(String internalName,bool important)
         {
-            Util.Registry.StoreInRegistry("SMTPImportant", enabled.ToString(), listenersRelPath + internalName);
+            Util.Registry.StoreInRegistry("SMTPImportant", important.ToString(), listenersRelPath + internalName);
         }
 
         internal static String GetSubject(String internalName)

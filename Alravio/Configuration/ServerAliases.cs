@@ -25,16 +25,16 @@ namespace Alravio.Configuration {
     /// </summary>
     public static Hashtable Aliases {
       get {
-        Hashtable ids = new Hashtable();
+        Hashtable aliases = new Hashtable();
         String[] names = Util.Registry.GetValueNames(aliasRelPath);
         foreach (String name in names) {
           String val = (String) Util.Registry.GetFromRegistry(name, aliasRelPath);
           if (val == null) val = "";
           // Keys are lowercased, so two names differing only in case make Hashtable.Add throw.
-          ids.Add(name.ToLower(), val);
+          aliases.Add(name.ToLower(), val);
         }
 
-        return ids;
+        return aliases;
       }
       // Deletes and recreates the whole Server key before writing, so aliases missing from the new
       // table are removed. If a write fails, only some of the aliases are left.

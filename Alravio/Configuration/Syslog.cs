@@ -14,7 +14,7 @@ namespace Alravio.Configuration
     {
         private static String syslogPath = "\\Configuration\\Loggers\\";
         private static String listenersRelPath = "\\Configuration\\Listeners\\";
-        private const String logger = "Logger3";
+        private const String loggerKey = "Logger3";
 
         /// <summary>
         /// The shared server and port are written first, so saving for one listener changes the
@@ -30,8 +30,8 @@ namespace Alravio.Configuration
             SetFacility(listenerInternalName, facility);
             SetSeverity(listenerInternalName, severity);
 
-            // Marks Logger3 as type 3, matching the Type property.
-            Util.Registry.StoreInRegistry("Type", "3", syslogPath + logger);
+            // Marks Logger3 as type 3, the Type property.
+            Util.Registry.StoreInRegistry("Type", Type.ToString(), syslogPath + loggerKey);
         }
 
         internal static void Save(String server, int port)
@@ -39,25 +39,21 @@ namespace Alravio.Configuration
             Server = server;
             Port = port;
 
-            Util.Registry.StoreInRegistry("Type", "3", syslogPath + logger);
+            Util.Registry.StoreInRegistry("Type", Type.ToString(), syslogPath + loggerKey);
         }
 
         internal static LoggerSyslog Get(String internalName)
         {
-            LoggerSyslog logger = new LoggerSyslog(null, Server, Port, GetTemplate(internalName), GetFacility(internalName), GetSeverity(internalName), IsEnabled(internalName), GetCustomMessage(internalName), Syslog.logger); 
-
-            return logger;
+            return new LoggerSyslog(null, Server, Port, GetTemplate(internalName), GetFacility(internalName), GetSeverity(internalName), IsEnabled(internalName), GetCustomMessage(internalName), loggerKey);
         }
         internal static LoggerSyslog Get()
         {
-            LoggerSyslog logger = new LoggerSyslog(null, Server, Port, Syslog.logger);
-
-            return logger;
+            return new LoggerSyslog(null, Server, Port, loggerKey);
         }
 
         internal static int Type
         {
-            get { return 3; }
+            get { return (int)LoggerType.Syslog; }
         }
         /// <summary>
         /// Defaults to 514 when the value is missing or is not a valid integer; the parse error is
@@ -67,7 +63,7 @@ namespace Alravio.Configuration
         {
             get
             {
-                String port = (String)Util.Registry.GetFromRegistry("Port", syslogPath + logger);
+                String port = (String)Util.Registry.GetFromRegistry("Port", syslogPath + loggerKey);
                 if (port == null) port = "514";
 
                 int val = 514;
@@ -84,7 +80,7 @@ namespace Alravio.Configuration
             }
             set
             {
-                Util.Registry.StoreInRegistry("Port", value.ToString(), syslogPath + logger);
+                Util.Registry.StoreInRegistry("Port", value.ToString(), syslogPath + loggerKey);
             }
         }
 
@@ -99,27 +95,27 @@ namespace Alravio.Configuration
             return val.ToLower() == "true";
         }
 
-        internal static void SetEnabled(String internalName,bool val)
+        internal static void SetEnabled(String internalName,bool enabled)
         {
-            Util.Registry.StoreInRegistry("SyslogEnabled", val.ToString(), listenersRelPath + internalName);
+            Util.Registry.StoreInRegistry("SyslogEnabled", enabled.ToString(), listenersRelPath + internalName);
         }
 
         internal static String Server
         {
             get
             {
-                String val = (String)Util.Registry.GetFromRegistry("Server", syslogPath + logger);
+                String val = (String)Util.Registry.GetFromRegistry("Server", syslogPath + loggerKey);
                 if (val == null) val = "";
 
                 return val;
             }
             set
             {
-                Util.Registry.StoreInRegistry("Server", value, syslogPath + logger);
+                Util.Registry.StoreInRegistry("Server", value, syslogPath + loggerKey);
             }
         }
 
-        // Termplate
+        // Template
 
         internal static String GetCustomMessage(String internalName)
         {

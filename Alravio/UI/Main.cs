@@ -383,7 +383,7 @@ namespace Alravio.UI
 
             // Opens the running-traces window when traces are reported. It never opens a second
             // copy while one is already owned by this form.
-            if (Configuration.RunawayTraces.HasRunnawayTraces)
+            if (Configuration.RunawayTraces.HasRunawayTraces)
             {
                 if (_lastTimeRunnawayChecked.AddMinutes(0)< DateTime.Now)
                 {
