@@ -1,5 +1,4 @@
 using System;
-using Microsoft;
 using System.Diagnostics;
 
 namespace Alravio.Debug
@@ -9,11 +8,11 @@ namespace Alravio.Debug
         public static void LogConnection(string server, StatusCodes code, string msg)
         {
             // Any code other than Warning or Success is reported as "Error".
-            string CodeText = "Error";
-            if (code == StatusCodes.Warning) CodeText = "Warning";
-            if (code == StatusCodes.Success) CodeText = "Success";
+            string codeText = "Error";
+            if (code == StatusCodes.Warning) codeText = "Warning";
+            if (code == StatusCodes.Success) codeText = "Success";
 
-            System.Diagnostics.Debug.WriteLine(DateTime.Now.ToString() + " " + CodeText + " - Connected to database " + server + ". " + msg);
+            System.Diagnostics.Debug.WriteLine(DateTime.Now.ToString() + " " + codeText + " - Connected to database " + server + ". " + msg);
         }
 
 
