@@ -15,12 +15,13 @@ namespace Alravio.Messaging.Smtp
         /// </summary>
         internal static void Send(object parameters)
         {
-            Email.Send((string)((ArrayList)parameters)[0], (int)((ArrayList)parameters)[1], (string)((ArrayList)parameters)[2],
-                            (string)((ArrayList)parameters)[3], (bool)((ArrayList)parameters)[4], (string)((ArrayList)parameters)[5],
-                            (string)((ArrayList)parameters)[6], (string)((ArrayList)parameters)[7], (string)((ArrayList)parameters)[8],
-                            (bool)((ArrayList)parameters)[9], (bool)((ArrayList)parameters)[10]);
+            ArrayList list = (ArrayList)parameters;
+            Send((string)list[0], (int)list[1], (string)list[2],
+                            (string)list[3], (bool)list[4], (string)list[5],
+                            (string)list[6], (string)list[7], (string)list[8],
+                            (bool)list[9], (bool)list[10]);
         }
-        internal static bool Send(string server, int port, string from, string to, bool useCredentials, string uid, string pwd, string subject, string body, bool silenceExceptions, bool Important)
+        internal static bool Send(string server, int port, string from, string to, bool useCredentials, string uid, string pwd, string subject, string body, bool silenceExceptions, bool important)
         {
             try
             {
@@ -35,7 +36,7 @@ namespace Alravio.Messaging.Smtp
                 mailMsg.Body = body;
                 mailMsg.Subject = subject;
                 mailMsg.From = new MailAddress(from);
-                if (Important)
+                if (important)
                     mailMsg.Priority = MailPriority.High;
 
                 // Empty pieces from doubled or trailing semicolons are skipped, so "a@x;;b@x;"
@@ -47,7 +48,6 @@ namespace Alravio.Messaging.Smtp
 
                 if (useCredentials)
                 {
-                    NetworkCredential mailAuthenication = null;
                     // The match ignores case, so "[network_service]" also selects the process
                     // account; uid must not be null when useCredentials is true.
                     if (uid.ToUpper() == "[NETWORK_SERVICE]")
@@ -56,28 +56,27 @@ namespace Alravio.Messaging.Smtp
                     }
                     else
                     {
-                        mailAuthenication = new NetworkCredential(uid, pwd);
                         mailClient.UseDefaultCredentials = false;
-                        mailClient.Credentials = mailAuthenication;
+                        mailClient.Credentials = new NetworkCredential(uid, pwd);
                     }
                 }
                 mailClient.Send(mailMsg);
 
             }
-            catch (Exception e2)
+            catch (Exception ex)
             {
                 // Every failure, including a bad address or an empty recipient list, ends here and
                 // returns false; silenceExceptions only chooses between the full error log and a
                 // one-line trace.
                 if (!silenceExceptions)
-                    Alravio.Debug.Log.LogError(e2.Message + Environment.NewLine + (e2.InnerException == null ? "" : e2.InnerException.Message)
-                           + Environment.NewLine + e2.StackTrace, EventLogEntryType.Error);
+                    Alravio.Debug.Log.LogError(ex.Message + Environment.NewLine + (ex.InnerException == null ? "" : ex.InnerException.Message)
+                           + Environment.NewLine + ex.StackTrace, EventLogEntryType.Error);
                 else
-                    Alravio.Debug.Log.Trace(e2.Message);
+                    Alravio.Debug.Log.Trace(ex.Message);
                 // The console echo happens only in an interactive session, whatever
                 // silenceExceptions says.
                 if (Environment.UserInteractive)
-                    Console.WriteLine(" ** Error Logging smtp event: " + e2.Message);
+                    Console.WriteLine(" ** Error Logging smtp event: " + ex.Message);
                 return false;
             }
             return true;
