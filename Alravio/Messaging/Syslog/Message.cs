@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Diagnostics;
 using System.Text;
 using System.Net.Sockets;
@@ -16,30 +17,29 @@ namespace Alravio.Messaging.Syslog
       {
          // Thread-start form: parameters must be an ArrayList holding server, port, message and
          // silenceExceptions in that order, or the casts throw.
-         Send((string)((System.Collections.ArrayList)parameters)[0],
-              (int)((System.Collections.ArrayList)parameters)[1],
-              (string)((System.Collections.ArrayList)parameters)[2],
-              (bool)((System.Collections.ArrayList)parameters)[3]);
+         ArrayList list = (ArrayList)parameters;
+         Send((string)list[0],
+              (int)list[1],
+              (string)list[2],
+              (bool)list[3]);
       }
 
       internal static bool Send(string server, int port, string message, bool silenceExceptions)
       {
-         UdpClient udpc = null;
+         UdpClient udpClient = null;
 
          try
          {
             // The local socket takes any free port, so sends never compete for one.
-            udpc = new UdpClient();
+            udpClient = new UdpClient();
 
             byte[] bMessage = Encoding.ASCII.GetBytes(message);
             // Characters outside ASCII become '?'; a 3000-byte message sends only its first 1024
             // bytes.
-            byte[] bData = CByteConverter.SubByte(bMessage, 0, (bMessage.Length > 1024 ? 1024 : bMessage.Length));
+            byte[] bData = CByteConverter.SubByte(bMessage, 0, Math.Min(bMessage.Length, 1024));
 
-            int nMessageLength = bData.Length;
-
-            udpc.Connect(server, port);
-            udpc.Send(bData, nMessageLength);
+            udpClient.Connect(server, port);
+            udpClient.Send(bData, bData.Length);
          }
          catch (Exception exc)
          {
@@ -66,8 +66,8 @@ namespace Alravio.Messaging.Syslog
             // Errors while closing are only traced, so they never replace the return value.
             try
             {
-               if (udpc != null)
-                  udpc.Close();
+               if (udpClient != null)
+                  udpClient.Close();
             }
             catch (Exception exc)
             {
