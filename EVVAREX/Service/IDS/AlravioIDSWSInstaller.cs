@@ -14,7 +14,7 @@ namespace EVVAREX.Service.IDS
 	[RunInstaller(true)]
 	public class AlravioIDSWSInstaller : Installer
 	{		
-		private ServiceInstaller		serviceInstaller1;
+		private ServiceInstaller		serviceInstaller;
 		private ServiceProcessInstaller	processInstaller;
         private System.ComponentModel.IContainer components = null;
 		
@@ -24,22 +24,20 @@ namespace EVVAREX.Service.IDS
 			
 			try
 			{
-				{
-					processInstaller = new ServiceProcessInstaller();
-					serviceInstaller1 = new ServiceInstaller();
+				processInstaller = new ServiceProcessInstaller();
+				serviceInstaller = new ServiceInstaller();
 
-					//service settings
-					//default service user
-					processInstaller.Account = ServiceAccount.LocalSystem;
-					//run automatically
-					serviceInstaller1.StartType = ServiceStartMode.Automatic;
-					serviceInstaller1.ServiceName = "AlravioIDSWS";
-					serviceInstaller1.DisplayName = "AlravioIDSWS";
-					serviceInstaller1.Description = "Manages Listeners for Alravio Audit.";			
+				//service settings
+				//default service user
+				processInstaller.Account = ServiceAccount.LocalSystem;
+				//run automatically
+				serviceInstaller.StartType = ServiceStartMode.Automatic;
+				serviceInstaller.ServiceName = "AlravioIDSWS";
+				serviceInstaller.DisplayName = "AlravioIDSWS";
+				serviceInstaller.Description = "Manages Listeners for Alravio Audit.";			
 				
-					Installers.Add(serviceInstaller1);
-					Installers.Add(processInstaller);
-				}
+				Installers.Add(serviceInstaller);
+				Installers.Add(processInstaller);
 			}
 			catch (Exception ex)
 			{

@@ -159,19 +159,19 @@ namespace EVVAREX.Service.IDS
 							Console.Write("Processing command: " + cmd.ActualCmd + " {" + cmd.UniqueID + "}");
 						
 						// Commands are matched on the simple type name of cmd.Cmd only.
-						if ((cmd.Cmd).GetType().Name == typeof(AddListener).Name)
+						if (cmd.Cmd.GetType().Name == typeof(AddListener).Name)
 						{
 							// The new listener comes from a fresh configuration read. It is only
 							// added to _mgr here, not started.
-							ListenerMgr nlm = Storage.GetListenerManagerFromConfig();
-							Alravio.Listener.Listener newL = nlm.GetListener(Storage.GetIDFromInternalName(cmd.Listener));
+							ListenerMgr configured = Storage.GetListenerManagerFromConfig();
+							Alravio.Listener.Listener newListener = configured.GetListener(Storage.GetIDFromInternalName(cmd.Listener));
 
-							if (newL != null)
+							if (newListener != null)
 							{
-								_mgr.Add(newL);
+								_mgr.Add(newListener);
 								if(Environment.UserInteractive)
 									Console.WriteLine(" - Done");
-								Log.LogMessage("Alravio IDS Monitor successfully added listener: "+ newL.ID);
+								Log.LogMessage("Alravio IDS Monitor successfully added listener: "+ newListener.ID);
 							}
 							else
 							{
@@ -186,7 +186,7 @@ namespace EVVAREX.Service.IDS
 							
 							if (runningListener != null)
 							{
-								if ((cmd.Cmd).GetType().Name == typeof(StartListener).Name)
+								if (cmd.Cmd.GetType().Name == typeof(StartListener).Name)
 								{						
 									if (Storage.IsActive(runningListener))
 									{
@@ -197,12 +197,12 @@ namespace EVVAREX.Service.IDS
 											_mgr.StopMonitoring(runningListener);
 
 										//get the updated value from configuration
-										ListenerMgr nlm = Storage.GetListenerManagerFromConfig();
+										ListenerMgr configured = Storage.GetListenerManagerFromConfig();
 										// Swapped for a freshly loaded instance so configuration
 										// edits take effect. The license count below is taken with
 										// the old one already stopped.
 										_mgr.Listeners.Remove(runningListener);
-										runningListener = nlm.GetListener(runningListener.ID);
+										runningListener = configured.GetListener(runningListener.ID);
 										_mgr.Listeners.Add(runningListener);
 										
 										if (Storage.IsValidLicenseKey(Storage.LicenseKey))
@@ -235,7 +235,7 @@ namespace EVVAREX.Service.IDS
 											Console.WriteLine(" - Cancelled: Listener inactive");
 									}
 								}
-								else if ((cmd.Cmd).GetType().Name == typeof(RestartLogger).Name)
+								else if (cmd.Cmd.GetType().Name == typeof(RestartLogger).Name)
 								{
 									if (Storage.IsActive(runningListener))
 									{
@@ -246,11 +246,11 @@ namespace EVVAREX.Service.IDS
 										runningListener.LoggerManager.Clear();
 
 										//get the updated value from configuration
-										ListenerMgr nlm = Storage.GetListenerManagerFromConfig();
+										ListenerMgr configured = Storage.GetListenerManagerFromConfig();
 										// Clones are added, so this listener does not share logger
 										// instances with the temporary manager.
-										foreach (ILogger il in nlm.GetListener(runningListener.ID).LoggerManager.LoggersCollection)
-											runningListener.LoggerManager.Add(il.Clone());
+										foreach (ILogger logger in configured.GetListener(runningListener.ID).LoggerManager.LoggersCollection)
+											runningListener.LoggerManager.Add(logger.Clone());
 										
 										runningListener.LoggerManager.StartAll();
 										Log.LogMessage("Listener Logging Successfully Modified: " + runningListener.ID);
@@ -259,7 +259,7 @@ namespace EVVAREX.Service.IDS
 											Console.WriteLine(" - Logger changed and restarted");
 									}
 								}
-								else if ((cmd.Cmd).GetType().Name == typeof(StopListener).Name)
+								else if (cmd.Cmd.GetType().Name == typeof(StopListener).Name)
 								{
 									runningListener.StopMonitoring();
 									
@@ -283,25 +283,25 @@ namespace EVVAREX.Service.IDS
 								// Syslog and SMTP updates name no listener, so they only get here
 								// after the lookup finds none. They apply to every listener's
 								// loggers.
-								if ((cmd.Cmd).GetType().Name == typeof(UpdateSyslog).Name)
+								if (cmd.Cmd.GetType().Name == typeof(UpdateSyslog).Name)
 								{
-									LoggerSyslog ssl = Alravio.Configuration.Syslog.Get();
+									LoggerSyslog syslogSettings = Alravio.Configuration.Syslog.Get();
 									
 									foreach (Alravio.Listener.Listener l in _mgr.Listeners)
 									{
 										if (l.LoggerManager != null && l.LoggerManager.LoggersCollection.Count > 0)
 										{
-											foreach (ILogger il in l.LoggerManager.LoggersCollection)
+											foreach (ILogger logger in l.LoggerManager.LoggersCollection)
 											{
-												if (il.LogType == LoggerType.Syslog)
+												if (logger.LogType == LoggerType.Syslog)
 												{
-													Alravio.Listener.Logger.LoggerSyslog syslogLogger = (Alravio.Listener.Logger.LoggerSyslog)il;
+													LoggerSyslog syslogLogger = (LoggerSyslog)logger;
 													// Stopped first so the new server and port are used
 													// when it starts again. Disabled loggers stay
 													// stopped.
 													syslogLogger.Stop();
-													syslogLogger.Server = ssl.Server;
-													syslogLogger.Port = ssl.Port;
+													syslogLogger.Server = syslogSettings.Server;
+													syslogLogger.Port = syslogSettings.Port;
 
 													if (syslogLogger.Enabled)
 														syslogLogger.Start();
@@ -310,27 +310,27 @@ namespace EVVAREX.Service.IDS
 										}
 									}
 								}
-								else if ((cmd.Cmd).GetType().Name == typeof(UpdateSmtp).Name)
+								else if (cmd.Cmd.GetType().Name == typeof(UpdateSmtp).Name)
 								{
-									LoggerSMTP ssmtp = Alravio.Configuration.SMTP.Get();
+									LoggerSMTP smtpSettings = Alravio.Configuration.SMTP.Get();
 									
 									foreach (Alravio.Listener.Listener l in _mgr.Listeners)
 									{
 										if (l.LoggerManager != null && l.LoggerManager.LoggersCollection.Count > 0)
 										{
-											foreach (ILogger il in l.LoggerManager.LoggersCollection)
+											foreach (ILogger logger in l.LoggerManager.LoggersCollection)
 											{
-												if (il.LogType == LoggerType.SMTP)
+												if (logger.LogType == LoggerType.SMTP)
 												{
-													Alravio.Listener.Logger.LoggerSMTP smtpLogger = (Alravio.Listener.Logger.LoggerSMTP)il;
+													LoggerSMTP smtpLogger = (LoggerSMTP)logger;
 													smtpLogger.Stop();
-													smtpLogger.Server = ssmtp.Server;
-													smtpLogger.Port = ssmtp.Port;
-													smtpLogger.PWD = ssmtp.PWD;
-													smtpLogger.To = ssmtp.To;
-													smtpLogger.UID = ssmtp.UID;
-													smtpLogger.UseCredentials = ssmtp.UseCredentials;
-													smtpLogger.From = ssmtp.From;
+													smtpLogger.Server = smtpSettings.Server;
+													smtpLogger.Port = smtpSettings.Port;
+													smtpLogger.PWD = smtpSettings.PWD;
+													smtpLogger.To = smtpSettings.To;
+													smtpLogger.UID = smtpSettings.UID;
+													smtpLogger.UseCredentials = smtpSettings.UseCredentials;
+													smtpLogger.From = smtpSettings.From;
 
 													if (smtpLogger.Enabled)
 														smtpLogger.Start();
