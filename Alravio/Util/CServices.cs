@@ -114,26 +114,26 @@ namespace Alravio.Util
 
                 // Example: "C:\telvinia\bin\Alravio_A\alravio.exe -n A" has no -x option, so the result
                 // is the exe folder plus "alravio.xml": "C:\telvinia\bin\Alravio_A\alravio.xml".
-                string ImagePath = key.GetValue("ImagePath", "").ToString();
+                string imagePath = key.GetValue("ImagePath", "").ToString();
                 key.Close();
                 //extract the configuration from the imagepath
-                int argpos = ImagePath.IndexOf(" -x:");
+                int argpos = imagePath.IndexOf(" -x:");
                 // All four spellings of the option are four characters long, so argpos + 4 always
                 // points at the start of the value.
-                if (argpos == -1) argpos = ImagePath.IndexOf(" -x ");
-                if (argpos == -1) argpos = ImagePath.IndexOf(" /x:");
-                if (argpos == -1) argpos = ImagePath.IndexOf(" /x ");
+                if (argpos == -1) argpos = imagePath.IndexOf(" -x ");
+                if (argpos == -1) argpos = imagePath.IndexOf(" /x:");
+                if (argpos == -1) argpos = imagePath.IndexOf(" /x ");
 
                 if (argpos == -1)
-                    path = ImagePath.Substring(0, ImagePath.LastIndexOf("\\") + 1) + "alravio.xml";
+                    path = imagePath.Substring(0, imagePath.LastIndexOf("\\") + 1) + "alravio.xml";
                 else
                 {
                     // The value ends at the next " -" or " /" option, or at the end of the string.
                     // Example: " -x:cfg.xml -n A" yields "cfg.xml".
-                    int posend = ImagePath.IndexOf(" -", argpos + 4);
-                    if (posend == -1) posend = ImagePath.IndexOf(" /", argpos + 4);
-                    if (posend == -1) posend = ImagePath.Length;
-                    path = ImagePath.Substring(argpos + 4, posend - argpos - 4);
+                    int posend = imagePath.IndexOf(" -", argpos + 4);
+                    if (posend == -1) posend = imagePath.IndexOf(" /", argpos + 4);
+                    if (posend == -1) posend = imagePath.Length;
+                    path = imagePath.Substring(argpos + 4, posend - argpos - 4);
                 }
             }
             // An unknown instance yields "".
@@ -246,12 +246,12 @@ namespace Alravio.Util
                 if(!instanceName.ToLower().StartsWith("alravio_")) throw new Exception("The service name must start with 'Alravio_'");  
                 //1 create folder intance
                 string folder=CServices.RootPath + "bin\\" + instanceName + "\\";
-                string folderlog=CServices.LogPath + instanceName + "\\";
-                string t_folder=CServices.RootPath+"bin\\";
+                string logFolder=CServices.LogPath + instanceName + "\\";
+                string binFolder=CServices.RootPath+"bin\\";
                 if(!Directory.Exists(folder)) Directory.CreateDirectory(folder);
-                if(!Directory.Exists(folderlog)) Directory.CreateDirectory(folderlog);
+                if(!Directory.Exists(logFolder)) Directory.CreateDirectory(logFolder);
                 //2 copy core files from lib path
-                string[] files=Directory.GetFiles(t_folder);
+                string[] files=Directory.GetFiles(binFolder);
                 // Only the files directly in bin\ are copied, not subfolders, so the instance
                 // folders themselves are not copied. Existing files are overwritten.
                 foreach(string f in files){                    
@@ -259,16 +259,16 @@ namespace Alravio.Util
                     File.Copy(f,folder + fname,true);
                 }
                 //3 install service                
-                string inst_in_remote=instanceName;
+                string remoteInstanceName=instanceName;
                 // The installer gets the name after the first underscore, for example "Alravio_Sales"
                 // gives "Sales". A name that starts with an underscore is passed unchanged.
                 if(instanceName.IndexOf("_")>0)
-                    inst_in_remote=instanceName.Substring(instanceName.IndexOf("_")+1,instanceName.Length-instanceName.IndexOf("_")-1);
+                    remoteInstanceName=instanceName.Substring(instanceName.IndexOf("_")+1,instanceName.Length-instanceName.IndexOf("_")-1);
 
                 Process p=new Process();
                 p.StartInfo.FileName=folder + "alravio.exe";
                 p.StartInfo.ErrorDialog=false;
-                p.StartInfo.Arguments="-i -n " + inst_in_remote;
+                p.StartInfo.Arguments="-i -n " + remoteInstanceName;
                 p.StartInfo.CreateNoWindow=true;
                 p.StartInfo.WindowStyle=ProcessWindowStyle.Hidden;
                 if(!p.Start()) return false;     
@@ -280,7 +280,7 @@ namespace Alravio.Util
                 if(key==null) return false;
                 string imagePath=(string)key.GetValue("ImagePath");
                 // Appending -n means the service receives its instance name every time it starts.
-                imagePath=imagePath + " -n " + inst_in_remote;
+                imagePath=imagePath + " -n " + remoteInstanceName;
                 key.SetValue("ImagePath",imagePath);
                 key.Close();
                // This is false only if the installer was still running after 30 seconds, even
@@ -299,14 +299,14 @@ namespace Alravio.Util
             // The uninstaller run here is the copy inside the instance's own folder, so that
             // folder must still exist. The folder and logs are not removed.
             string folder=CServices.RootPath+"bin\\" + instanceName + "\\";
-            string inst_in_remote=instanceName;
+            string remoteInstanceName=instanceName;
             if(instanceName.IndexOf("_")>0)
-                inst_in_remote=instanceName.Substring(instanceName.IndexOf("_") + 1, instanceName.Length - instanceName.IndexOf("_") - 1);
+                remoteInstanceName=instanceName.Substring(instanceName.IndexOf("_") + 1, instanceName.Length - instanceName.IndexOf("_") - 1);
 
             Process p=new Process();
             p.StartInfo.FileName=folder + "alravio.exe";
             p.StartInfo.ErrorDialog=false;
-            p.StartInfo.Arguments="-u -n " + inst_in_remote;
+            p.StartInfo.Arguments="-u -n " + remoteInstanceName;
             p.StartInfo.CreateNoWindow=true;
             p.StartInfo.WindowStyle=ProcessWindowStyle.Hidden;
             if(!p.Start()) return false;

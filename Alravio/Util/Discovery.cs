@@ -50,65 +50,60 @@ namespace Alravio.Util
             get
             {
                 List<ServersFound> servers=new List<ServersFound>();                
-                try{
+                try
+                {
+                    Socket sUDP = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                    sUDP.EnableBroadcast = true;
+                    sUDP.ReceiveTimeout = 3000;
+                    // This broadcasts a single-byte request to UDP port 1434, where SQL Server
+                    // instances on the local subnet answer. The registry value
+                    // DiscoveryAddress, when set, is asked instead of the broadcast address.
+                    IPEndPoint target = new IPEndPoint(IPAddress.Parse((string)Registry.GetFromRegistry("DiscoveryAddress") ?? IPAddress.Broadcast.ToString()), 1434);
+
+                    Byte[] sendBytes = { 0x02 };
+                    sUDP.SendTo(sendBytes, target);                        
                     try
                     {
-                        System.Net.Sockets.Socket sUDP = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-                        sUDP.EnableBroadcast = true;
-                        sUDP.ReceiveTimeout = 3000;
-                        // This broadcasts a single-byte request to UDP port 1434, where SQL Server
-                        // instances on the local subnet answer. The registry value
-                        // DiscoveryAddress, when set, is asked instead of the broadcast address.
-                        IPEndPoint ipLocal = new IPEndPoint(IPAddress.Parse((string)Registry.GetFromRegistry("DiscoveryAddress") ?? IPAddress.Broadcast.ToString()), 1434);
-
-                        Byte[] sendBytes = { 0x02 };
-                        sUDP.SendTo(sendBytes, ipLocal);                        
-                        try
+                        // Replies are read until Receive times out after 3 seconds. The
+                        // timeout exception ends the loop and is swallowed, so that is the
+                        // normal exit.
+                        while (true)
                         {
-                            // Replies are read until Receive times out after 3 seconds. The
-                            // timeout exception ends the loop and is swallowed, so that is the
-                            // normal exit.
-                            while (true)
+                            // A datagram holds at most 65535 bytes; the reply's length is the
+                            // two bytes after its type, low byte first.
+                            byte[] buffer = new byte[65535];
+                            sUDP.Receive(buffer);
+                            try
                             {
-                                // A datagram holds at most 65535 bytes; the reply's length is the
-                                // two bytes after its type, low byte first.
-                                byte[] d = new byte[65535];
-                                sUDP.Receive(d);
-                                try
-                                {
-                                    byte[] res = CByteConverter.SubByte(d, 3, d[1] + d[2] * 256);
-                                    string str = System.Text.Encoding.ASCII.GetString(res);
-                                    // The reply text holds name;value pairs separated by
-                                    // semicolons, so odd indexes hold the values. A short reply
-                                    // is passed over.
-                                    string[] vals = str.Split(';');
-                                    ServersFound s = new ServersFound();
-                                    s.type = "SQLSERVER";
-                                    s.server = vals[1];
-                                    s.instance = vals[3];
-                                    s.version = vals[7];
-                                    s.port = vals[9];
-                                    // A failed DNS lookup passes over this reply only.
-                                    IPHostEntry tempHostEntry = Dns.GetHostEntry(s.server);
-                                    if (tempHostEntry.AddressList.GetLength(0) > 0)
-                                                s.ip = tempHostEntry.AddressList[0].ToString();
-                                    else s.ip = "";
-                                    // ServersFound is a struct, so IndexOf compares by field
-                                    // values. An identical reply from the same instance is added
-                                    // only once.
-                                    if (servers.IndexOf(s) == -1) servers.Add(s);
-                                }
-                                catch { };
+                                byte[] res = CByteConverter.SubByte(buffer, 3, buffer[1] + buffer[2] * 256);
+                                string str = Encoding.ASCII.GetString(res);
+                                // The reply text holds name;value pairs separated by
+                                // semicolons, so odd indexes hold the values. A short reply
+                                // is passed over.
+                                string[] vals = str.Split(';');
+                                ServersFound s = new ServersFound();
+                                s.type = "SQLSERVER";
+                                s.server = vals[1];
+                                s.instance = vals[3];
+                                s.version = vals[7];
+                                s.port = vals[9];
+                                // A failed DNS lookup passes over this reply only.
+                                IPHostEntry hostEntry = Dns.GetHostEntry(s.server);
+                                if (hostEntry.AddressList.GetLength(0) > 0)
+                                            s.ip = hostEntry.AddressList[0].ToString();
+                                else s.ip = "";
+                                // ServersFound is a struct, so IndexOf compares by field
+                                // values. An identical reply from the same instance is added
+                                // only once.
+                                if (servers.IndexOf(s) == -1) servers.Add(s);
                             }
+                            catch { }
                         }
-                        catch { };
-                        sUDP.Close();
                     }
-                    catch { };
+                    catch { }
+                    sUDP.Close();
                 }
-                finally
-                {
-                }
+                catch { }
                 // Any failure returns only the servers gathered so far, possibly none.
                 return servers;
             }
