@@ -14,13 +14,13 @@ namespace Alravio.Listener.SQLEventClasses {
         /// </summary>
         public static IEventClass GetEventClassFromID(EventClass id, bool loadAllDataColumns) {
             IEventClass retEventClass = null;
-            string nS = "Alravio.Listener.SQLEventClasses";
-            Type t = null;
+            string classNamespace = "Alravio.Listener.SQLEventClasses";
+            Type type = null;
             foreach (string typeName in Enum.GetNames(typeof(EventClass)))
-                if (t == null && (EventClass)Enum.Parse(typeof(EventClass), typeName) == id)
-                    t = Type.GetType(nS + "." + typeName, false, true);
-            if (t != null) {
-                retEventClass = (IEventClass)Activator.CreateInstance(t, new object[] { loadAllDataColumns });
+                if (type == null && (EventClass)Enum.Parse(typeof(EventClass), typeName) == id)
+                    type = Type.GetType(classNamespace + "." + typeName, false, true);
+            if (type != null) {
+                retEventClass = (IEventClass)Activator.CreateInstance(type, new object[] { loadAllDataColumns });
             }
             return retEventClass;
         }
@@ -30,15 +30,14 @@ namespace Alravio.Listener.SQLEventClasses {
         /// "020112" gives two columns with ids 1 and 12. An id with no class gives null.
         /// </summary>
         public static IEventClass GetEventClassFromStorage(int eventId,string value ) {
-            IEventClass eventclass = Factory.GetEventClassFromID((EventClass)eventId, false);
-            if (eventclass == null) return null;
+            IEventClass eventClass = Factory.GetEventClassFromID((EventClass)eventId, false);
+            if (eventClass == null) return null;
             int count = Convert.ToInt32(value.Substring(0, 2));
             for (int i = 0; i < count; i++) {
                 int colId = Convert.ToInt32(value.Substring(i*2 + 2 , 2));
-                IDataColumn datacolumn = SQLEvents.Factory.GetDataColumnFromID((DataColumn)colId);
-                eventclass.Add(datacolumn);
+                eventClass.Add(SQLEvents.Factory.GetDataColumnFromID((DataColumn)colId));
             }
-            return eventclass;
+            return eventClass;
         }
 
         /// <summary>

@@ -22,22 +22,20 @@ namespace Alravio.Listener.SQLEventClasses
 			//add event class and spid
 
 			//EventClass nobody in their right mind wouldn't need this
-			IDataColumn dc = new SQLEventEventClass();
-			IDataColumn dc2 = new SQLEventSPID();
+			IDataColumn eventClassColumn = new SQLEventEventClass();
+			IDataColumn spidColumn = new SQLEventSPID();
 
 			//This is here because you must 
 			//have the EventClass column for each event class added
 			//if you do not build the string multiple event classes
 			//are unreadable except as "eventclass:evenclass:eventclass"
-			bool exists = Exists(dc);
 			// EventClass and SPID are appended to the list itself, not just to this output, so
 			// calling this method changes DataColumns as a side effect.
-			if (!exists)
-				this._dataColumns.Add(dc);
+			if (!Exists(eventClassColumn))
+				this._dataColumns.Add(eventClassColumn);
 
-			exists = Exists(dc2);
-			if (!exists)
-				this._dataColumns.Add(dc2);
+			if (!Exists(spidColumn))
+				this._dataColumns.Add(spidColumn);
 
 			foreach (IDataColumn d in _dataColumns)
 				sql += d.SQLTraceCmd(traceId, (int)_eventClassId) + " ";

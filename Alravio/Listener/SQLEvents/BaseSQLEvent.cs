@@ -69,13 +69,9 @@ namespace Alravio.Listener.SQLEvents {
 
 
         public string SQLTraceCmd(int traceId, int eventid) {
-            string sql = "";
-
             // @on must be a variable declared by the batch that runs this. For trace 2, event 12
             // and a column valued 1 this gives "exec sp_trace_setevent 2, 12, 1, @on ".
-            sql = sql + "exec sp_trace_setevent " + traceId.ToString() + ", " + eventid.ToString() + ", " + ((int)_dataColumnId).ToString() + ", @on ";
-
-            return sql;
+            return "exec sp_trace_setevent " + traceId.ToString() + ", " + eventid.ToString() + ", " + ((int)_dataColumnId).ToString() + ", @on ";
         }
 
         public string Name {
@@ -102,8 +98,7 @@ namespace Alravio.Listener.SQLEvents {
                                 break;
 
                             case TypeVal.SYSTEMTIME:
-                                EventUtil.SYSTEMTIME systemTime = new EventUtil.SYSTEMTIME();
-                                systemTime = EventUtil.ByteToDateTime(RawData);
+                                EventUtil.SYSTEMTIME systemTime = EventUtil.ByteToDateTime(RawData);
                                 // Zero-padded as yyyy-MM-dd HH:mm:ss.fff, except the year, which
                                 // is printed unpadded.
                                 stringResult = systemTime.Year.ToString() + "-" + systemTime.Month.ToString("00") + "-" + systemTime.Day.ToString("00") + " " +

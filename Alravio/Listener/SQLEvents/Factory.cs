@@ -16,11 +16,11 @@ namespace Alravio.Listener.SQLEvents
 			
 			string idName = Enum.GetName( typeof( DataColumn ), id );
 
-			string listenerAssembly = "Alravio.Listener.SQLEvents";
+			string columnNamespace = "Alravio.Listener.SQLEvents";
 			// For example, DataColumn.ObjectID gives
 			// "Alravio.Listener.SQLEvents.SQLEventObjectID". Renaming a column class breaks this
 			// lookup.
-			string className = listenerAssembly + ".SQLEvent" + idName;
+			string className = columnNamespace + ".SQLEvent" + idName;
 			// The name is not assembly-qualified, so only this assembly and mscorlib are searched.
 			// Case is ignored, and a miss returns null instead of throwing.
 			Type classType = Type.GetType( className, false, true );

@@ -30,8 +30,7 @@ namespace Alravio.Listener.SQLEvents
                 // An empty column reads as -1. Text that is not an integer throws FormatException.
                 if ( Text == "" )
                     return -1;
-                int ret = int.Parse( Text );
-                return ret;
+                return int.Parse( Text );
             }
         }
     }

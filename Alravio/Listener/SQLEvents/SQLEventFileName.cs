@@ -2,21 +2,6 @@ using System;
 
 namespace Alravio.Listener.SQLEvents
 {
-	#region SQLEventLoginSID
-	[Serializable()]
-	public class SQLEventLoginSID : BaseSQLEvent, IDataColumn
-	{
-		/// <summary>
-		/// Describes the LoginSID column, whose value is treated as hex.
-		/// </summary>
-		public SQLEventLoginSID()
-		{
-			_dataColumnId = DataColumn.LoginSID;
-			_typeVal = TypeVal.HEX;
-			_name = "LoginSID";
-		}
-	}
-	#endregion
 	#region SQLEventFileName
 	[Serializable()]
 	public class SQLEventFileName : BaseSQLEvent, IDataColumn
