@@ -131,8 +131,8 @@ namespace Alravio.Listener
 				lock (this)
 				{
 					ArrayList dataColumns = new ArrayList();
-					foreach (IEventClass eClasses in _eventClass)
-						foreach (IDataColumn dc in eClasses.DataColumns)
+					foreach (IEventClass eClass in _eventClass)
+						foreach (IDataColumn dc in eClass.DataColumns)
 						{
 							if (!dataColumns.Contains(dc.Name)) dataColumns.Add(dc.Name);
 						}
@@ -186,7 +186,7 @@ namespace Alravio.Listener
 			// Takes no lock and walks the list directly, so an Add on another thread during the
 			// loop makes the enumerator throw.
 			foreach (IEventClass eventClass in _eventClass)
-				if (((EventClass)(eventClass.EventClassID)).Equals(eClass)) return true;
+				if (eventClass.EventClassID == eClass) return true;
 			return false;
 		}
 
@@ -272,19 +272,18 @@ namespace Alravio.Listener
 		{
 			// Trace option 1 asks the server to keep the data in a rowset for sp_trace_getdata;
 			// the new trace id comes back as the single selected value.
-			string ssql = "declare @P1 int\r\nexec sp_trace_create @P1 output, 1, NULL, NULL, NULL\r\nselect @P1";
-			string xsql = "";
+			string sql = "declare @P1 int\r\nexec sp_trace_create @P1 output, 1, NULL, NULL, NULL\r\nselect @P1";
 			// This preamble declares @on and the typed filter variables used by the SQL that each
 			// event class and filter appends, and goes before every batch.
-			xsql = "declare @on bit ";
-			xsql += "SET @on = 1 ";
-			xsql += " declare @valFilter bigint ";
-			xsql += " declare @intFilter int ";
-			xsql += " declare @dteFilter datetime ";
+			string preamble = "declare @on bit ";
+			preamble += "SET @on = 1 ";
+			preamble += " declare @valFilter bigint ";
+			preamble += " declare @intFilter int ";
+			preamble += " declare @dteFilter datetime ";
 
 			SqlCommand srvCommand = new SqlCommand();
 			srvCommand.Connection = conn;
-			srvCommand.CommandText = ssql;
+			srvCommand.CommandText = sql;
 			srvCommand.CommandType = CommandType.Text;
 			SqlDataReader reader = srvCommand.ExecuteReader();
 			reader.Read();
@@ -296,9 +295,9 @@ namespace Alravio.Listener
 			{
 				foreach (IEventClass eClass in _eventClass)
 				{
-					ssql = xsql;
-					ssql += eClass.GetSQL(_traceId);
-					srvCommand.CommandText = ssql;
+					sql = preamble;
+					sql += eClass.GetSQL(_traceId);
+					srvCommand.CommandText = sql;
 					reader = srvCommand.ExecuteReader();
 					reader.Close();
 				}
@@ -329,9 +328,9 @@ namespace Alravio.Listener
 				}
 				// Always added; StopRunningTrace later finds this trace by looking up this guid
 				// among its filters on column 37.
-				Filter xGuid = new Filter(_guid, DataColumn.OwnerName, FilterOperators.NotLike);
-				filterList.Add(Enum.GetName(typeof(DataColumn), xGuid.DataColumn) +
-					Enum.GetName(typeof(FilterOperators), xGuid.FilterOp) + counter.ToString(), xGuid);
+				Filter guidFilter = new Filter(_guid, DataColumn.OwnerName, FilterOperators.NotLike);
+				filterList.Add(Enum.GetName(typeof(DataColumn), guidFilter.DataColumn) +
+					Enum.GetName(typeof(FilterOperators), guidFilter.FilterOp) + counter.ToString(), guidFilter);
 				counter++;
 
 				foreach (Filter filter in _filters)
@@ -345,15 +344,15 @@ namespace Alravio.Listener
 
 				foreach (Filter filter in filterList.Values)
 				{
-					ssql = xsql;
+					sql = preamble;
 					bool keepOr = true;
 					// A repeated Equal or Like on the same column as the previous filter is sent
 					// with keepOr false; the filter's own SQL decides what that means.
 					if (lastDataColumn == filter.DataColumn && (filter.FilterOp == FilterOperators.Equal
 						|| filter.FilterOp == FilterOperators.Like) && lastFilterOp == filter.FilterOp)
 						keepOr = false;
-					ssql += filter.GetSQL(_traceId, lastDataColumn, keepOr);
-					srvCommand.CommandText = ssql;
+					sql += filter.GetSQL(_traceId, lastDataColumn, keepOr);
+					srvCommand.CommandText = sql;
 					reader = srvCommand.ExecuteReader();
 					reader.Close();
 					lastDataColumn = filter.DataColumn;
@@ -361,12 +360,12 @@ namespace Alravio.Listener
 				}
 
 				// Status 1 starts the trace; it must follow all event and filter setup.
-				ssql = "exec sp_trace_setstatus " + _traceId.ToString() + ", 1 ";
-				srvCommand.CommandText = ssql;
+				sql = "exec sp_trace_setstatus " + _traceId.ToString() + ", 1 ";
+				srvCommand.CommandText = sql;
 				reader = srvCommand.ExecuteReader();
 				reader.Close();
-				ssql = "exec sp_trace_getdata " + _traceId.ToString() + ", 0 ";
-				srvCommand.CommandText = ssql;
+				sql = "exec sp_trace_getdata " + _traceId.ToString() + ", 0 ";
+				srvCommand.CommandText = sql;
 				// A timeout of 0 means no limit, since sp_trace_getdata keeps returning rows for
 				// as long as the trace runs.
 				srvCommand.CommandTimeout = 0;

@@ -28,8 +28,8 @@ namespace Alravio.Listener
 			EventUtil.SYSTEMTIME systemtime = new SYSTEMTIME();
 			// The buffer is sized to the struct, which is eight 16-bit fields or 16 bytes. All of
 			// the array is copied into it, so the array must be no longer than 16 bytes.
-			int num = Marshal.SizeOf(systemtime);
-			IntPtr ptr = Marshal.AllocCoTaskMem(num);
+			int size = Marshal.SizeOf(systemtime);
+			IntPtr ptr = Marshal.AllocCoTaskMem(size);
 			try
 			{
 				Marshal.Copy(array, 0, ptr, array.Length);
@@ -180,8 +180,7 @@ namespace Alravio.Listener
 				byte[] decrypted = Alravio.Util.Encryption.PWEncryptionStorage.Decrypt(bytes, xorKey, vector);
 				// The decrypted bytes are read as UTF-16LE, the same encoding the stored path
 				// uses.
-				string dPassword = System.Text.Encoding.Unicode.GetString(decrypted);
-				return dPassword;
+				return System.Text.Encoding.Unicode.GetString(decrypted);
 			}
 			else
 			{

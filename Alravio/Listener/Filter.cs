@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlTypes;
 using System.Data;
 using System.Globalization;
-using Alravio.Listener;
 using Alravio.Listener.SQLEvents;
 
 namespace Alravio.Listener
@@ -21,10 +20,6 @@ namespace Alravio.Listener
 
         public Filter(string filter, DataColumn dataColumn, FilterOperators filterOp)
         {
-            IDataColumn dc = Alravio.Listener.SQLEvents.Factory.GetDataColumnFromID(dataColumn);
-            bool isString = (dc.VariableType == TypeVal.STRING);
-            bool isSysTime = (dc.VariableType == TypeVal.SYSTEMTIME);
-
             _dataColumn = dataColumn;
 
             _filterOp = filterOp;
@@ -127,8 +122,8 @@ namespace Alravio.Listener
         {
             get
             {
-                return ((CanApplyEqualAndLessOrGreaterFilter == true) || (CanApplyLessOrGreaterFilter == true)
-                    || (CanApplyEqualOrNotEqualFilter == true) || (CanApplyLikeOrNotLikeFilter == true));
+                return CanApplyEqualAndLessOrGreaterFilter || CanApplyLessOrGreaterFilter
+                    || CanApplyEqualOrNotEqualFilter || CanApplyLikeOrNotLikeFilter;
             }
         }
 
@@ -168,16 +163,16 @@ namespace Alravio.Listener
         {
             get
             {
-                if (((FilterOp == FilterOperators.Equal) || (FilterOp == FilterOperators.NotEqual)) && (CanApplyEqualOrNotEqualFilter == true))
+                if (((FilterOp == FilterOperators.Equal) || (FilterOp == FilterOperators.NotEqual)) && CanApplyEqualOrNotEqualFilter)
                     return true;
 
-                if (((FilterOp == FilterOperators.Like) || (FilterOp == FilterOperators.NotLike)) && (CanApplyLikeOrNotLikeFilter == true))
+                if (((FilterOp == FilterOperators.Like) || (FilterOp == FilterOperators.NotLike)) && CanApplyLikeOrNotLikeFilter)
                     return true;
 
-                if (((FilterOp == FilterOperators.LessThan) || (FilterOp == FilterOperators.GreaterThan)) && (CanApplyLessOrGreaterFilter == true))
+                if (((FilterOp == FilterOperators.LessThan) || (FilterOp == FilterOperators.GreaterThan)) && CanApplyLessOrGreaterFilter)
                     return true;
 
-                if (((FilterOp == FilterOperators.GreaterThanOrEqual) || (FilterOp == FilterOperators.LessThanOrEqual)) && (CanApplyEqualAndLessOrGreaterFilter == true))
+                if (((FilterOp == FilterOperators.GreaterThanOrEqual) || (FilterOp == FilterOperators.LessThanOrEqual)) && CanApplyEqualAndLessOrGreaterFilter)
                     return true;
 
                 return false;
@@ -207,21 +202,18 @@ namespace Alravio.Listener
         /// </summary>
         public static Filter GetFilterFromStorage(string storage)
         {
-            int filterOpStr = Convert.ToInt16(storage[1].ToString());
+            int filterOp = Convert.ToInt16(storage[1].ToString());
             DataColumn dataColumn = (DataColumn)Convert.ToInt32(storage.Substring(2, 2));
             string filter = EventUtil.GetStringFromStorage(storage.Substring(4));
 
-            Filter flt = new Filter(filter, dataColumn, (FilterOperators)filterOpStr);
-
-            return flt;
+            return new Filter(filter, dataColumn, (FilterOperators)filterOp);
         }
 
         public static string GetStorageString(Filter filter)
         {
-            string filterStr = "";
             // Passing Undefined with true always yields AND here, so the first char is always the
             // AND code.
-            filterStr = ((int)filter.GetLogicalOp(DataColumn.Undefined, true)).ToString();
+            string filterStr = ((int)filter.GetLogicalOp(DataColumn.Undefined, true)).ToString();
             filterStr += ((int)filter.FilterOp).ToString();
             // The "00" format keeps the column id at two digits, so 7 becomes "07", to match the
             // fixed Substring(2, 2) in GetFilterFromStorage.

@@ -1,7 +1,5 @@
 using System;
-using System.Data.SqlClient;
 using System.Text.RegularExpressions;
-using Alravio.Listener.SQLEvents;
 
 namespace Alravio.Listener {
 	[Serializable]
@@ -17,23 +15,17 @@ namespace Alravio.Listener {
 		/// </summary>
 		public bool ShouldLogSQL(string sql) {
 			try {
-				try {
-					System.Text.RegularExpressions.Regex regex = null;
-					lock (alock) {
-						regex = null;
-					}
+				Regex regex = null;
 
-					foreach (string re in RegularExpressions) {
-						lock (alock) {
-							// Every pattern is recompiled on each call, case-insensitive, with dot
-							// also matching newlines.
-							regex = new System.Text.RegularExpressions.Regex(re, RegexOptions.IgnoreCase | RegexOptions.Singleline);
-						}
-						if (regex.Match(sql).Success) return IncludeWhenMatch;
+				foreach (string re in RegularExpressions) {
+					lock (alock) {
+						// Every pattern is recompiled on each call, case-insensitive, with dot
+						// also matching newlines.
+						regex = new Regex(re, RegexOptions.IgnoreCase | RegexOptions.Singleline);
 					}
-				} catch {
+					if (regex.Match(sql).Success) return IncludeWhenMatch;
 				}
-			} finally {
+			} catch {
 			}
 
 			return !IncludeWhenMatch;

@@ -15,7 +15,6 @@ namespace Alravio.Listener
     {
         private Object alock = new object();
         const int TIMEOUT_SEC = 30;
-        const int TIMEOUT_MIN = 0;
 
         private List<Listener> _listeners = new List<Listener>();
 
@@ -200,8 +199,7 @@ namespace Alravio.Listener
 
         public string GetStatusMsg(Listener l)
         {
-            string outMsg = "";
-            outMsg += "Connection ID: " + l.ID + "  ->  " + (l.IsConnected ? "Connected" : "Not Connected");
+            string outMsg = "Connection ID: " + l.ID + "  ->  " + (l.IsConnected ? "Connected" : "Not Connected");
 
             if (l.State == Listener.ListenerState.Listening) outMsg += " Listening...";
             else if (l.State == Listener.ListenerState.Suspended) outMsg += " Suspended";

@@ -29,16 +29,15 @@ namespace Alravio.Listener
             // If reading or parsing fails part way, the exception is logged and this same object
             // is returned, holding whatever was read before the failure.
             EventMgrStore template = new EventMgrStore();
-            System.IO.FileStream fs = null;
             XmlDocument doc = new XmlDocument();
             XmlNode templateNode = null;
             try
             {
                 // Save writes through an XmlTextWriter using Encoding.Unicode, so the file is read
                 // back as UTF-16 to match.
-                UnicodeEncoding Enc = new UnicodeEncoding();
+                UnicodeEncoding encoding = new UnicodeEncoding();
                 byte[] buf = CFile.ReadFile(file, true);
-                string xmlData = Enc.GetString(buf);
+                string xmlData = encoding.GetString(buf);
                 template._filters = new System.Collections.Generic.List<Filter>();
                 template._eventClass = new System.Collections.Generic.List<IEventClass>();
                 template._regEx = new FilterRegEx();
@@ -55,40 +54,40 @@ namespace Alravio.Listener
                     {
                         // A child without a type attribute throws here, which ends the loop.
                         // Settings read up to that point stay in the template.
-                        string stype = node.Attributes["type"].Value.ToLower();
+                        string type = node.Attributes["type"].Value.ToLower();
                         // Missing id or value attributes become empty strings. All values are
                         // lowercased before they are compared or passed to the storage parsers.
-                        string sid = node.Attributes["id"] != null ? node.Attributes["id"].Value.ToLower() : "";
-                        string sval = node.Attributes["value"] != null ? node.Attributes["value"].Value.ToLower() : "";
-                        if ( stype == "filter" )
+                        string id = node.Attributes["id"] != null ? node.Attributes["id"].Value.ToLower() : "";
+                        string value = node.Attributes["value"] != null ? node.Attributes["value"].Value.ToLower() : "";
+                        if ( type == "filter" )
                         {
-                            template._filters.Add(Filter.GetFilterFromStorage(sval));
+                            template._filters.Add(Filter.GetFilterFromStorage(value));
                         }
-                        else if ( stype == "event" )
+                        else if ( type == "event" )
                         {
                             // An event node needs a numeric id. An empty or non-numeric id throws
                             // in Convert.ToInt32 and stops loading.
                             // An id with no class in this build is skipped, as EventMgr.Add skips it.
-                            IEventClass eventClass = SQLEventClasses.Factory.GetEventClassFromStorage(Convert.ToInt32(sid), sval);
+                            IEventClass eventClass = SQLEventClasses.Factory.GetEventClassFromStorage(Convert.ToInt32(id), value);
                             if (eventClass != null) template._eventClass.Add(eventClass);
                         }
-                        else if ( stype == "xapp" && (sval == "0" || sval.ToLower() == "n" || sval.ToLower() == "no") )
+                        else if ( type == "xapp" && (value == "0" || value == "n" || value == "no") )
                         {
                             template._excludeCurrentApp = false;
                         }
-                        else if ( stype == "xsys" && (sval == "1" || sval.ToLower() == "y" || sval.ToLower() == "yes") )
+                        else if ( type == "xsys" && (value == "1" || value == "y" || value == "yes") )
                         {
                             template._excludeSystemId = true;
                         }
-                        else if ( stype == "regexmode" && (sval == "0" || sval.ToLower() == "n" || sval.ToLower() == "no") )
+                        else if ( type == "regexmode" && (value == "0" || value == "n" || value == "no") )
                         {
                             template._regEx.IncludeWhenMatch = false;
                         }
-                        else if (stype == "regex")
+                        else if (type == "regex")
                         {
                             // Save stores each expression in hex form, and it is turned back into
                             // its original text here.
-                            template._regEx.RegularExpressions.Add(EventUtil.GetStringFromStorage(sval));
+                            template._regEx.RegularExpressions.Add(EventUtil.GetStringFromStorage(value));
                         }
                     }
                 }
@@ -99,11 +98,6 @@ namespace Alravio.Listener
             {
                 System.Diagnostics.Debug.WriteLine( e.Message );
                 Log.Trace( e.Message );
-            }
-            finally
-            {
-                if ( fs != null )
-                    fs.Close();
             }
             return template;
         }
@@ -118,8 +112,8 @@ namespace Alravio.Listener
             {
                 // The whole document is built in memory first and only handed to CFile.WriteFile
                 // once it is complete.
-                System.IO.MemoryStream memstrm = new System.IO.MemoryStream();
-                XmlTextWriter writer = new XmlTextWriter( memstrm, System.Text.Encoding.Unicode );
+                System.IO.MemoryStream stream = new System.IO.MemoryStream();
+                XmlTextWriter writer = new XmlTextWriter( stream, System.Text.Encoding.Unicode );
                 writer.WriteStartDocument();
                 writer.WriteStartElement( "root" );
                 writer.WriteStartElement( "template" );
@@ -202,7 +196,7 @@ namespace Alravio.Listener
                 // Flush must run before the buffer is read, otherwise text still held by the
                 // writer would be missing from the file.
                 writer.Flush();
-                CFile.WriteFile(file, memstrm.ToArray(), true);
+                CFile.WriteFile(file, stream.ToArray(), true);
                 writer.Close();
             }
             catch ( Exception e )
@@ -210,9 +204,6 @@ namespace Alravio.Listener
                 System.Diagnostics.Debug.WriteLine( e.Message );
                 Log.Trace( e.Message );
                 throw;
-            }
-            finally
-            {
             }
         }
     }

@@ -101,10 +101,10 @@ namespace Alravio.Listener.Logger
         exec sp_executesql @cmd3
                     ";
         /// <summary>
-        /// alock guards event data and settings. block guards opening the connection.
+        /// alock guards event data and settings. connectLock guards opening the connection.
         /// </summary>
         private object alock = new object();
-        private object block = new object();
+        private object connectLock = new object();
 
         string DEFAULT_DB = "TelviNia_Logger";
         string DEFAULT_TABLE = "LogData";
@@ -140,8 +140,7 @@ namespace Alravio.Listener.Logger
         /// </summary>
         public ILogger Clone()
         {
-            LoggerSQLServer l = new LoggerSQLServer(_listener, _connStr, _db, _table, _id);
-            return l;
+            return new LoggerSQLServer(_listener, _connStr, _db, _table, _id);
         }
 
         /// <summary>
@@ -200,7 +199,7 @@ namespace Alravio.Listener.Logger
 
         private void Connect()
         {
-            lock (block)
+            lock (connectLock)
             {
                 _conn = new SqlConnection();
                 // ConnectionStr returns the stored hex form, so it is decoded back here before
@@ -267,11 +266,11 @@ namespace Alravio.Listener.Logger
                         // parameter.
                         int columnCount = 1;
 
-                        string ClientProcessIDSQL = "";
-                        string HostNameSQL = "";
-                        string ApplicationNameSQL = "";
-                        string LoginNameSQL = "";
-                        string TextDataSQL = "";
+                        string clientProcessIDSQL = "";
+                        string hostNameSQL = "";
+                        string applicationNameSQL = "";
+                        string loginNameSQL = "";
+                        string textDataSQL = "";
 
                         foreach (IDataColumn column in dataColumnList)
                         {
@@ -284,19 +283,19 @@ namespace Alravio.Listener.Logger
                                 switch (column.DataColumnID)
                                 {
                                     case DataColumn.ApplicationName:
-                                        ApplicationNameSQL = GetColumnDataSQL(column);
+                                        applicationNameSQL = GetColumnDataSQL(column);
                                         break;
                                     case DataColumn.ClientProcessID:
-                                        ClientProcessIDSQL = GetColumnDataSQL(column);
+                                        clientProcessIDSQL = GetColumnDataSQL(column);
                                         break;
                                     case DataColumn.HostName:
-                                        HostNameSQL = GetColumnDataSQL(column);
+                                        hostNameSQL = GetColumnDataSQL(column);
                                         break;
                                     case DataColumn.LoginName:
-                                        LoginNameSQL = GetColumnDataSQL(column);
+                                        loginNameSQL = GetColumnDataSQL(column);
                                         break;
                                     case DataColumn.TextData:
-                                        TextDataSQL = GetColumnDataSQL(column);
+                                        textDataSQL = GetColumnDataSQL(column);
                                         break;
                                 }
 
@@ -314,14 +313,13 @@ namespace Alravio.Listener.Logger
                         // Nothing is inserted when the event has no non-null columns.
                         if (columnCount > 1)
                         {
-                            string sqlData = columnValueList;
                             // The content hash covers the literal SQL text of all values, so
                             // identical events hash the same.
-                            string sqlDataHash = Alravio.Util.Encryption.getMd5Hash(sqlData, new Byte[16]);
-                            string hostHash = ((HostNameSQL == null) ? "" : HostNameSQL) + "." +
-                                ((ClientProcessIDSQL == null) ? "" : ClientProcessIDSQL) + "." +
-                                ((LoginNameSQL == null) ? "" : LoginNameSQL) + "." +
-                                ((ApplicationNameSQL == null) ? "" : ApplicationNameSQL);
+                            string sqlDataHash = Alravio.Util.Encryption.getMd5Hash(columnValueList, new Byte[16]);
+                            string hostHash = ((hostNameSQL == null) ? "" : hostNameSQL) + "." +
+                                ((clientProcessIDSQL == null) ? "" : clientProcessIDSQL) + "." +
+                                ((loginNameSQL == null) ? "" : loginNameSQL) + "." +
+                                ((applicationNameSQL == null) ? "" : applicationNameSQL);
 
                             // The client hash is the string hash of "host.pid.login.app".
                             // String.GetHashCode is not guaranteed stable across runtimes or
@@ -344,10 +342,9 @@ namespace Alravio.Listener.Logger
 
                             _cmd.CommandText = cmdText;
 
-                            int e = 0;
                             try
                             {
-                                e = _cmd.ExecuteNonQuery();
+                                _cmd.ExecuteNonQuery();
                             }
                             catch (Exception er)
                             {
@@ -358,12 +355,12 @@ namespace Alravio.Listener.Logger
                                 // handler.
                                 if ((_conn != null) && (_conn.State == ConnectionState.Closed))
                                 {
-                                    lock (block)
+                                    lock (connectLock)
                                     {
                                         _conn.Open();
                                     }
 
-                                    e = _cmd.ExecuteNonQuery();
+                                    _cmd.ExecuteNonQuery();
                                 }
                                 else
                                     throw;

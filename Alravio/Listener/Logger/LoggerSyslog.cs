@@ -124,8 +124,7 @@ namespace Alravio.Listener.Logger
 		/// </summary>
 		public ILogger Clone()
 		{
-			LoggerSyslog dup = new LoggerSyslog(_listener, _server, _port, _messageTemplate, _facility, _severity, _enabled, _customMsg, _id);
-			return dup;
+			return new LoggerSyslog(_listener, _server, _port, _messageTemplate, _facility, _severity, _enabled, _customMsg, _id);
 		}
 
 		#region SaveData
@@ -160,9 +159,9 @@ namespace Alravio.Listener.Logger
 						return;
 			
 					string logMsg = "";
-					// i counts non-null columns from 1, so i > 1 means at least one column was
-					// present, even one with no matching case.
-					int i = 1;
+					// count counts non-null columns from 1, so count > 1 means at least one column
+					// was present, even one with no matching case.
+					int count = 1;
 					string	appName = "";
 					string	clientPid = "";
 					string	hostName = "";
@@ -180,7 +179,7 @@ namespace Alravio.Listener.Logger
 					{
 						if (col != null)
 						{
-							switch ((DataColumn)col.DataColumnID)
+							switch (col.DataColumnID)
 							{
 								case DataColumn.ApplicationName:
 									appName = col.Text;
@@ -221,13 +220,13 @@ namespace Alravio.Listener.Logger
 								default:
 									break;
 							}
-							i++;
+							count++;
 						}
 					}
 					
 					// The event's host name is passed as both the header host and the client host;
 					// an empty one becomes the local DNS name.
-					if (i > 1)
+					if (count > 1)
 					{
 						//Format the message using the default template
 						logMsg = SyslogMessageTemplate.BuildMessageFromTemplate("", _facility, _severity, hostName, _source, appName, clientPid, hostName, loginName, tsql, objName, sqlServer, eventClass.EventClassID.ToString(), "", databaseId, duration, reads, spid, writes, cpu, _customMsg);
@@ -237,15 +236,15 @@ namespace Alravio.Listener.Logger
 						{							
 							// The list is read by position: server, port, message, then false.
 							// Keep this order in step with Message.Send.
-							ArrayList par = new ArrayList();
-							par.Add(_server);
-							par.Add(_port);
-							par.Add(logMsg);
-							par.Add(false);
+							ArrayList parameters = new ArrayList();
+							parameters.Add(_server);
+							parameters.Add(_port);
+							parameters.Add(logMsg);
+							parameters.Add(false);
 
 							// Sending happens on a pool thread, so its failures are never seen
 							// here.
-							ThreadPool.QueueUserWorkItem(new WaitCallback(Message.Send), par);
+							ThreadPool.QueueUserWorkItem(new WaitCallback(Message.Send), parameters);
 						}
 						catch (Exception x)
 						{

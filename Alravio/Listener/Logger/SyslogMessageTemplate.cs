@@ -14,7 +14,7 @@ namespace Alravio.Listener.Logger
 			// Priority is facility times 8 plus severity, so log_audit (13) with Alert (1) gives
 			// 105, sent as "<105>".
 			int priority = (int)facility*8+(int)severity;
-			string strpri = "<"+priority.ToString()+">";
+			string priorityText = "<"+priority.ToString()+">";
 
 			string timestamp = DateTime.Now.ToString("MMM dd HH:mm:ss");
 
@@ -23,18 +23,18 @@ namespace Alravio.Listener.Logger
 			if (source.Trim() == "")  source = "Alravio";
 			if (hostname.Trim() == "") hostname = System.Net.Dns.GetHostName();
 			
-			string firstline = strpri +  timestamp + " " +  hostname.Trim() + " " + source.Trim() + " ";
+			string firstline = priorityText +  timestamp + " " +  hostname.Trim() + " " + source.Trim() + " ";
 
 
-			string nextlines2 = "";
+			string nextlines = "";
 			
 			if (template == "")
 			{
-				nextlines2 = eventClass + ":" + serverName + ":" + IP_MAC + ":" + clientHost + ":" + appName  + ":" + clientPID  + ":" + loginName + ":";
-				nextlines2 += custom;
+				nextlines = eventClass + ":" + serverName + ":" + IP_MAC + ":" + clientHost + ":" + appName  + ":" + clientPID  + ":" + loginName + ":";
+				nextlines += custom;
 			}
 
-			ret += firstline + nextlines2;
+			ret += firstline + nextlines;
 
 			// The whole line is capped at 1024 characters, and anything longer is cut off at the
 			// end.
