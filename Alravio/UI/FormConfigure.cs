@@ -135,36 +135,36 @@ namespace Alravio.UI
 
         private object[] GetFilterOperations(Listener.Filter filter)
         {
-            ArrayList al = new ArrayList();
+            ArrayList operatorNames = new ArrayList();
 
             
             // Operators are offered in a fixed order, so index 0 is the default choice for a row:
             // Equal when any equality is allowed, otherwise the first one available.
             if (filter.CanApplyEqualAndLessOrGreaterFilter ) 
             { 
-                al.Add("Equal"); 
-                al.Add("NotEqual");
-                al.Add("LessThanOrEqual");
-                al.Add("GreaterThanOrEqual");
+                operatorNames.Add("Equal"); 
+                operatorNames.Add("NotEqual");
+                operatorNames.Add("LessThanOrEqual");
+                operatorNames.Add("GreaterThanOrEqual");
             }
 
             if ( filter.CanApplyEqualOrNotEqualFilter && !filter.CanApplyEqualAndLessOrGreaterFilter) 
             {
-                al.Add("Equal"); 
-                al.Add("NotEqual");
+                operatorNames.Add("Equal"); 
+                operatorNames.Add("NotEqual");
             }
             if ( filter.CanApplyLessOrGreaterFilter) 
             {
-                al.Add("LessThan"); 
-                al.Add("GreaterThan");
+                operatorNames.Add("LessThan"); 
+                operatorNames.Add("GreaterThan");
             }
             if ( filter.CanApplyLikeOrNotLikeFilter) 
             {
-                al.Add("Like"); 
-                al.Add("NotLike");
+                operatorNames.Add("Like"); 
+                operatorNames.Add("NotLike");
             }
 
-            return al.ToArray();
+            return operatorNames.ToArray();
         }
 
         /// <summary>
@@ -514,13 +514,13 @@ namespace Alravio.UI
                     Listener.DataColumn dc = (((Listener.DataColumn)Enum.Parse(typeof(Listener.DataColumn),
                         strDataColumn, true)));
 
-                    Listener.SQLEvents.FilterOperators fo = Listener.SQLEvents.FilterOperators.Like;
+                    Listener.SQLEvents.FilterOperators filterOp = Listener.SQLEvents.FilterOperators.Like;
 
-                    if (strOperator != null) fo =
+                    if (strOperator != null) filterOp =
                         ((Listener.SQLEvents.FilterOperators)Enum.Parse(typeof(Listener.SQLEvents.FilterOperators),
                         strOperator, true));
 
-                    Listener.Filter f = new Listener.Filter("", dc, fo);
+                    Listener.Filter f = new Listener.Filter("", dc, filterOp);
                     DataGridViewComboBoxCell op = new DataGridViewComboBoxCell();
 
                     op.Items.AddRange(GetFilterOperations(f));
@@ -532,9 +532,9 @@ namespace Alravio.UI
 
                     ((DataGridViewComboBoxCell)dataGridView1.Rows[e.RowIndex].Cells[1]).Items.Clear();
 
-                    ArrayList alOperators = new ArrayList();
-                    alOperators.AddRange(op.Items);
-                    object[] oo = alOperators.ToArray();
+                    ArrayList operatorList = new ArrayList();
+                    operatorList.AddRange(op.Items);
+                    object[] oo = operatorList.ToArray();
 
                     ((DataGridViewComboBoxCell)dataGridView1.Rows[e.RowIndex].Cells[1]).Items.AddRange(oo);
 
@@ -606,11 +606,11 @@ namespace Alravio.UI
                 // The server definition is looked up by the Guid shown in labelGuid, not by the
                 // combo text. The selection handlers must keep that label in step with the combo
                 // box.
-                Configuration.PredefinedServers.ServerDef sd = Configuration.PredefinedServers.Get(labelGuid.Text);
+                Configuration.PredefinedServers.ServerDef serverDef = Configuration.PredefinedServers.Get(labelGuid.Text);
 
                 _listener.ID = textBoxName.Text;
-                _listener.ServerName = sd.ServerName;
-                _listener.UseSSPI = sd.IsSSPI;
+                _listener.ServerName = serverDef.ServerName;
+                _listener.UseSSPI = serverDef.IsSSPI;
 
                 // With SSPI the stored user name and password are blanked, so no credentials are
                 // saved for integrated logins.
@@ -622,8 +622,8 @@ namespace Alravio.UI
                 }
                 else
                 {
-                    _listener.UID = sd.UID;
-                    _listener.PWD = sd.PWD;
+                    _listener.UID = serverDef.UID;
+                    _listener.PWD = serverDef.PWD;
                 }
 
                 
@@ -672,17 +672,17 @@ namespace Alravio.UI
                     {
                         if ( null != t.GetInterface(typeof( Interfaces.IAuditAlert ).FullName))
                         {
-                            Interfaces.IAuditAlert aa = null;
+                            Interfaces.IAuditAlert auditAlert = null;
 
                             try
                             {
-                                aa = (Interfaces.IAuditAlert)Activator.CreateInstance(t);
-                                aa.OnTest("TEST CALL");
+                                auditAlert = (Interfaces.IAuditAlert)Activator.CreateInstance(t);
+                                auditAlert.OnTest("TEST CALL");
                                 
                                 _listener.ExternalAssembly = textBoxAssembly.Text;
                             }
-                            catch { aa = null; }
-                            aa = null;
+                            catch { auditAlert = null; }
+                            auditAlert = null;
                         }
                     }
                     // If no type passed, this exception stops the save before the filters, events
@@ -751,20 +751,20 @@ namespace Alravio.UI
 
                                 Alravio.Listener.DataColumn dc = (((Listener.DataColumn)Enum.Parse(typeof(Alravio.Listener.DataColumn),
                                     strDataColumn, true)));
-                                Listener.SQLEvents.FilterOperators fo =
+                                Listener.SQLEvents.FilterOperators filterOp =
                                     (Listener.SQLEvents.FilterOperators)Enum.Parse(typeof(Listener.SQLEvents.FilterOperators),
                                     strOperator, true);
 
-                                Listener.SQLEvents.LogicalOperators la = Alravio.Listener.SQLEvents.LogicalOperators.None;
+                                Listener.SQLEvents.LogicalOperators logicalOp = Alravio.Listener.SQLEvents.LogicalOperators.None;
 
-                                if (fo == Listener.SQLEvents.FilterOperators.Equal || fo == Listener.SQLEvents.FilterOperators.Like)
-                                    la = Alravio.Listener.SQLEvents.LogicalOperators.OR;
+                                if (filterOp == Listener.SQLEvents.FilterOperators.Equal || filterOp == Listener.SQLEvents.FilterOperators.Like)
+                                    logicalOp = Alravio.Listener.SQLEvents.LogicalOperators.OR;
 
 
                                 if (!(s.ToLower().Equals("alravioaudit%") && dc.Equals(Listener.DataColumn.ApplicationName)))
                                 {
                                     Listener.Filter f =
-                                        new Alravio.Listener.Filter(s, dc, fo);
+                                        new Alravio.Listener.Filter(s, dc, filterOp);
                                     _listener.EventManager.Filters.Add(f);
                                     c++;
                                 }
@@ -873,15 +873,15 @@ namespace Alravio.UI
 
         private void SetSelectedEvents()
         {
-            List<Listener.EventClass> al = new List<Listener.EventClass>();
+            List<Listener.EventClass> selectedEvents = new List<Listener.EventClass>();
 
             if ( _listener != null && _listener.EventManager != null && _listener.EventManager.EventClasses != null )
                 foreach( Listener.SQLEventClasses.IEventClass ec in _listener.EventManager.EventClasses )
-                    al.Add(ec.EventClassID );
+                    selectedEvents.Add(ec.EventClassID );
 
             // The setter below clears every event checkbox before setting the listed ones, so the
             // form shows only these events.
-            SelectedEvents = al.ToArray();
+            SelectedEvents = selectedEvents.ToArray();
         }
 
         private Listener.EventClass[] SelectedEvents
@@ -1110,12 +1110,12 @@ namespace Alravio.UI
         {
             try
             {
-                string lstStr = "";
+                string regexList = "";
 
                 foreach (string str in listBoxRegEx.Items)
-                    lstStr = lstStr + str + Environment.NewLine;
+                    regexList = regexList + str + Environment.NewLine;
 
-                FreeTextEdit f = new FreeTextEdit(lstStr);
+                FreeTextEdit f = new FreeTextEdit(regexList);
                 f.ShowDialog( this );
                 if ( f.DialogResult == DialogResult.OK )
                 {
@@ -1199,10 +1199,10 @@ namespace Alravio.UI
 
             comboBoxServer.Items.Clear();
 
-            foreach (Configuration.PredefinedServers.ServerDef sd in Configuration.PredefinedServers.RegisteredServers)
+            foreach (Configuration.PredefinedServers.ServerDef serverDef in Configuration.PredefinedServers.RegisteredServers)
             {
-                int idx = comboBoxServer.Items.Add(sd.ServerName);
-                if ( currentGuid != "" && currentGuid == sd.Guid )
+                int idx = comboBoxServer.Items.Add(serverDef.ServerName);
+                if ( currentGuid != "" && currentGuid == serverDef.Guid )
                 {
                     comboBoxServer.SelectedIndex = idx;
                     labelGuid.Text = currentGuid;
@@ -1217,11 +1217,11 @@ namespace Alravio.UI
         /// </summary>
         private void comboBoxServer_SelectedIndexChanged(object sender, EventArgs e)
         {
-            foreach (Configuration.PredefinedServers.ServerDef sd in Configuration.PredefinedServers.RegisteredServers)
+            foreach (Configuration.PredefinedServers.ServerDef serverDef in Configuration.PredefinedServers.RegisteredServers)
             {
-                if( sd.ServerName == comboBoxServer.Text)
+                if( serverDef.ServerName == comboBoxServer.Text)
                 {
-                    labelGuid.Text = sd.Guid;
+                    labelGuid.Text = serverDef.Guid;
                     break;
                 }
 

@@ -386,17 +386,17 @@ namespace Alravio.UI
         private string ExtractNameValue(string connStr, string key)
         {
             string value = "";
-            int pos2 = 0;
+            int endPos = 0;
             int pos = connStr.IndexOf(key);
             if (pos < 0)
                 return "";
 
             pos = connStr.IndexOf("=", pos);
-            pos2 = connStr.IndexOf(";", pos);
-            if (pos2 < 0)
+            endPos = connStr.IndexOf(";", pos);
+            if (endPos < 0)
                 value = connStr.Substring(pos + 1);
             else
-                value = connStr.Substring(pos + 1, pos2 - pos - 1);
+                value = connStr.Substring(pos + 1, endPos - pos - 1);
 
             return value;
 

@@ -35,7 +35,7 @@ namespace Alravio.UI
         private const string ERR_U1013 = "U1013 - ERROR - Error while loading server aliases: ";
         private const string ERR_U1014 = "U1014 - ERROR - Error while loading logo form: ";
         private DateTime _lastTimeChecked = DateTime.Now;
-        private DateTime _lastTimeRunnawayChecked = DateTime.Now.AddMinutes(-5);
+        private DateTime _lastTimeRunawayChecked = DateTime.Now.AddMinutes(-5);
 		private System.Windows.Forms.SplitContainer splitContainer;
         public System.Windows.Forms.ListView listViewNetworks;
 		private System.Windows.Forms.ColumnHeader columnHeader1;
@@ -285,21 +285,21 @@ namespace Alravio.UI
 				// Populate ListViewItems
 				//
                 
-                Alravio.Listener.ListenerMgr LLSMgr = Configuration.Storage.GetListenerManagerFromConfig();
-				foreach (Alravio.Listener.Listener lls in LLSMgr.Listeners)
+                Alravio.Listener.ListenerMgr listenerMgr = Configuration.Storage.GetListenerManagerFromConfig();
+				foreach (Alravio.Listener.Listener listener in listenerMgr.Listeners)
 				{
 					// The item key is the internal name and the item text is the listener ID.
 					// RefreshStatus looks rows up by the key, and DisplayName and InternalName
 					// read the text. Image 2 is the "no recent update" icon until the first status
 					// refresh.
-					ListViewItem item = listViewNetworks.Items.Add(Configuration.Storage.GetInternalNameFromID(lls.ID), lls.ID, 2);
-					item.SubItems.Add(lls.ServerName);
+					ListViewItem item = listViewNetworks.Items.Add(Configuration.Storage.GetInternalNameFromID(listener.ID), listener.ID, 2);
+					item.SubItems.Add(listener.ServerName);
 					// Only the first logger's database and table are shown, even when a listener
 					// has several loggers.
-					if (lls.LoggerManager.LoggersCollection.Count > 0)
+					if (listener.LoggerManager.LoggersCollection.Count > 0)
 					{
-						item.SubItems.Add(lls.LoggerManager.LoggersCollection[0].Database);
-						item.SubItems.Add(lls.LoggerManager.LoggersCollection[0].Table);
+						item.SubItems.Add(listener.LoggerManager.LoggersCollection[0].Database);
+						item.SubItems.Add(listener.LoggerManager.LoggersCollection[0].Table);
 					}
                     else
                     {
@@ -308,7 +308,7 @@ namespace Alravio.UI
                         item.SubItems.Add("");
                         item.SubItems.Add("");
                     }					
-		            item.SubItems.Add((Configuration.Storage.IsActive(lls))?"Yes":"No");
+		            item.SubItems.Add((Configuration.Storage.IsActive(listener))?"Yes":"No");
 					// The Status and Last Update columns start empty and are filled by
 					// RefreshStatus.
 					item.SubItems.Add("");
@@ -330,31 +330,31 @@ namespace Alravio.UI
 		/// </summary>
 		private void RefreshStatus()
 		{
-            Alravio.Listener.ListenerMgr LLSMgr = Configuration.Storage.GetListenerManagerFromConfig();
+            Alravio.Listener.ListenerMgr listenerMgr = Configuration.Storage.GetListenerManagerFromConfig();
 			
 			//
 			// Update status
 			//
 			ListViewItem item = null;
-			foreach (Alravio.Listener.Listener lls in LLSMgr.Listeners)
+			foreach (Alravio.Listener.Listener listener in listenerMgr.Listeners)
 			{
 				try
 				{
 					// Looking up by key returns null for a listener that has no row yet, for
 					// example one added since the last RefreshUI. Such listeners are skipped.
-					item = (ListViewItem)listViewNetworks.Items[Configuration.Storage.GetInternalNameFromID(lls.ID)];
+					item = (ListViewItem)listViewNetworks.Items[Configuration.Storage.GetInternalNameFromID(listener.ID)];
 					if (item != null)
 					{
-						String sName = Configuration.Storage.GetInternalNameFromID(lls.ID);
+						String internalName = Configuration.Storage.GetInternalNameFromID(listener.ID);
 						String status = "";
 						String active = "0";
                         DateTime lastUpdate = DateTime.Now;
-                        status = (String)Registry.GetFromRegistry("Status", "Configuration\\Listeners\\" + sName);
+                        status = (String)Registry.GetFromRegistry("Status", "Configuration\\Listeners\\" + internalName);
 						// LastUpdate is parsed only when a status exists. With an empty status,
 						// lastUpdate stays at now, so the row is never shown as stale.
 						if (status != "") 
-                            lastUpdate = DateTime.Parse((String)Registry.GetFromRegistry("LastUpdate", "Configuration\\Listeners\\" + sName));
-						active = (String)Registry.GetFromRegistry("Active", "Configuration\\Listeners\\" + sName);
+                            lastUpdate = DateTime.Parse((String)Registry.GetFromRegistry("LastUpdate", "Configuration\\Listeners\\" + internalName));
+						active = (String)Registry.GetFromRegistry("Active", "Configuration\\Listeners\\" + internalName);
 
                         // A listener whose last update is more than 90 seconds old gets the stale
                         // icon, whatever its stored status. For example, an update at 10:00:00 is
@@ -385,9 +385,9 @@ namespace Alravio.UI
             // copy while one is already owned by this form.
             if (Configuration.RunawayTraces.HasRunawayTraces)
             {
-                if (_lastTimeRunnawayChecked.AddMinutes(0)< DateTime.Now)
+                if (_lastTimeRunawayChecked.AddMinutes(0)< DateTime.Now)
                 {
-                    _lastTimeRunnawayChecked = DateTime.Now;
+                    _lastTimeRunawayChecked = DateTime.Now;
                     RunningTraces run = new RunningTraces();
                     bool isOkToShow = false;
                     // Only the type is compared, so the new instance is used just for its type
@@ -553,21 +553,21 @@ namespace Alravio.UI
         /// </summary>
         private Alravio.Listener.Listener GetSelectedListener()
         {
-            Alravio.Listener.Listener defaultLoginsvr=null;
+            Alravio.Listener.Listener selected=null;
 
             try
             {
                 
                 if (listViewNetworks.SelectedItems.Count > 0)
                 {
-                     Alravio.Listener.ListenerMgr LLSMgr = Configuration.Storage.GetListenerManagerFromConfig();
-                    if (LLSMgr != null && LLSMgr.Listeners != null)
+                     Alravio.Listener.ListenerMgr listenerMgr = Configuration.Storage.GetListenerManagerFromConfig();
+                    if (listenerMgr != null && listenerMgr.Listeners != null)
 
-                        defaultLoginsvr = LLSMgr.GetListener(DisplayName);
+                        selected = listenerMgr.GetListener(DisplayName);
 
                 }
 
-                return defaultLoginsvr;
+                return selected;
             }
             catch (Exception ex)
             {
@@ -587,10 +587,10 @@ namespace Alravio.UI
                     // The internal name is taken before the dialog opens. The status checks below
                     // use it to decide whether a restart is needed.
                     String name = this.InternalName;
-                    Alravio.Listener.Listener lls = GetSelectedListener();
+                    Alravio.Listener.Listener listener = GetSelectedListener();
 
                     FormConfigure frm = new FormConfigure();
-                    frm.LoadData(lls);
+                    frm.LoadData(listener);
                     frm.ShowDialog(this);
                     if (frm.DialogResult != DialogResult.Cancel)
                     {
@@ -658,8 +658,8 @@ namespace Alravio.UI
 
         private void activateToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            Alravio.Listener.Listener lls = GetSelectedListener();
-            if (lls != null)
+            Alravio.Listener.Listener listener = GetSelectedListener();
+            if (listener != null)
             {
                 // Activation is recorded as a self-audit event under the listener's ID and
                 // internal name.
@@ -673,8 +673,8 @@ namespace Alravio.UI
 
         private void deactivateToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            Alravio.Listener.Listener lls = GetSelectedListener();
-            if (lls != null)
+            Alravio.Listener.Listener listener = GetSelectedListener();
+            if (listener != null)
             {
                 // A listener that is not closed is stopped through the Stop handler first, so the
                 // stop is also recorded as a self-audit event before the deactivation.
@@ -699,8 +699,8 @@ namespace Alravio.UI
         /// </summary>
         private void activateAndStartToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            Alravio.Listener.Listener lls = this.GetSelectedListener();
-            if (lls != null)
+            Alravio.Listener.Listener listener = this.GetSelectedListener();
+            if (listener != null)
             {
                 this.activateToolStripMenuItem_Click(sender, e);
                 this.startListenerToolStripMenuItem3_Click(sender, e);
@@ -752,8 +752,8 @@ namespace Alravio.UI
             try
             {
                 DialogResult res = DialogResult.No;
-                Alravio.Listener.Listener lls = GetSelectedListener();
-                if (lls != null)
+                Alravio.Listener.Listener listener = GetSelectedListener();
+                if (listener != null)
                 {
                     res = MessageBox.Show("Are you sure you want to delete this Listener?", "Confirm", MessageBoxButtons.YesNo);
                     if (res == DialogResult.Yes)
@@ -765,12 +765,12 @@ namespace Alravio.UI
                             stop.Post();
                         }
                         
-                        Configuration.Storage.Deactivate(lls);
-                        Configuration.Storage.Delete(lls);
+                        Configuration.Storage.Deactivate(listener);
+                        Configuration.Storage.Delete(listener);
 
                         // put onto self monitor event
                         Configuration.SelfAuditEvents.StoreEvent(Configuration.SelfAuditEvents.SelfAudit.ListenerDeleted,
-                            lls.ID + "(" + Configuration.Storage.GetInternalNameFromID(lls.ID) + ")");
+                            listener.ID + "(" + Configuration.Storage.GetInternalNameFromID(listener.ID) + ")");
                         RefreshUI();
                     }
 
@@ -792,8 +792,7 @@ namespace Alravio.UI
             {
                 if (listViewNetworks.SelectedItems.Count > 0)
                 {
-                    String dName = listViewNetworks.SelectedItems[0].Text;
-                    return dName;
+                    return listViewNetworks.SelectedItems[0].Text;
                 }
 
                 return "";
@@ -809,8 +808,7 @@ namespace Alravio.UI
             {
                 if (listViewNetworks.SelectedItems.Count > 0)
                 {
-                    String sName = Configuration.Storage.GetInternalNameFromID(this.DisplayName);
-                    return sName;
+                    return Configuration.Storage.GetInternalNameFromID(this.DisplayName);
                 }
 
                 return "";
@@ -838,8 +836,8 @@ namespace Alravio.UI
         /// </summary>
         private void listViewNetworks_MouseClick(object sender, MouseEventArgs e)
         {
-             Alravio.Listener.Listener lls = GetSelectedListener();
-            if (lls!=null)
+             Alravio.Listener.Listener listener = GetSelectedListener();
+            if (listener!=null)
                 if (e.Button == MouseButtons.Right)
                 {
                     contextMenuStrip1.Show(listViewNetworks, e.X, e.Y);
@@ -911,9 +909,9 @@ namespace Alravio.UI
 		{
             try
             {
-                Alravio.Listener.Listener lls = GetSelectedListener();
+                Alravio.Listener.Listener listener = GetSelectedListener();
 
-                bool isSelected = (lls != null);
+                bool isSelected = (listener != null);
                 bool isCreated = false;
                 bool isListening = false;
 
@@ -1460,13 +1458,13 @@ namespace Alravio.UI
         {
              try
             {
-                Alravio.Listener.Listener lls = GetSelectedListener();
-                if (lls != null)
+                Alravio.Listener.Listener listener = GetSelectedListener();
+                if (listener != null)
                 {
                     // The listener object itself goes on the clipboard. Passing false means it is
                     // not kept after the application exits. It is wrapped in a DataObject, as
                     // Mono's clipboard keeps a bare object under no format.
-                    Clipboard.SetDataObject(new DataObject(lls),false);
+                    Clipboard.SetDataObject(new DataObject(listener),false);
 
                 }
             }
@@ -1481,26 +1479,26 @@ namespace Alravio.UI
             try
             {
                 // The paste is skipped when the clipboard holds no listener.
-                Alravio.Listener.Listener copyThis = (Alravio.Listener.Listener)Clipboard.GetDataObject().GetData(typeof(Alravio.Listener.Listener));
-                if (copyThis != null)
+                Alravio.Listener.Listener pasted = (Alravio.Listener.Listener)Clipboard.GetDataObject().GetData(typeof(Alravio.Listener.Listener));
+                if (pasted != null)
                 {
-                    String id = copyThis.ID;
+                    String id = pasted.ID;
                     // The new GUID becomes the copy's internal name and the prefix of its
                     // event-class file in the startup folder.
                     String guid = Guid.NewGuid().ToString();
-                    String predefinedId = Configuration.PredefinedServers.Get(copyThis).Guid;
-                    Alravio.Listener.ListenerMgr llsMgr = Configuration.Storage.GetListenerManagerFromConfig();
+                    String predefinedId = Configuration.PredefinedServers.Get(pasted).Guid;
+                    Alravio.Listener.ListenerMgr configured = Configuration.Storage.GetListenerManagerFromConfig();
                     
                     // A "*" is appended until the ID is unique. For example, "Main" becomes
                     // "Main*", or "Main**" if "Main*" already exists.
-                    while (llsMgr.GetListener(copyThis.ID) != null)
-                        copyThis.ID = copyThis.ID + "*";
+                    while (configured.GetListener(pasted.ID) != null)
+                        pasted.ID = pasted.ID + "*";
                     // The copy keeps the source's predefined server GUID and is saved under the
                     // new internal name. It is then registered with AddListener but not started.
-                    Configuration.Storage.SaveListenerManagerConfig(copyThis, Application.StartupPath + @"\" + guid + "_evtclass.sxp", false, guid, predefinedId);
+                    Configuration.Storage.SaveListenerManagerConfig(pasted, Application.StartupPath + @"\" + guid + "_evtclass.sxp", false, guid, predefinedId);
                     Command.ICommand start = new Command.AddListener(guid);
                     start.Post();
-                    Configuration.SelfAuditEvents.StoreEvent(Configuration.SelfAuditEvents.SelfAudit.ListenerAdded, copyThis.ID + "(" + guid + ")");
+                    Configuration.SelfAuditEvents.StoreEvent(Configuration.SelfAuditEvents.SelfAudit.ListenerAdded, pasted.ID + "(" + guid + ")");
                     RefreshUI();
                 }
             }

@@ -295,15 +295,15 @@ namespace Alravio.UI
                     comm.CommandText = SQL_FULL;
                     comm.Connection = _conn;
                     SqlDataAdapter da = new SqlDataAdapter(comm);
-                    DataTable myTable = new DataTable();
-                    da.Fill(myTable);
+                    DataTable dataTable = new DataTable();
+                    da.Fill(dataTable);
 
                     // Snapshot taken before the loop. The list size is reset only if a higher
                     // RowNumber was read.
                     int currentID = _lastID;
 
                     // inspect inserts
-                    foreach(DataRow r in myTable.Rows)
+                    foreach(DataRow r in dataTable.Rows)
                     {
                         // get the rownumber, keeping the highest seen
                         _lastID = Math.Max(_lastID, (int) r["RowNumber"]);
@@ -322,7 +322,7 @@ namespace Alravio.UI
                         text = text.Replace((char)13, ' ');   // remove carriage return
                         // Tab is the column separator inside the display string, so tabs in the
                         // text must go. Line breaks are removed to keep the row on one line.
-                        text = text.Replace((char) 9, ' ');  // remove tabs
+                        text = text.Replace('\t', ' ');  // remove tabs
 
                         data[++i] = eventName;
 
@@ -345,8 +345,8 @@ namespace Alravio.UI
                         bool isEndTime = false;
                         try
                         {
-                            object et = r["endtime"];
-                            if (et != null && et != DBNull.Value)
+                            object endTimeValue = r["endtime"];
+                            if (endTimeValue != null && endTimeValue != DBNull.Value)
                             {
                                 isEndTime = true;
                                 endTime = (DateTime) r["endtime"];
@@ -372,18 +372,18 @@ namespace Alravio.UI
                         // that row.
                         data[++i] = r["success"] == DBNull.Value ? "1" : ((int) r["success"]).ToString();
 
-                        string o = "";
+                        string displayText = "";
                         foreach(string s in data)
                         {
                             // Every field, including the last, is followed by a tab. The 11 fields
                             // therefore split into 12 pieces, and the trailing empty piece is
                             // added as one more subitem.
-                            o += s + (char)9;
+                            displayText += s + '\t';
                         } // foreach
 
                         // insert new line item at top of list
                         LineItem item;
-                        item.display = o;
+                        item.display = displayText;
                         item.index = (int) r["rownumber"];
 
                         // Rows arrive in ascending event time. Inserting each one at the front
@@ -509,14 +509,14 @@ namespace Alravio.UI
         {
             // If GetLine fails it returns "", which splits into a single piece. Reading slot 10
             // then throws, and the catch leaves the row blank.
-            string L = GetLine(e.ItemIndex);
+            string rowText = GetLine(e.ItemIndex);
 
             ListViewItem lvi = new ListViewItem();
 
             try
             {
                 // split the line into columns, leaving out the success indicator
-                string[] lineItems = L.Split((char)9);
+                string[] lineItems = rowText.Split('\t');
                 for(int i=0; i< lineItems.GetLength(0); i++)
                 {
                     if (i == SUCCESS_INDEX)
@@ -573,13 +573,13 @@ namespace Alravio.UI
 		/// <returns>Returns a paged version of displayable data for control</returns>
 		private string GetLine(int index)
         {
-			string L;
+			string rowText;
 
 			try
 			{
 				// The index is a position in whichever list is active. Only the filtered flag
 				// decides which list that is.
-				L = (_isFiltered ? fileFiltered : fileFull)[index].display;
+				rowText = (_isFiltered ? fileFiltered : fileFull)[index].display;
 			}
 			catch(Exception e)
 			{
@@ -588,7 +588,7 @@ namespace Alravio.UI
 				return (String.Empty);
 			}
 
-			return (L);
+			return (rowText);
 		} // GetLine
 
         private int GetSelectedRowNumber()
@@ -599,10 +599,10 @@ namespace Alravio.UI
                 if (SelectedIndices.Count > 0)
                 {
                     // convert to actual
-                    int myIndex = SelectedIndices[0];
+                    int selectedIndex = SelectedIndices[0];
                     // Maps the list position to the repository RowNumber. The value stays 0 when
                     // nothing is selected, and callers treat 0 as no row.
-                    ret = (_isFiltered ? fileFiltered : fileFull)[myIndex].index;
+                    ret = (_isFiltered ? fileFiltered : fileFull)[selectedIndex].index;
                 }
             }
             catch(System.Exception ex)
@@ -749,20 +749,20 @@ namespace Alravio.UI
             if (GetSelectedRowNumber() > 0)
             {
                 // get full text data from repository
-                string txt = GetSelectedFullTextData();
+                string fullText = GetSelectedFullTextData();
                 // ISNULL in SQL_GETTEXTDATA turns NULL textdata into '', so NULL and empty text
                 // both give this message.
-                if (txt.Length == 0)
+                if (fullText.Length == 0)
                 {
                     MessageBox.Show(this, "The TextData is empty for this event.", "Information");
                 }
                 else
                 {
                     // display in floating window
-                    FormShowText fst = new FormShowText(txt);
+                    FormShowText form = new FormShowText(fullText);
                     // Passing this control as owner keeps the text window above it. The window is
                     // modeless, so several can be open at once.
-                    fst.Show(this);
+                    form.Show(this);
                 }
             } // if
         } // DisplayFullTextData

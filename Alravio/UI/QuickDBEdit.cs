@@ -28,19 +28,19 @@ namespace Alravio.UI
 
 		private string BuildListenerConnectionString(PredefinedServers.ServerDef def)
 		{
-			string csStr = "Data Source=" + def.ServerName + ";";
-			csStr += " Connection Timeout=30;";
+			string connStr = "Data Source=" + def.ServerName + ";";
+			connStr += " Connection Timeout=30;";
 
 			if (def.IsSSPI)
-				csStr += " Integrated Security=SSPI;";
+				connStr += " Integrated Security=SSPI;";
 			else
 			{
-				csStr += " UID=" + def.UID + ";";
-				csStr += " PWD=" + def.PWD + ";";
+				connStr += " UID=" + def.UID + ";";
+				connStr += " PWD=" + def.PWD + ";";
 			}
 
-			csStr += "Application Name=" + Main.ApplicationNameWithPID + ";";
-			return csStr;
+			connStr += "Application Name=" + Main.ApplicationNameWithPID + ";";
+			return connStr;
 		}
 
 
@@ -67,8 +67,8 @@ namespace Alravio.UI
 				string s = "";
 				// Builds a string like "1;4;7;" with a trailing ';'; it is empty when nothing is
 				// checked.
-				foreach (DatabaseItem dbi in checkedListBoxDB.CheckedItems)
-					s = s + dbi.DBID.ToString() + ";";
+				foreach (DatabaseItem databaseItem in checkedListBoxDB.CheckedItems)
+					s = s + databaseItem.DBID.ToString() + ";";
 
 				return s;
 			}
@@ -100,11 +100,11 @@ namespace Alravio.UI
 
 				foreach (DataRow row in dataTable.Rows)
 				{
-					DatabaseItem dbi = new DatabaseItem();
-					dbi.Name = (string)row["name"];
+					DatabaseItem databaseItem = new DatabaseItem();
+					databaseItem.Name = (string)row["name"];
 					// The cast to short relies on sysdatabases returning dbid as a smallint; a
 					// different column type would throw and stop the loading.
-					dbi.DBID = (short)row["dbid"];
+					databaseItem.DBID = (short)row["dbid"];
 
 					bool isChecked = false;
 					// The match is on the dbid as text against the split entries, so empty entries
@@ -112,7 +112,7 @@ namespace Alravio.UI
 					if (selDbList.Contains(((short)row["dbid"]).ToString()))
 						isChecked = true;
 
-					checkedListBoxDB.Items.Add(dbi, isChecked);
+					checkedListBoxDB.Items.Add(databaseItem, isChecked);
 				}
 			}
 			catch (Exception ex)

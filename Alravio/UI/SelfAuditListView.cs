@@ -105,7 +105,7 @@ namespace Alravio.UI
 
     private void _timer_Elapsed( object sender, System.Timers.ElapsedEventArgs e )
     {
-      string qry;
+      string query;
 
       lock (alock)
       {
@@ -116,29 +116,29 @@ namespace Alravio.UI
         {
           if (!OpenConnection()) return;
 
-          qry = "";
+          query = "";
 
           bool useFilter = false;
 
           if (IsToday)
-            qry = SQL_GETDATA + SQL_TABLE + @" WHERE " + SQL_ROWID + @" AND " + SQL_TODAYONLY;
+            query = SQL_GETDATA + SQL_TABLE + @" WHERE " + SQL_ROWID + @" AND " + SQL_TODAYONLY;
           else 
-            qry = SQL_GETDATA + SQL_TABLE + @" WHERE " + SQL_ROWID + @" AND " + SQL_TIMEFRAME;
+            query = SQL_GETDATA + SQL_TABLE + @" WHERE " + SQL_ROWID + @" AND " + SQL_TIMEFRAME;
 
           // The filter clause is added only when at least one filter is non-empty.
           if (this.FilterHost + this.FilterText + this.FilterUser != "")
           {
-            qry += @" AND " + SQL_DATAFILTER ;
+            query += @" AND " + SQL_DATAFILTER ;
             useFilter = true;
           }
 
-          qry += SQL_ORDER;
+          query += SQL_ORDER;
 
           // _lastID is the high-water mark, so each poll asks only for rows after the highest
           // rowNumber already cached.
-          qry = qry.Replace("##row##", _lastID.ToString());
+          query = query.Replace("##row##", _lastID.ToString());
 
-          SqlDataAdapter adapter = new SqlDataAdapter(qry, _conn);
+          SqlDataAdapter adapter = new SqlDataAdapter(query, _conn);
           // The dates go as parameters, so the server reads them whatever the culture.
           adapter.SelectCommand.Parameters.AddWithValue( "@from", FromDate );
           adapter.SelectCommand.Parameters.AddWithValue( "@to", ToDate );
@@ -162,16 +162,16 @@ namespace Alravio.UI
             int i = -1;
             string dt = ((DateTime)row["EffDate"]).ToString();
 
-            string EventID = row["userIdentity"] == DBNull.Value ? "" : (string)row["userIdentity"];
-            string EventDesc = row["eventDescr"] == DBNull.Value ? "" : (string)row["eventDescr"];
-            string EventHost = row["workstation"] == DBNull.Value ? "" : (string)row["workstation"];
+            string userIdentity = row["userIdentity"] == DBNull.Value ? "" : (string)row["userIdentity"];
+            string eventDescr = row["eventDescr"] == DBNull.Value ? "" : (string)row["eventDescr"];
+            string host = row["workstation"] == DBNull.Value ? "" : (string)row["workstation"];
 
             // This order must match the column headers set in Initialize: date, user, workstation,
             // description.
             text[++i] = dt;
-            text[++i] = EventID;
-            text[++i] = EventHost;
-            text[++i] = EventDesc;
+            text[++i] = userIdentity;
+            text[++i] = host;
+            text[++i] = eventDescr;
 
             string s = "";
             // Every field is followed by a tab. For example, "d\tu\tw\tx\t" splits into five

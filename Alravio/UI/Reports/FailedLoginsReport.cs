@@ -47,19 +47,19 @@ namespace Alravio.UI.Reports
             conn.ConnectionString = DefaultReportServer.ConnectionString;		
 			conn.Open();
 
-			string SQL = "";
+			string sql = "";
             if (showSuccessOnly)
             {
                 // The designer default subtitle is "Failed Logins", so only the success branch has
                 // to overwrite it.
                 this.xrLabelSubTitle.Text = "Logins";
-                SQL = ReportSQLProvider.GetSQL_Logins(filter);                
+                sql = ReportSQLProvider.GetSQL_Logins(filter);                
             }
-			else SQL = ReportSQLProvider.GetSQL_FailedLogins(filter);
+			else sql = ReportSQLProvider.GetSQL_FailedLogins(filter);
 
 			System.Data.DataSet ds = new System.Data.DataSet();
-			SqlDataAdapter SqlDA = new SqlDataAdapter(SQL, conn);			
-			SqlDA.Fill(ds, "LogData5");
+			SqlDataAdapter adapter = new SqlDataAdapter(sql, conn);			
+			adapter.Fill(ds, "LogData5");
 			this.DataSource = null;
 			// DataSource is cleared first so a refill that returns no rows leaves the report empty
 			// rather than still bound to the previous result; only a non-empty table is bound.

@@ -181,18 +181,17 @@ namespace Alravio.UI.Reports
             // Query
             string sql = ReportSQLProvider.GetSQL_Audit(filter);
 
-            // Issue Appx Query
-            DataSet myDataSet = new DataSet();
-            SqlDataAdapter myCommand = new SqlDataAdapter(sql, conn);
-            myCommand.Fill(myDataSet, "LogData5");
+            DataSet dataSet = new DataSet();
+            SqlDataAdapter adapter = new SqlDataAdapter(sql, conn);
+            adapter.Fill(dataSet, "LogData5");
 
             // Fill it out
             this.DataSource = null;
             // With no rows, DataSource stays null, so the report prints its headers without detail
             // rows. Tables[0] assumes the query returns at least one result set.
-            if (myDataSet.Tables[0].Rows.Count > 0)
-                this.DataSource = myDataSet;
-            this.ShowAliasesAndLogo(myDataSet);
+            if (dataSet.Tables[0].Rows.Count > 0)
+                this.DataSource = dataSet;
+            this.ShowAliasesAndLogo(dataSet);
 
             // Close connection
             conn.Close();
