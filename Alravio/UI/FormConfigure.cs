@@ -174,21 +174,21 @@ namespace Alravio.UI
         /// </summary>
         private string ExtractNameValue( string connStr, string key )
         {
-            string v = "";
+            string value = "";
 
-            int i = 0;
-            int x = connStr.IndexOf(key);
+            int end = 0;
+            int start = connStr.IndexOf(key);
 
-            if ( x < 0 ) return "";
+            if ( start < 0 ) return "";
 
-            x = connStr.IndexOf( "=", x);
+            start = connStr.IndexOf( "=", start);
 
-            i = connStr.IndexOf( ";", x);
+            end = connStr.IndexOf( ";", start);
 
-            if ( i < 0 ) v = connStr.Substring(x + 1);
-            else v = connStr.Substring( x + 1, i - x - 1);
+            if ( end < 0 ) value = connStr.Substring(start + 1);
+            else value = connStr.Substring( start + 1, end - start - 1);
 
-            return v;
+            return value;
 
         }
 
@@ -534,9 +534,7 @@ namespace Alravio.UI
 
                     ArrayList operatorList = new ArrayList();
                     operatorList.AddRange(op.Items);
-                    object[] oo = operatorList.ToArray();
-
-                    ((DataGridViewComboBoxCell)dataGridView1.Rows[e.RowIndex].Cells[1]).Items.AddRange(oo);
+                    ((DataGridViewComboBoxCell)dataGridView1.Rows[e.RowIndex].Cells[1]).Items.AddRange(operatorList.ToArray());
 
 
 

@@ -45,7 +45,7 @@ namespace Alravio.UI
 		private System.Windows.Forms.ComboBox comboBoxServer;
 		private System.ComponentModel.IContainer components = null;
 		// No-Designer crap
-        private string pwd2 = "";
+        private string _storedPwd = "";
         private string PWD_MASK = "************";
         private string _lastError = "";
 		public FormLogger()
@@ -67,10 +67,10 @@ namespace Alravio.UI
             {
                 sspi = false;
                 uid = ExtractNameValue(connStr, "UID");
-                pwd2 = ExtractNameValue(connStr, "PWD");
+                _storedPwd = ExtractNameValue(connStr, "PWD");
                 // The stored password is kept only in encoded form. The text box shows PWD_MASK
                 // instead of the password.
-                pwd2 = EventUtil.GetHexForStorage(pwd2, true);
+                _storedPwd = EventUtil.GetHexForStorage(_storedPwd, true);
             }
             else
                 sspi = true;
@@ -419,7 +419,7 @@ namespace Alravio.UI
                 // If the box still holds exactly PWD_MASK, the password loaded at startup is
                 // decoded and reused. Any other text, including empty, is sent as the password.
                 if (textBoxLoggingPWD.Text == PWD_MASK)
-                    connStr += EventUtil.GetStringFromStorage(pwd2, true) + ";";
+                    connStr += EventUtil.GetStringFromStorage(_storedPwd, true) + ";";
                 else
                     connStr += textBoxLoggingPWD.Text + ";";
             }
@@ -526,7 +526,7 @@ namespace Alravio.UI
                 }
 
               
-                bool result = TestConnection(true, true);
+                TestConnection(true, true);
             }
         }
 

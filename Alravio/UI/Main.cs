@@ -427,7 +427,7 @@ namespace Alravio.UI
         private string ExtractNameValue(string connStr, string key)
         {
             string retVal = "";
-            int idxFrom = 0, idxTo = 0;
+            int idxTo = 0;
             int idx = connStr.IndexOf(key);
             if (idx < 0)
                 return "";

@@ -318,8 +318,8 @@ namespace Alravio.UI
                         // textdata is cast to varchar(100) in SQL_GETDATA, so this holds at most
                         // 100 characters. The full text is fetched separately on double-click.
                         string text = r["textdata"] == DBNull.Value ? "" : (string) r["textdata"];
-                        text = text.Replace((char)10, ' ');   // remove new-line
-                        text = text.Replace((char)13, ' ');   // remove carriage return
+                        text = text.Replace('\n', ' ');   // remove new-line
+                        text = text.Replace('\r', ' ');   // remove carriage return
                         // Tab is the column separator inside the display string, so tabs in the
                         // text must go. Line breaks are removed to keep the row on one line.
                         text = text.Replace('\t', ' ');  // remove tabs
