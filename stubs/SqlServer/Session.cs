@@ -180,12 +180,13 @@ namespace SqlServerStandIn
                 string text = "Login failed for user '" + _login + "'.";
                 w.Error(18456, 1, 14, text, ServerName);
                 w.Done(0xFD, TokenWriter.DONE_ERROR, 0, 0);
-                _tds.Send(w.ToArray(), true);
                 cols[Cols.TextData] = text;
                 cols.Remove(Cols.DBUserName);
                 cols[Cols.Success] = 0;
                 cols[Cols.Error] = 18456;
+                // Raised before the answer, so the client's next login is traced after this one
                 Traces.Raise(20, cols);
+                _tds.Send(w.ToArray(), true);
                 return false;
             }
             if (db != "") Database = db;
@@ -194,9 +195,9 @@ namespace SqlServerStandIn
             w.EnvChange(4, _tds.PacketSize.ToString(), _tds.PacketSize.ToString());
             w.LoginAck();
             w.Done(0xFD, 0, 0, 0);
-            _tds.Send(w.ToArray(), true);
             cols[Cols.Success] = 1;
             Traces.Raise(14, cols);
+            _tds.Send(w.ToArray(), true);
             return true;
         }
 
